@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class eGetMoreCoins : MonoBehaviour {
+	
+	void OnClick(){				
+		cHudDialogs.ShowNeedCoinsDialog();
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class eHudBuyEventClick : MonoBehaviour {
+		
+	void OnClick(){		
+		cShop.BuyEBundle();
+	}
+}

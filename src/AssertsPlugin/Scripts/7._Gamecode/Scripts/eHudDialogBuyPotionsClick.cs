@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class eHudDialogBuyPotionsClick : MonoBehaviour {
+	
+	void OnClick(){		
+		cShop.Buy1Potions();
+	}
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+using DebugUtility;
+
+public class eOpenOfferWall : MonoBehaviour {
+
+	void OnClick()
+	{
+		cShop.ShowFreeShopUI();	
+	}
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+using DebugUtility;
+public class eShopSceneLoad : MonoBehaviour
+{
+    private void Awake()
+    {
+        cShop.OnOpen(gameObject);
+    }
+}

@@ -1,0 +1,16 @@
+using UnityEngine;
+using DebugUtility;
+
+public class eTopItemClicked : MonoBehaviour 
+{
+	public ShopCameraSnapTabs snapToTab;
+	
+	void OnClick ()
+	{
+        if (cShop.isFreeShopOpen == false)
+        {
+			cShop.SetCameraSnap(snapToTab);
+			cShop.SnapCameraToTab();
+        }
+    }
+}

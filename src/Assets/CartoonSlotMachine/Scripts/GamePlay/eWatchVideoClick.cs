@@ -1,0 +1,10 @@
+using UnityEngine;
+using DebugUtility;
+
+public class eWatchVideoClick : MonoBehaviour {
+
+	void  OnClick()
+	{
+		cFreeShop.ShowVideo();
+	}
+}

@@ -1,0 +1,13 @@
+using UnityEngine;
+public class ResetTable : MonoBehaviour
+{
+
+
+
+	public void OnClick () 
+	{
+		cDevSpawner.ResetTable ();
+	}
+	
+
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class SpawnBonus : MonoBehaviour
+{
+
+	
+    public void OnClick()
+    {
+        cDevSpawner.nextSpawn = cDevSpawner.coinRefData.coinTypeBonus;
+    }
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+using DebugUtility;
+public class eBetBucks : MonoBehaviour {
+
+	void OnClick()
+	{
+		cSlot.betBucksFactorIndex++;
+		cSlot.UpdateBetBucks();
+	}
+}

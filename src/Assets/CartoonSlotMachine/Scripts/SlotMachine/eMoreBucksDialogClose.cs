@@ -1,0 +1,9 @@
+using UnityEngine;
+using DebugUtility;
+public class eMoreBucksDialogClose : MonoBehaviour {
+
+	void OnClick()
+	{
+		cSlot.HideMorePartyBucksDialog();
+	}
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+using DebugUtility;
+
+public class eMoreGoldBarsDialogClose : MonoBehaviour
+{
+    void OnClick()
+    {
+        cSlot.HideMoreGoldBarDialog();
+    }
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+using DebugUtility;
+
+public class ePayTable : MonoBehaviour {
+
+	void OnClick()
+	{
+		cSlot.ShowPayTableDlg();	
+	}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+using DebugUtility;
+public class ePayTableDlgOk : MonoBehaviour {
+
+	void OnClick()
+	{
+		cSlot.HidePayTableDlg();
+	}
+}

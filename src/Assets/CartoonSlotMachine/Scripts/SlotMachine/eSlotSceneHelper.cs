@@ -1,0 +1,10 @@
+using UnityEngine;
+using DebugUtility;
+
+public class eSlotSceneHelper : MonoBehaviour {
+	
+	void Start ()
+    {
+        cSlot.OnOpen();
+	}
+}

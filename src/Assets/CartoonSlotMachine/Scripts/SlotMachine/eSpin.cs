@@ -1,0 +1,8 @@
+using UnityEngine;
+using DebugUtility;
+public class eSpin : MonoBehaviour {
+
+	void OnClick () {
+		cSlot.HighlightComingSoon();
+	}
+}

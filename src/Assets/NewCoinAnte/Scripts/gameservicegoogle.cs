@@ -1,0 +1,163 @@
+using UnityEngine;
+using DebugUtility;
+using System.Collections.Generic;
+
+public class cGameServiceGoogle : MonoBehaviour
+{
+    static bool autoOpenLeaderboard = false;
+    static bool autoOpenAchievements;
+    public static bool autoCheckForAchievements;
+
+    // Use this for initialization
+    public void Initialize()
+    {
+        GPGManager.authenticationSucceededEvent += AuthenticationComplete;
+        GPGManager.submitScoreFailedEvent += new System.Action<string, string>(submitScoreFailedEvent);
+        GPGManager.submitScoreSucceededEvent += new System.Action<string, Dictionary<string, object>>(submitScoreSucceededEvent);
+        GPGManager.unlockAchievementFailedEvent += new System.Action<string, string>(unlockAchievementFailedEvent);
+        GPGManager.unlockAchievementSucceededEvent += new System.Action<string, bool>(unlockAchievementSucceededEvent);
+    }
+
+    public void Authenticate()
+    {
+        Debug.Log("Authenticating Google player...");
+
+        if (!PlayGameServices.isSignedIn())
+        {
+            PlayGameServices.authenticate();
+        }
+        else
+        {
+            Debug.Log("Already authenticated.");
+        }
+    }
+
+    public void AuthenticationComplete(string resp)
+    {
+        Debug.Log("**********AuthenticationComplete");
+
+        if (autoOpenLeaderboard)
+        {
+            autoOpenLeaderboard = false;
+            ShowLeaderboard();
+        }
+        else if (autoOpenAchievements)
+        {
+            autoOpenAchievements = false;
+            ShowAchievements();
+        }
+        else if (autoCheckForAchievements)
+        {
+            autoCheckForAchievements = false;
+            cLeaderboards.CheckForAchievements();
+        }
+
+    }
+
+    public void AuthenticationFailed()
+    {
+        Debug.Log("**************authentication Failed");
+        autoOpenLeaderboard = false;
+        autoOpenAchievements = false;
+        autoCheckForAchievements = false;
+    }
+
+    public void ShowLeaderboard()
+    {
+        Debug.Log("Show leaderboard request...");
+
+        if (!PlayGameServices.isSignedIn())
+        {
+            Debug.Log("Player not authenticated, authenticating...");
+            autoOpenLeaderboard = true;
+            Authenticate();
+        }
+        else
+        {
+            PlayGameServices.showLeaderboard("YOUR_LEADERBOARD_ID");
+        }
+
+    }
+
+    public void ShowAchievements()
+    {
+        Debug.Log("Show achievements request...");
+
+        if (!PlayGameServices.isSignedIn())
+        {
+            Debug.Log("Player not authenticated, authenticating...");
+            autoOpenAchievements = true;
+            Authenticate();
+        }
+        else
+        {
+            PlayGameServices.showAchievements();
+        }
+    }
+
+    public void ReportScore(int score)
+    {
+        if (!PlayGameServices.isSignedIn())
+        {
+            return;
+        }
+        else
+        {
+            PlayGameServices.submitScore("YOUR_LEADERBOARD_ID", score, string.Empty);
+        }
+    }
+
+    private void submitScoreFailedEvent(string leaderBoardId, string json)
+    {
+        Debug.Log("google submit score failed......" + json);
+    }
+
+    private void submitScoreSucceededEvent(string leaderBoardId, Dictionary<string, object> info)
+    {
+        Debug.Log("google submit score succeeded......");
+    }
+
+    public void UnlockAchievement(int id)
+    {
+        Debug.Log("unlocking achievement " + id);
+
+        PlayGameServices.unlockAchievement(gConstants.achievementIds[id], true);
+    }
+
+    private void unlockAchievementFailedEvent(string achievementId, string error)
+    {
+        Debug.Log("google unlock achievement failed......" + error);
+        cLeaderboards.unlockAchievementFailedEvent();
+    }
+
+    private void unlockAchievementSucceededEvent(string achievementId, bool isNew)
+    {
+        Debug.Log("google unlock achievement succeeded......   isnew = " + isNew);
+        cLeaderboards.unlockAchievementSucceededEvent(getAchievementConstant(achievementId));
+    }
+
+    private int getAchievementConstant(string achievementId)
+    {
+        for (int i = 0; i < 40; i++)
+        {
+            if (achievementId.Equals(gConstants.achievementIds[i]))
+            {
+                return i;
+            }
+        }
+
+        return -1;
+    }
+
+    public bool IsSignedIn()
+    {
+        bool signedIn = false;
+        signedIn = PlayGameServices.isSignedIn();
+        return signedIn;
+    }
+
+    public void LogOut()
+    {
+        PlayGameServices.signOut();
+    }
+}

@@ -1,0 +1,6 @@
+public class mPrizeValues
+{
+   	
+	public int Coins;
+	public int Bucks;
+}

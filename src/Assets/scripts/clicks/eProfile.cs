@@ -1,0 +1,10 @@
+using System.Runtime.CompilerServices;
+using UnityEngine;
+
+public class eProfileClick : MonoBehaviour
+{
+	private void OnClick()
+	{
+		cMainMenu.ShowUserProfile();
+	}
+}

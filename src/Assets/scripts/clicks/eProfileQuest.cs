@@ -1,0 +1,11 @@
+using System.Runtime.CompilerServices;
+using UnityEngine;
+
+public class eProfileQuestClick : MonoBehaviour
+{
+	private void OnClick()
+	{
+		gSimulation.isMenuRedirected = true;
+		cUI.SetUI(cUI.UI.quest);
+	}
+}

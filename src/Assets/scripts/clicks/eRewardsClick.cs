@@ -1,0 +1,11 @@
+using System.Runtime.CompilerServices;
+using UnityEngine;
+
+public class eRewardsClick : MonoBehaviour
+{
+	public GameObject hud;
+
+	private void OnClick()
+	{
+	}
+}

@@ -1,0 +1,12 @@
+using System.Runtime.CompilerServices;
+using UnityEngine;
+
+public class eSpawnEventReward : MonoBehaviour
+{
+	private void OnClick()
+	{
+		cSpawner.SpawnEventReward();
+		gSimulation.shuoldShowEventAwardBtn = false;
+		cHud.UpdateBottomRightBtns();
+	}
+}

@@ -1,0 +1,10 @@
+using System.Runtime.CompilerServices;
+using UnityEngine;
+
+public class eSpawnerClick : MonoBehaviour
+{
+	private void OnClick()
+	{
+		cUI.SetUI(cUI.UI.spawner);
+	}
+}

@@ -1,0 +1,18 @@
+using System.Runtime.CompilerServices;
+using UnityEngine;
+
+public class eTableUpdate : MonoBehaviour
+{
+	public GameObject dozer;
+
+	private void FixedUpdate()
+	{
+		if (!gSimulation.initComplete)
+		{
+			return;
+		}
+		cFireworks.TickFireWorks();
+		cTableCannon.Update();
+        cBanker.TickLimiter();
+    }
+}

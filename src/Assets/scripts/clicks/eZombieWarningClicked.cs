@@ -1,0 +1,12 @@
+using System.Runtime.CompilerServices;
+using UnityEngine;
+
+public class eZombieWarningClicked : MonoBehaviour
+{
+	private void OnClick()
+	{
+		gSimulation.isZombiedlgShownOnTap = true;
+        cHudDialogs.ShowZombieDialog();
+        cHudDialogs.CancelDialogType(mHudDialogs.DialogId.zombie);
+	}
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class eChangePrize : MonoBehaviour {
+	void OnClick () {
+		cHudDialogs.ShowChangeUpcomingDialog();
+	}
+}

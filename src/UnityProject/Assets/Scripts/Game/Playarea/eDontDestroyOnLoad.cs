@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class eDontDestroyOnLoad : MonoBehaviour
+{
+    void Awake()
+    {
+        DontDestroyOnLoad(gameObject);
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class eCoinLabSceneLoaded : MonoBehaviour {
+    void Awake()
+    {
+        cCoinLab.OnOpen(gameObject);
+    }
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class eCoinUpgradesClicked : MonoBehaviour {
+	void OnClick(){
+		cCoinLab.SetTab(UpgradeType.Chip, false);
+	}
+}

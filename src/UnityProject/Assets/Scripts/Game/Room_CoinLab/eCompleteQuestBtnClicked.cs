@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class eCompleteQuestBtnClicked : MonoBehaviour {
+	void OnClick(){
+		cUI.SetUI(cUI.UI.quest);
+	}
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class eLabCloseClick : MonoBehaviour {
+	void OnClick(){
+		cUI.SetUI(cUI.UI.mainMenu);
+	}
+}

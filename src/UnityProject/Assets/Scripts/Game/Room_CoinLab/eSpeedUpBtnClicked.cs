@@ -1,0 +1,11 @@
+using UnityEngine;
+
+using DebugUtility;
+
+public class eSpeedUpBtnClicked : MonoBehaviour {
+		
+	void OnClick(){
+		int clickedIndex = gameObject.GetComponent<pButtonIndex>().index;
+        cCoinLab.DoSpeedUpUpgrade( clickedIndex );
+	}
+}

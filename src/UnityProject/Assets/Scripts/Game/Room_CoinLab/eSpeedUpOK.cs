@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class eSpeedUpOK : MonoBehaviour {
+	void OnClick(){
+	}
+}

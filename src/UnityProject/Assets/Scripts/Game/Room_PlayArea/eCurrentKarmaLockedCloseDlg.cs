@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class eCurrentKarmaLockedCloseDlg : MonoBehaviour {
+    void OnClick()
+    {
+        cHudDialogs.CloseKarmaPowerLockedDialog();
+    }
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class eDialogClosed : MonoBehaviour {
+	void OnClick(){
+		cCoinLab.DialogClosed();
+	}
+}

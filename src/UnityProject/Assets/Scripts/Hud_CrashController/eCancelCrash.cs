@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class eCancelCrash : MonoBehaviour {
+	void OnClick()
+	{
+		cCrashController.HandleCancelClick();
+	}
+}

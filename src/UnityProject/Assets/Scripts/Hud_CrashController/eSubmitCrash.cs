@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class eSubmitCrash : MonoBehaviour {
+	void OnClick()
+	{
+		cCrashController.HandleSubmitClick();
+	}
+}

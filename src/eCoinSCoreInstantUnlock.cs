@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class eCoinSCoreInstantUnlock : MonoBehaviour
+{
+	private void OnClick()
+	{
+	}
+}

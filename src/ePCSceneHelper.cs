@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class ePCSceneHelper : MonoBehaviour
+{
+	private void Awake()
+	{
+		cPrizeCabinet.OnOpen(this.gameObject);
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class eQuestCardSceneLoad : MonoBehaviour
+{
+	private void Awake()
+	{
+	}
+}

@@ -1,0 +1,105 @@
+using System;
+using UnityEngine;
+
+public class eQuestIslandClick : MonoBehaviour
+{
+	private void OnDrag(Vector2 delta)
+	{
+		this.shouldIgnoreTouch = true;
+	}
+
+	private void OnPress(bool isPressed)
+	{
+		if (!isPressed)
+		{
+			this.shouldIgnoreTouch = false;
+		}
+	}
+
+	public void OnClick()
+	{
+		DebugUtility.Debug.Log("I m on clicks");
+		if (this.shouldIgnoreTouch)
+		{
+			return;
+		}
+		base.gameObject.GetComponent<BoxCollider>().enabled = false;
+		string name = this.gameObject.name;
+		switch (name)
+		{
+		case "Island_Pigme":
+			gSimulation.currentQuestIsland = 7;
+			gSimulation.currentTier = 5;
+			gSimulation.previousTier = gSimulation.currentTier;
+			eQuestIslandClick.LoadCard("Pigme");
+			break;
+		case "Island_Angry_Monkey":
+			if (!cQuestData.IsCardRevealed(5))
+			{
+				cQuest.showISlandLockedDialog();
+				base.gameObject.GetComponent<BoxCollider>().enabled = true;
+				return;
+			}
+			gSimulation.currentQuestIsland = 8;
+			gSimulation.currentTier = 6;
+			gSimulation.previousTier = gSimulation.currentTier;
+			eQuestIslandClick.LoadCard("AngryMonkey");
+			break;
+		case "Island_Fence":
+			if (!cQuestData.IsCardRevealed(6))
+			{
+				cQuest.showISlandLockedDialog();
+				base.gameObject.GetComponent<BoxCollider>().enabled = true;
+				return;
+			}
+			gSimulation.currentQuestIsland = 9;
+			gSimulation.currentTier = 7;
+			gSimulation.previousTier = gSimulation.currentTier;
+			eQuestIslandClick.LoadCard("Fence");
+			break;
+		case "Island_Spirit":
+			if (!cQuestData.IsCardRevealed(7))
+			{
+				cQuest.showISlandLockedDialog();
+				base.gameObject.GetComponent<BoxCollider>().enabled = true;
+				return;
+			}
+			gSimulation.currentQuestIsland = 10;
+			gSimulation.currentTier = 8;
+			gSimulation.previousTier = gSimulation.currentTier;
+			eQuestIslandClick.LoadCard("Spirt");
+			break;
+		case "Island_Jungle_Castle":
+			this.OpenMainMenu(1);
+			DebugUtility.Debug.Log("jungle castle clicked...");
+			break;
+		}
+	}
+
+	private void OpenMainMenu(int newTableId)
+	{
+		base.gameObject.GetComponent<BoxCollider>().enabled = false;
+		gSimulation.isMenuRedirected = false;
+		bool setQuestTableMusic = cMasterPrefs.Instance.TableId != newTableId;
+		cMasterPrefs.Instance.TableId = newTableId;
+		gSimulation.currentQuestIsland = 0;
+		gSimulation.currentTier = gSimulation.previousTier;
+		cQuest.OnClose();
+		cUI.SetUI(cUI.UI.mainMenu);
+	}
+
+	public static void LoadCard(string cardPrefab = "cannon")
+	{
+		cUI.activeId = cUI.UI.questCard;
+		GameObject go = global::UnityEngine.Object.Instantiate(Resources.Load(cardPrefab)) as GameObject;
+		GameObject go2 = global::UnityEngine.Object.Instantiate(Resources.Load("QuestCardBottomBar")) as GameObject;
+		cQuestCard.OnOpen(go, go2);
+	}
+
+	private bool IsJungleTableUnlocked()
+	{
+		return cQuestData.IsCardRevealed(1) && cQuestData.IsCardRevealed(2);
+	}
+
+	private bool shouldIgnoreTouch;
+}
