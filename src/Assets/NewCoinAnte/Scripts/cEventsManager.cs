@@ -1,6 +1,6 @@
 using UnityEngine;
 using System;
-using DebugUtility;
+using Debug = DebugUtility.Debug;
 
 public static class cEventsManager
 {

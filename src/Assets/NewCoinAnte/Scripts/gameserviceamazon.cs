@@ -1,5 +1,5 @@
 using UnityEngine;
-using DebugUtility;
+using Debug = DebugUtility.Debug;
 
 public class cGameServiceAmazon : MonoBehaviour
 {

@@ -1,5 +1,5 @@
 using UnityEngine;
-using DebugUtility;
+using Debug = DebugUtility.Debug;
 using System.Collections.Generic;
 
 public class cGameServiceGoogle : MonoBehaviour
