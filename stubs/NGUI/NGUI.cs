@@ -39,6 +39,11 @@ public class UIImageButton : MonoBehaviour
 
 public class UIPanel : MonoBehaviour { }
 
+public class UIButton : MonoBehaviour
+{
+	public bool isEnabled = true;
+}
+
 public class UIAnchor : MonoBehaviour
 {
 	public Vector2 relativeOffset;
@@ -46,6 +51,7 @@ public class UIAnchor : MonoBehaviour
 
 public class UICamera : MonoBehaviour
 {
+	public LayerMask eventReceiverMask = -1;
 	/// <summary>Receives the taps that hit no widget.</summary>
 	public static GameObject fallThrough;
 }

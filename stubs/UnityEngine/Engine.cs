@@ -89,6 +89,13 @@ namespace UnityEngine
 					for (int i = 0; i < a.Length; i++)
 						if (a.GetValue(i) == null || !(Object)a.GetValue(i)) a.SetValue(MakeChild(c.gameObject, f.Name + i, t.GetElementType()), i);
 				}
+				else if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>) && IsObjectType(t.GetGenericArguments()[0]))
+				{
+					System.Collections.IList list = (System.Collections.IList)f.GetValue(c);
+					if (list == null) { f.SetValue(c, Activator.CreateInstance(t)); continue; }
+					for (int i = 0; i < list.Count; i++)
+						if (list[i] == null) list[i] = MakeChild(c.gameObject, f.Name + i, t.GetGenericArguments()[0]);
+				}
 				else if (IsObjectType(t) && (f.GetValue(c) == null)) f.SetValue(c, MakeChild(c.gameObject, f.Name, t));
 			}
 		}

@@ -31,6 +31,10 @@ public static class gSimulation
 	public static string	tutorialVideoUrl	= "https://www.youtube.com/watch?v=e7Ew_3_bKo8";
 	public static string	fbLikePageUrl		= "https://www.facebook.com/coinparty";
 	public static bool		isDevelopmentBuild	= false;
+
+	//Game server (the server stand-in on this machine unless COINPARTY_SERVER names another)
+	public static string	gameServerAddress	= ( Environment.GetEnvironmentVariable( "COINPARTY_SERVER" ) ?? "http://127.0.0.1:8085" ) + "/";
+	public static string	logServerAddress	= ( Environment.GetEnvironmentVariable( "COINPARTY_SERVER" ) ?? "http://127.0.0.1:8085" ) + "/log";
 	public static bool		isSandBoxIAP		= false;
 
 	//Active Event Platform

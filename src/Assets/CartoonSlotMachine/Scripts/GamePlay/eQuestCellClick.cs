@@ -1,5 +1,5 @@
 using UnityEngine;
-using Debug = DebugUtility.Debug;
+using DebugUtility;
 using Debug = DebugUtility.Debug;
 
 public class eQuestCellClick : MonoBehaviour 

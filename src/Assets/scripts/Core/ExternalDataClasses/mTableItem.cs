@@ -7,3 +7,8 @@ public class mTableInstance {
 	// when ejecting from one table to another copy the game object and tag will be changed
 	public string tag;
 }
+
+// A table item as the old prefs saved it (kTableItems_Jungle): the same record as mTableItemState.
+public class mTableItem : mTableItemState
+{
+}

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Malee;
 using Malee.Stuff;
-using Debug = DebugUtility.Debug;
+using DebugUtility;
 using Debug = DebugUtility.Debug;
 
 public static class cSpawner {

@@ -8,6 +8,10 @@ using System.Xml.Serialization;
 /// This is a static class.
 /// </summary>
 public static class cTable {
+	// the karma powers of the ocean and jungle tables, as cTableCurrentKarmas numbers them
+	public enum eOceanKarma { MEGA_DOZER = 3, CANNON = 4 }
+	public enum eJungleKarma { QUAKE = 2, TORNADO = 5, MONKEY_DRUMS = 6, PIGME = 7, MONKEY_MEGA_DOZER = 8, JUNGLE_FENCE = 9, SPIRIT_CALL = 10 }
+
 
 	public static pInactiveReferences refs;
 

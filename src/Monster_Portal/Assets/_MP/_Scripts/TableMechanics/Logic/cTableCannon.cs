@@ -2,6 +2,8 @@ using UnityEngine;
 
 public static class cTableCannon
 {
+	public enum eKarma { KARMA_TYPE_CANNON = 4 }
+
 
 	static pInactiveReferences refs;
 

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+// References holder: the scene fills its fields.
+public class pOriginalPrizeState : MonoBehaviour
+{
+	public int id;
+	public int color;
+	public bool ignoreTrigger;
+}

@@ -1,0 +1,16 @@
+// The scenes the game loads: the table, and each screen's own scene that cUI opens over it.
+public enum Scenes
+{
+	Loading,
+	SceneJungle,
+	SceneShop,
+	SceneCoinLab,
+	ScenePrizeCabinet,
+	SceneQuest,
+	SceneQuestCard,
+	SceneSlotMachine,
+	SceneOptions,
+	SceneGrandWheel,
+	ScenePlayerEditor,
+	SceneSpawner,
+}

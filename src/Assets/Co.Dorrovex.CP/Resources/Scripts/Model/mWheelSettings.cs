@@ -1,0 +1,5 @@
+// [WHEEL GENERAL] of the economy file.
+public class mWheelSettings
+{
+	public float spinTokenSpawnProb;
+}

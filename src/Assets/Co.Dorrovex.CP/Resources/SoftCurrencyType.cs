@@ -1,0 +1,9 @@
+public enum SoftCurrencyType
+{
+	Coins,
+	Bucks,
+	GoldBars,
+	Diamonds,
+	SpinTokens,
+	Potions,
+}

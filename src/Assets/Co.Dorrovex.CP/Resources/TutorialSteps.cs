@@ -1,0 +1,5 @@
+// Tutorial steps, shown once each (cTutorialData).
+public enum TutorialSteps
+{
+	tStepUpcomingPrizeChange,
+}

@@ -1,0 +1,7 @@
+// The three coin lab tabs.
+public enum UpgradeType
+{
+	Chip,
+	Karma,
+	Special,
+}

@@ -1,0 +1,6 @@
+// Which way the prize cabinet scrolls.
+public enum ScrollDirectiion
+{
+	Left,
+	Right,
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+// References holder: the scene fills its fields.
+public class pMenuRefs : MonoBehaviour
+{
+}
