@@ -1,6 +1,6 @@
 // Stand-in for Unity's physics, kept plain: rigidbodies fall under gravity and keep their velocity, colliders
 // are axis-aligned boxes, a body stops on the top of a solid box (OnCollisionEnter with the contact point),
-// a kinematic body moved by MovePosition carries the bodies it pushes, overlaps with trigger boxes send
+// a kinematic body moved forward by MovePosition pushes the bodies in its way (and they the next ones), overlaps with trigger boxes send
 // OnTriggerEnter / OnTriggerExit, and Physics.Raycast hits boxes on a layer mask.
 using System.Collections.Generic;
 using System.Linq;
@@ -43,17 +43,29 @@ namespace UnityEngine
 		public Vector3 position { get { return transform.position; } set { transform.position = value; } }
 		public void AddForce(Vector3 force) { if (!isKinematic) velocity += force / mass; }
 		public void AddForceAtPosition(Vector3 force, Vector3 at) { AddForce(force); }
+		/// <summary>Moves a kinematic body; moving forward it pushes the bodies in its way, and those push the
+		/// bodies in theirs. Moving back it slides from under what lies on it.</summary>
 		public void MovePosition(Vector3 target)
 		{
 			Vector3 delta = target - transform.position;
-			Collider own = gameObject.GetComponent<Collider>();
 			transform.position = target;
-			if (own == null || !own.enabled || own.isTrigger) return;
-			foreach (Rigidbody other in Physics.Bodies())
+			Collider own = gameObject.GetComponent<Collider>();
+			if (own == null || !own.enabled || own.isTrigger || delta.z <= 0f) return;
+			List<Rigidbody> bodies = Physics.Bodies().Where(b => b != this && !b.isKinematic && Physics.Solid(b) != null).ToList();
+			Queue<Collider> pushers = new Queue<Collider>();
+			HashSet<Rigidbody> moved = new HashSet<Rigidbody>();
+			pushers.Enqueue(own);
+			while (pushers.Count > 0)
 			{
-				Collider oc = other.gameObject.GetComponent<Collider>();
-				if (other == this || other.isKinematic || oc == null || !oc.enabled || oc.isTrigger) continue;
-				if (own.bounds.Intersects(oc.bounds)) other.transform.position += delta;
+				Collider pusher = pushers.Dequeue();
+				foreach (Rigidbody other in bodies)
+				{
+					Collider oc = Physics.Solid(other);
+					if (moved.Contains(other) || !pusher.bounds.Intersects(oc.bounds)) continue;
+					other.transform.position += new Vector3(0f, 0f, delta.z);
+					moved.Add(other);
+					pushers.Enqueue(oc);
+				}
 			}
 		}
 	}
@@ -90,6 +102,12 @@ namespace UnityEngine
 		{
 			return Engine.AllObjects().Where(go => go.activeInHierarchy).SelectMany(go => go.components.OfType<Rigidbody>()).Where(b => !b.destroyed).ToList();
 		}
+		internal static Collider Solid(Rigidbody b)
+		{
+			Collider c = b.gameObject.GetComponent<Collider>();
+			return c != null && c.enabled && !c.isTrigger ? c : null;
+		}
+
 		static List<Collider> Colliders()
 		{
 			return Engine.AllObjects().Where(go => go.activeInHierarchy).SelectMany(go => go.components.OfType<Collider>()).Where(c => c.enabled && !c.destroyed).ToList();

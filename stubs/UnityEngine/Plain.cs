@@ -75,6 +75,7 @@ namespace UnityEngine
 		public bool isPlaying { get; private set; }
 		public void Play() { isPlaying = true; }
 		public void Stop() { isPlaying = false; }
+		public void Stop(bool withChildren) { Stop(); }
 	}
 
 	public class AudioClip : Object { }
@@ -108,5 +109,15 @@ namespace UnityEngine
 			return names.Count - 1;
 		}
 		public static string LayerToName(int layer) { return layer >= 0 && layer < names.Count ? names[layer] : ""; }
+	}
+}
+
+namespace UnityEngine
+{
+	// The device's vibrator: counts the vibrations asked for.
+	public static class Handheld
+	{
+		public static int vibrations;
+		public static void Vibrate() { vibrations++; }
 	}
 }

@@ -24,7 +24,7 @@ public class eHudDialogOk : MonoBehaviour {
 			else if(gSimulation.platform == gSimulation.Platform.Google) {
 				URL = gSimulation.goodleStoreURL;
 			}
-			else if(gSimulation.platform == gSimulation.Platform.Apple) {
+			else if(gSimulation.platform == gSimulation.Platform.iOS) {
 				URL = gSimulation.appStoreURL;
 			}
 			Application.OpenURL(URL);

@@ -11,7 +11,7 @@ public class pUICoinLabReferences : MonoBehaviour
 	public GameObject tab_karma;
 	public GameObject tab_special;
 	public UILabel dollars;
-	public GameObject camBackground;
+	public UICamera camBackground;
 	public UICamera camScroller;
 	public GameObject draggable_camera;
 	public BoxCollider scrollDetector;

@@ -207,3 +207,47 @@ public class SpawnEventAward : MonoBehaviour
         cHud.UpdateBottomRightBtns();
     }
 }
+
+// The development build's spawner screen: the buttons above choose what to spawn next (nextSpawn), then drop
+// it, spawn it at the table's edge or somewhere on the table; ResetTable clears the table.
+public static class cDevSpawner
+{
+    public static pInactiveReferences coinRefData;
+    public static GameObject nextSpawn;
+
+    public static void OnOpen()
+    {
+        coinRefData = GameObject.Find("InactiveReferences").GetComponent<pInactiveReferences>();
+        nextSpawn = coinRefData.coinSmall;
+        cUI.openingUI = false;
+        cLoadingView.Hide();
+    }
+
+    public static void PrizeSpawn()
+    {
+        cSpawner.DropSpawn(nextSpawn);
+    }
+
+    public static void EdgeSpawn()
+    {
+        cSpawner.MorphSpawn(nextSpawn, true);
+    }
+
+    public static void RandomSpawn()
+    {
+        cSpawner.TableSpawn(nextSpawn);
+    }
+
+    public static void ResetTable()
+    {
+        foreach (mTableInstance item in cTable.IsOceanTable() ? gSimulation.tableItems_Ocean : gSimulation.tableItems_Jungle)
+        {
+            if (item.instance != null) GameObject.Destroy(item.instance);
+        }
+        gSimulation.tableItems_Ocean.Clear();
+        gSimulation.tableItems_Jungle.Clear();
+        gSimulation.tableSpecialCoinCount = 0;
+        gSimulation.spinTokenCount = 0;
+        cSpawner.SpawnDefaultTable();
+    }
+}

@@ -65,7 +65,7 @@ public static class cShop {
     public static void Initialize()
     {
         
-        if (gSimulation.platform == gSimulation.Platform.IOS) {
+        if (gSimulation.platform == gSimulation.Platform.iOS) {
 	    	MSShopManager.InitializeIOS(productIds);
         } else if (gSimulation.platform == gSimulation.Platform.Google) {
 	        MSShopManager.InitializeGoogle(gSimulation.googleKey);
@@ -367,7 +367,7 @@ public static class cShop {
     }
     
     public static void PurchasesDisabled() {
-        if (gSimulation.platform == gSimulation.Platform.IOS) {
+        if (gSimulation.platform == gSimulation.Platform.iOS) {
             cHudDialogs.ShowEnableIOSPaymentsDialog();
         }
     }

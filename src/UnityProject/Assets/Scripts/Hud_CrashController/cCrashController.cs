@@ -1,0 +1,42 @@
+using UnityEngine;
+
+// Catches the game's exceptions (the log callback AppstateHelper registers): the game stops and the crash
+// dialog offers to mail the call stack to support.
+public static class cCrashController
+{
+	private static string lastStack = string.Empty;
+
+	public static void HandleLog( string condition, string stackTrace, LogType type )
+	{
+		if ( type != LogType.Exception || AppstateHelper.gameCrshed ) return;
+		AppstateHelper.gameCrshed = true;
+		lastStack = condition + "\n" + stackTrace;
+		AppstateHelper helper = Helper();
+		if ( helper == null ) return;
+		helper.crashLabel.text = condition;
+		NGUITools.SetActive( helper.crashDialogue, true );
+	}
+
+	public static void HandleSubmitClick()
+	{
+		Application.OpenURL( gSimulation.crashMailTo
+			.Replace( "_CALLSTACK_", System.Uri.EscapeDataString( lastStack ) )
+			.Replace( "_Version_", gSimulation.releaseVersion )
+			.Replace( "_OS_", System.Uri.EscapeDataString( SystemInfo.operatingSystem ) )
+			.Replace( "_Platform_", gSimulation.platform.ToString() )
+			.Replace( "_DID_", System.Uri.EscapeDataString( SystemInfo.deviceUniqueIdentifier ) )
+			.Replace( "_Level_", cMasterPrefs.Instance.Level.ToString() ) );
+		Application.Quit();
+	}
+
+	public static void HandleCancelClick()
+	{
+		Application.Quit();
+	}
+
+	private static AppstateHelper Helper()
+	{
+		GameObject permanent = GameObject.Find( "permanentUI" );
+		return permanent == null ? null : permanent.GetComponent<AppstateHelper>();
+	}
+}
