@@ -572,6 +572,7 @@ public static class cSpawner {
 		}
 		
 		if (tableItemsList != null) {
+			if (tableItemsList.Count == 0) SpawnDefaultTable();
 			LoadSpawnsOnTable(tableItemsList);
 			cAudio.UpdateMusic();
 		} else {
