@@ -202,7 +202,4 @@ public class cMasterPrefs
 	public bool GetHudPrizeVisible( int tableId ) { return HudPrizeVisible[tableId]; }
 	public void SetHudPrizeVisible( int tableId, bool visible ) { HudPrizeVisible[tableId] = visible; }
 	public void SetReviewDialogAccepted() { ReviewDialogAccepted = true; WriteToDisk(); }
-
-	/// <summary>Forgets the loaded state, so that the next Instance reads it from PlayerPrefs again.</summary>
-	public static void Reload() { instance = null; }
 }
