@@ -181,6 +181,7 @@ public static class cHudDialogs
 
 	public static void CloseFBDlg()
 	{
+		queue.RemoveAll( d => d.id == mHudDialogs.DialogId.fbMessage );
 		if ( currentDialogId == mHudDialogs.DialogId.fbMessage ) CloseDialog();
 	}
 
