@@ -28,7 +28,17 @@ public static class SceneTable
 		Screen("SceneCoinLab", "eCoinLabSceneLoaded", "UICoinLabReferences", "pUICoinLabReferences");
 		Screen("ScenePrizeCabinet", "ePCSceneHelper", "UIPrizeCabinetReferences", "pUIPrizeCabinetReferences");
 		Screen("SceneQuest", "eQuestSceneLoad", "quest_references", "pQuestReferences", "quest_dialogs_references", "pQuestDialogReferences");
-		Screen("SceneSlotMachine", "eSlotSceneHelper", "UISlotReferences", "pSlotMachineReferences");
+		Engine.RegisterScene("SceneSlotMachine", () =>
+		{
+			GameObject slots = Child(Root("SceneSlotMachine", "eSlotSceneHelper"), "UISlotReferences", "pSlotMachineReferences");
+			GameObject[] reels = new GameObject[3];
+			for (int i = 0; i < reels.Length; i++)
+			{
+				reels[i] = Child(slots, "reel" + (i + 1), "eRotateReel");
+				reels[i].tag = "reel" + (i + 1);   // eRotateReel reads its reel number off its tag
+			}
+			SetField(slots, "pSlotMachineReferences", "reels", reels);
+		});
 		Screen("SceneOptions", "eOptionSceneHelper", "UIOptionReferences", "pUIOptionReferences");
 		Screen("ScenePlayerEditor", "eEditorSceneLoaded", "UIPlayerEditorReferences", "pUIPlayerEditorReferences");
 		Screen("SceneSpawner", "eSpawnerSceneLoad");
