@@ -15,6 +15,7 @@ public class GameSession
 	public GameSession()
 	{
 		Application.persistentDataPath = DataFolder;
+		UnityEngine.Random.InitState(7);
 		Program.Run(new StringReader("wait 1\n"), new StringWriter());
 	}
 
@@ -23,6 +24,13 @@ public class GameSession
 		StringWriter output = new StringWriter();
 		foreach (string line in commands.Split('\n')) Program.Execute(line, output);
 		return output.ToString();
+	}
+
+	/// <summary>Closes the dialogs that other steps left open or queued.</summary>
+	public void CloseDialogs()
+	{
+		cHudDialogs.CancelDialogType(mHudDialogs.DialogId.fbMessage);
+		while (cHudDialogs.dialogBusy) cHudDialogs.CloseDialog();
 	}
 
 	/// <summary>As the next start of the game: the player's state is read anew from the prefs file on disk.</summary>

@@ -16,6 +16,13 @@ public class ServerTests
 			new System.Text.Json.JsonSerializerOptions { IncludeFields = true });
 	}
 
+	// the server answers in real time, the frame loop runs as fast as it can
+	void WaitFor(Func<bool> done)
+	{
+		DateTime end = DateTime.Now.AddSeconds(10);
+		while (!done() && DateTime.Now < end) game.Run("wait 0.1");
+	}
+
 	static int FreePort()
 	{
 		TcpListener l = new TcpListener(IPAddress.Loopback, 0);
@@ -36,14 +43,17 @@ public class ServerTests
 		Environment.SetEnvironmentVariable("COINPARTY_FB_ID", "10001");
 		try
 		{
-			game.Run("click eFBConnect\nwait 2");
+			game.Run("click eFBConnect");
+			WaitFor(() => server.store.users.ContainsKey("10001") && cFBStateManager.UserXpOnServer >= server.store.users["10001"].xp);
 			Assert.Equal("10001", cMasterPrefs.Instance.UserFbId);
 			Assert.True(server.store.users.ContainsKey("10001"), "the new player is created on the server");
 			int createdXp = server.store.users["10001"].xp;
 			Assert.Equal(createdXp, Saved(server).XP);
 
 			cMasterPrefs.Instance.XP += 50;
-			game.Run("pause\nwait 1\nresume");
+			game.Run("pause");
+			WaitFor(() => server.store.users["10001"].xp >= createdXp + 50);
+			game.Run("resume");
 			Assert.Equal(Saved(server).XP, server.store.users["10001"].xp);
 			Assert.True(server.store.users["10001"].xp >= createdXp + 50, "pausing saves the further state on the server");
 		}
