@@ -43,6 +43,7 @@ public class ServerTests
 		Environment.SetEnvironmentVariable("COINPARTY_FB_ID", "10001");
 		try
 		{
+			cMasterPrefs.Instance.XP += 10;
 			game.Run("click eFBConnect");
 			WaitFor(() => server.store.users.ContainsKey("10001") && cFBStateManager.UserXpOnServer >= server.store.users["10001"].xp);
 			Assert.Equal("10001", cMasterPrefs.Instance.UserFbId);
