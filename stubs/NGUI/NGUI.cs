@@ -6,7 +6,6 @@ using UnityEngine;
 public class UIWidget : MonoBehaviour
 {
 	public Color color = Color.white;
-	public int depth;
 	public float alpha { get { return color.a; } set { color.a = value; } }
 	public virtual void MakePixelPerfect() { transform.localScale = Vector3.one; }
 }

@@ -33,9 +33,6 @@ namespace UnityEngine
 		public Renderer renderer { get { return owner.renderer; } }
 		public Camera camera { get { return owner.camera; } }
 		public Animation animation { get { return owner.animation; } }
-		public Light light { get { return owner.light; } }
-		public AudioSource audio { get { return owner.audio; } }
-		public ParticleSystem particleSystem { get { return owner.particleSystem; } }
 	}
 
 	public class Behaviour : Component
@@ -79,7 +76,6 @@ namespace UnityEngine
 			IEnumerator routine = Engine.Call(this, methodName, null) as IEnumerator;
 			return routine == null ? null : StartCoroutine(routine);
 		}
-		public void StopCoroutine(IEnumerator routine) { Engine.StopCoroutines(this, routine); }
 		public void StopAllCoroutines() { Engine.StopCoroutines(this, null); }
 
 		public void Invoke(string methodName, float time) { Engine.AddInvoke(this, methodName, time, -1f); }
@@ -88,6 +84,5 @@ namespace UnityEngine
 		public void CancelInvoke(string methodName) { Engine.CancelInvoke(this, methodName); }
 		public bool IsInvoking(string methodName) { return Engine.IsInvoking(this, methodName); }
 
-		public static void print(object message) { Debug.Log(message); }
 	}
 }

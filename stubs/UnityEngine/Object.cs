@@ -33,7 +33,6 @@ namespace UnityEngine
 			if (delay <= 0f) Engine.DestroyNow(obj);
 			else Engine.Schedule(Time.time + delay, () => Engine.DestroyNow(obj));
 		}
-		public static void DestroyImmediate(Object obj) { if (obj) Engine.DestroyNow(obj); }
 
 		public static void DontDestroyOnLoad(Object obj)
 		{

@@ -7,7 +7,6 @@ namespace UnityEngine
 	{
 		readonly Dictionary<string, float> floats = new Dictionary<string, float>();
 		public Color color = Color.white;
-		public Texture mainTexture;
 		public void SetFloat(string property, float value) { floats[property] = value; }
 		public float GetFloat(string property) { return floats.TryGetValue(property, out float v) ? v : 0f; }
 	}
@@ -16,20 +15,16 @@ namespace UnityEngine
 	public class Texture2D : Texture
 	{
 		public Texture2D(int width, int height) { this.width = width; this.height = height; }
-		public byte[] data;
-		public bool LoadImage(byte[] bytes) { data = bytes; return bytes != null && bytes.Length > 0; }
 	}
 
 	public class Renderer : Component
 	{
 		public bool enabled = true;
 		public Material material = new Material();
-		public Material sharedMaterial { get { return material; } set { material = value; } }
 		public Bounds bounds { get { return new Bounds(transform.position, transform.lossyScale); } }
 	}
 	public class MeshRenderer : Renderer { }
 
-	public class Light : Behaviour { public float intensity = 1f; public Color color = Color.white; }
 
 	public class Camera : Behaviour
 	{
@@ -55,7 +50,6 @@ namespace UnityEngine
 		public readonly List<string> triggers = new List<string>();
 		public float speed = 1f;
 		public void SetBool(string name, bool value) { bools[name] = value; }
-		public bool GetBool(string name) { return bools.TryGetValue(name, out bool v) && v; }
 		public void SetTrigger(string name) { triggers.Add(name); }
 	}
 
@@ -82,7 +76,6 @@ namespace UnityEngine
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
-		public float volume = 1f;
 		public bool mute, loop;
 		public bool isPlaying { get; private set; }
 		public void Play() { isPlaying = true; }
@@ -108,7 +101,6 @@ namespace UnityEngine
 			names.Add(name);
 			return names.Count - 1;
 		}
-		public static string LayerToName(int layer) { return layer >= 0 && layer < names.Count ? names[layer] : ""; }
 	}
 }
 

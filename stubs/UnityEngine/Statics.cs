@@ -15,8 +15,6 @@ namespace UnityEngine
 		public static float deltaTime { get { return Engine.FrameTime; } }
 		public static float fixedDeltaTime { get { return Engine.FrameTime; } }
 		public static float fixedTime { get { return time; } }
-		public static float realtimeSinceStartup { get { return time; } }
-		public static float timeScale = 1f;
 		internal static void Advance(float dt) { time += dt; }
 	}
 
@@ -54,8 +52,6 @@ namespace UnityEngine
 		public static string persistentDataPath = Path.Combine(Path.GetTempPath(), "CoinParty");
 		public static NetworkReachability internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 		public static RuntimePlatform platform = RuntimePlatform.Android;
-		public static bool isEditor { get { return false; } }
-		public static string loadedLevelName { get { return Engine.LoadedLevel; } }
 		public static bool isLoadingLevel { get { return Engine.Loading; } }
 
 		public static void LoadLevel(string name) { Engine.QueueLoad(name, false); }
@@ -118,9 +114,6 @@ namespace UnityEngine
 			File.WriteAllLines(FilePath, lines);
 		}
 
-		public static bool HasKey(string key) { return Values.ContainsKey(key); }
-		public static void DeleteKey(string key) { Values.Remove(key); Save(); }
-		public static void DeleteAll() { Values.Clear(); Save(); }
 		public static string GetString(string key) { return GetString(key, ""); }
 		public static string GetString(string key, string defaultValue) { return Values.TryGetValue(key, out string v) ? v : defaultValue; }
 		public static int GetInt(string key) { return GetInt(key, 0); }

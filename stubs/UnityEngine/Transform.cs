@@ -26,7 +26,6 @@ namespace UnityEngine
 				position = p; rotation = r;
 			}
 		}
-		public void SetParent(Transform p) { parent = p; }
 		internal void attachTo(Transform p) { parentTransform = p; p.children.Add(this); }
 
 		public Transform root { get { Transform t = this; while (t.parentTransform != null) t = t.parentTransform; return t; } }
@@ -94,11 +93,6 @@ namespace UnityEngine
 		}
 		public void RotateAround(Vector3 axis, float angle) { rotation = Quaternion.AngleAxis(angle * Mathf.Rad2Deg, axis) * rotation; }
 		public void RotateAroundLocal(Vector3 axis, float angle) { localRotation = localRotation * Quaternion.AngleAxis(angle * Mathf.Rad2Deg, axis); }
-		public void LookAt(Vector3 target)
-		{
-			Vector3 d = target - position;
-			if (d.magnitude > 0f) rotation = Quaternion.Euler(-Mathf.Atan2(d.y, new Vector2(d.x, d.z).magnitude) * Mathf.Rad2Deg, Mathf.Atan2(d.x, d.z) * Mathf.Rad2Deg, 0f);
-		}
 	}
 
 	public enum Space { World, Self }
