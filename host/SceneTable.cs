@@ -132,8 +132,6 @@ public static class SceneTable
 		return box;
 	}
 
-	static T Find<T>(GameObject go, string type) where T : class { return go.GetComponent(type) as T; }
-
 	static void Set(Component c, string field, object value) { c.GetType().GetField(field).SetValue(c, value); }
 	static void SetField(GameObject go, string type, string field, object value) { Set(go.GetComponent(type), field, value); }
 

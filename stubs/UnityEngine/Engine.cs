@@ -82,19 +82,13 @@ namespace UnityEngine
 			foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
 			{
 				Type t = f.FieldType;
-				if (t.IsArray && IsObjectType(t.GetElementType()))
-				{
-					Array a = (Array)f.GetValue(c);
-					if (a == null) { f.SetValue(c, Array.CreateInstance(t.GetElementType(), 0)); continue; }
-					for (int i = 0; i < a.Length; i++)
-						if (a.GetValue(i) == null || !(Object)a.GetValue(i)) a.SetValue(MakeChild(c.gameObject, f.Name + i, t.GetElementType()), i);
-				}
-				else if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>) && IsObjectType(t.GetGenericArguments()[0]))
+				Type element = t.IsArray ? t.GetElementType() : t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>) ? t.GetGenericArguments()[0] : null;
+				if (element != null && IsObjectType(element))
 				{
 					System.Collections.IList list = (System.Collections.IList)f.GetValue(c);
-					if (list == null) { f.SetValue(c, Activator.CreateInstance(t)); continue; }
+					if (list == null) { f.SetValue(c, t.IsArray ? Array.CreateInstance(element, 0) : Activator.CreateInstance(t)); continue; }
 					for (int i = 0; i < list.Count; i++)
-						if (list[i] == null) list[i] = MakeChild(c.gameObject, f.Name + i, t.GetGenericArguments()[0]);
+						if (list[i] == null || !(Object)list[i]) list[i] = MakeChild(c.gameObject, f.Name + i, element);
 				}
 				else if (IsObjectType(t) && (f.GetValue(c) == null)) f.SetValue(c, MakeChild(c.gameObject, f.Name, t));
 			}

@@ -13,6 +13,18 @@ public static class cUtils
 		return sb.ToString();
 	}
 
+	/// <summary>A support mail template (gSimulation.supportMailTo, crashMailTo) with the version, system,
+	/// platform, device and level filled in.</summary>
+	public static string FillSupportMail( string template )
+	{
+		return template
+			.Replace( "_Version_", gSimulation.releaseVersion )
+			.Replace( "_OS_", System.Uri.EscapeDataString( SystemInfo.operatingSystem ) )
+			.Replace( "_Platform_", gSimulation.platform.ToString() )
+			.Replace( "_DID_", System.Uri.EscapeDataString( SystemInfo.deviceUniqueIdentifier ) )
+			.Replace( "_Level_", cMasterPrefs.Instance.Level.ToString() );
+	}
+
 	public static bool LoadBool( string key )
 	{
 		return PlayerPrefs.GetString( key, "false" ) == "true";

@@ -16,6 +16,12 @@ public static class cPool
 
 	public static void InitializeNeededPool( int tableId )
 	{
+		cMasterPrefs.Instance.NeededPool = NeededPrizes( tableId );
+	}
+
+	/// <summary>The prizes still missing for the locked prize cells of the card in progress.</summary>
+	public static List<mPoolPrize> NeededPrizes( int tableId )
+	{
 		List<mPoolPrize> pool = new List<mPoolPrize>();
 		int cardId = cQuestData.GetCurrentCardInProgressId( tableId );
 		mQuestCard card;
@@ -27,7 +33,7 @@ public static class cPool
 				int missing = cell.quantity - cPrizeData.GetCountForPrizeWithColor( tableId, cell.prizeId, cell.prizeColor );
 				if ( missing > 0 ) pool.Add( new mPoolPrize { id = cell.prizeId, color = cell.prizeColor, requiredCount = missing } );
 			}
-		cMasterPrefs.Instance.NeededPool = pool;
+		return pool;
 	}
 
 	public static bool IsNeededPrizeAvailable()

@@ -18,6 +18,16 @@ public static class cData
 	public static void AddSpinTokens( int amount ) { cMasterPrefs.Instance.SpinTokens += amount; }
 	public static void AddKarma( float amount ) { cTableCurrentKarmas.UpdateKarmaFillForCurrentTable( amount ); }
 
+	/// <summary>Pays the prize's value on that table (the economy's [PRIZE VALUES]); returns the coins paid.</summary>
+	public static int PayPrizeValue( int tableId, int prizeId )
+	{
+		mPrizeValues value;
+		if ( !( tableId == 0 ? gEconomy.prizeValuesOcean : gEconomy.prizeValuesJungle ).TryGetValue( prizeId.ToString(), out value ) ) return 0;
+		AddCoins( value.Coins );
+		AddDollars( value.Bucks );
+		return value.Coins;
+	}
+
 	public static bool HasEnoughBonusCoins( int amount ) { return cMasterPrefs.Instance.GoldBars >= amount; }
 	public static bool HasEnoughPartyBucks( int amount ) { return cMasterPrefs.Instance.Dollars >= amount; }
 

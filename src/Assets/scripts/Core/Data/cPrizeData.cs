@@ -44,16 +44,6 @@ public static class cPrizeData
 	/// <summary>True when a quest cell of the card in progress still needs this prize.</summary>
 	public static bool IsImportantPrize( int tableId, int prizeId, int color )
 	{
-		int cardId = cQuestData.GetCurrentCardInProgressId( tableId );
-		mQuestCard card;
-		if ( !gEconomy.questCardsList.TryGetValue( cardId, out card ) ) return false;
-		for ( int i = 0; i < card.cellsList.Length; i++ )
-		{
-			mQuestCell cell = card.cellsList[i];
-			if ( cell.type == (int)gConstants.questCellTypes.kCTPrizes && cell.prizeId == prizeId && cell.prizeColor == color
-				&& cQuestData.IsCellLocked( cardId, i ) && !HasEnoughPrize( tableId, prizeId, color, cell.quantity ) )
-				return true;
-		}
-		return false;
+		return cPool.NeededPrizes( tableId ).Exists( p => p.id == prizeId && p.color == color );
 	}
 }

@@ -19,13 +19,7 @@ public static class cCrashController
 
 	public static void HandleSubmitClick()
 	{
-		Application.OpenURL( gSimulation.crashMailTo
-			.Replace( "_CALLSTACK_", System.Uri.EscapeDataString( lastStack ) )
-			.Replace( "_Version_", gSimulation.releaseVersion )
-			.Replace( "_OS_", System.Uri.EscapeDataString( SystemInfo.operatingSystem ) )
-			.Replace( "_Platform_", gSimulation.platform.ToString() )
-			.Replace( "_DID_", System.Uri.EscapeDataString( SystemInfo.deviceUniqueIdentifier ) )
-			.Replace( "_Level_", cMasterPrefs.Instance.Level.ToString() ) );
+		Application.OpenURL( cUtils.FillSupportMail( gSimulation.crashMailTo.Replace( "_CALLSTACK_", System.Uri.EscapeDataString( lastStack ) ) ) );
 		Application.Quit();
 	}
 

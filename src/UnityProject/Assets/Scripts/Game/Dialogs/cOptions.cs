@@ -66,12 +66,7 @@ public static class cOptions
 	/// <summary>A support mail with the version, system, platform, device and level filled in.</summary>
 	public static void SendFeedback()
 	{
-		Application.OpenURL( gSimulation.supportMailTo
-			.Replace( "_Version_", gSimulation.releaseVersion )
-			.Replace( "_OS_", System.Uri.EscapeDataString( SystemInfo.operatingSystem ) )
-			.Replace( "_Platform_", gSimulation.platform.ToString() )
-			.Replace( "_DID_", System.Uri.EscapeDataString( SystemInfo.deviceUniqueIdentifier ) )
-			.Replace( "_Level_", cMasterPrefs.Instance.Level.ToString() ) );
+		Application.OpenURL( cUtils.FillSupportMail( gSimulation.supportMailTo ) );
 	}
 
 	public static void ShowStatsDialog( mWelcomeBackDialogInfo info )

@@ -127,13 +127,8 @@ public static class cBanker
 	{
 		int tableId = cMasterPrefs.Instance.TableId;
 		cPrizeData.AddPrize( tableId, prizeId, color );
-		mPrizeValues value;
-		if ( ( tableId == 0 ? gEconomy.prizeValuesOcean : gEconomy.prizeValuesJungle ).TryGetValue( prizeId.ToString(), out value ) )
-		{
-			cData.AddCoins( value.Coins );
-			cData.AddDollars( value.Bucks );
-			if ( doRecordCoins ) cMasterPrefs.Instance.CoinScore += value.Coins;
-		}
+		int coins = cData.PayPrizeValue( tableId, prizeId );
+		if ( doRecordCoins ) cMasterPrefs.Instance.CoinScore += coins;
 		doRecordCoins = false;
 		cBlastOuts.PrizeWonUp( points, "1" );
 		Paid();

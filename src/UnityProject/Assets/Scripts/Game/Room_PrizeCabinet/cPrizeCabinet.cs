@@ -80,12 +80,7 @@ public static class cPrizeCabinet
 	{
 		if ( !cPrizeData.HasEnoughPrize( tableId, prizeId, color, 1 ) ) return;
 		cPrizeData.ConsumePrizeWithAmount( tableId, prizeId, color, 1 );
-		mPrizeValues value;
-		if ( ( tableId == 0 ? gEconomy.prizeValuesOcean : gEconomy.prizeValuesJungle ).TryGetValue( prizeId.ToString(), out value ) )
-		{
-			cData.AddCoins( value.Coins );
-			cData.AddDollars( value.Bucks );
-		}
+		cData.PayPrizeValue( tableId, prizeId );
 		cMasterPrefs.Instance.WriteToDisk();
 	}
 
