@@ -76,13 +76,17 @@ public static class Program
 				Engine.Step();
 				break;
 			case "quit":
-				Engine.Broadcast("OnApplicationQuit", null);
-				return false;
+				Application.Quit();
+				break;
 			default:
 				output.WriteLine("host: unknown command " + words[0]);
 				break;
 		}
-		return !Engine.QuitRequested;
+		if (!Engine.QuitRequested) return true;
+		// Unity sends OnApplicationQuit and writes PlayerPrefs when the game quits
+		Engine.Broadcast("OnApplicationQuit", null);
+		PlayerPrefs.Save();
+		return false;
 	}
 
 	static float Number(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
@@ -95,30 +99,39 @@ public static class Program
 	}
 
 	/// <summary>The active object named so, else the first active object carrying a component of that type,
-	/// else a new button carrying it, made in the open scene with the fields given.</summary>
+	/// else a new button carrying it (with its box, awake and started), made in the open scene; the fields
+	/// given are set on the button.</summary>
 	static GameObject Target(string name, string[] fields)
 	{
 		GameObject go = GameObject.Find(name);
 		Type type = SceneTable.GameType(name);
-		if (go == null && type != null && typeof(Component).IsAssignableFrom(type))
+		bool handler = type != null && typeof(Component).IsAssignableFrom(type);
+		if (go == null && handler)
 			go = Engine.AllObjects().FirstOrDefault(g => g.activeInHierarchy && g.GetComponents<Component>().Any(type.IsInstanceOfType));
-		if (go == null && type != null && typeof(Component).IsAssignableFrom(type))
+		if (go == null && handler)
+		{
 			Engine.Build(() =>
 			{
 				go = new GameObject(name);
-				Component c = go.AddComponent(type);
-				foreach (string field in fields) Set(c, field);
+				go.AddComponent<BoxCollider>();
+				go.AddComponent(type);
+				foreach (string field in fields) Set(go, type, field);
 			});
+			Engine.Step();
+		}
+		else if (go != null) foreach (string field in fields) Set(go, handler ? type : typeof(Component), field);
 		if (go == null) Console.Error.WriteLine("host: no object or component named " + name);
 		return go;
 	}
 
-	static void Set(Component c, string assignment)
+	static void Set(GameObject go, Type type, string assignment)
 	{
 		int eq = assignment.IndexOf('=');
 		string name = assignment.Substring(0, eq), value = assignment.Substring(eq + 1);
-		FieldInfo f = c.GetType().GetField(name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
-		if (f == null) { Console.Error.WriteLine("host: " + c.GetType().Name + " has no field " + name); return; }
+		BindingFlags flags = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
+		Component c = go.GetComponents<Component>().FirstOrDefault(k => type.IsInstanceOfType(k) && k.GetType().GetField(name, flags) != null);
+		if (c == null) { Console.Error.WriteLine("host: " + go.name + " has no field " + name); return; }
+		FieldInfo f = c.GetType().GetField(name, flags);
 		Type t = f.FieldType;
 		object v = t.IsEnum ? Enum.Parse(t, value) : t == typeof(GameObject) ? GameObject.Find(value)
 			: Convert.ChangeType(value, t, CultureInfo.InvariantCulture);

@@ -19,6 +19,18 @@ public static class SceneTable
 		{
 			GameObject permanent = Root("permanentUI", "AppstateHelper");
 			Child(permanent, "AudioReferences", "pAudioReferences");
+			Component helper = permanent.GetComponent("AppstateHelper");
+			Closed(helper, "purchaseDlgGroup", "purchaseTxtError", "purchaseTxtInternet", "purchaseTxtSettings", "purchaseTxtLoginGoogle");
+			Text(helper, "purchaseTxtError", "The purchase failed.");
+			Text(helper, "purchaseTxtInternet", "No internet connection.");
+			Text(helper, "purchaseTxtSettings", "Purchases are off in the settings.");
+			Text(helper, "purchaseTxtLoginGoogle", "Sign in to Google Play to buy.");
+			Closed(helper, "LoadingUI");
+			Closed(helper, "uiLabNotification");
+			Closed(helper, "shopDlgBlocker");
+			Closed(helper, "freeShopDlgBlocker");
+			Closed(helper, "FreeShopAdsNotAvailableDlgGrp");
+			Closed(helper, "crashDialogue", "crashLabel");
 			Root("FBStateManager", "cFBStateManager");
 			Root("GameServices", "cGameServiceGoogle", "cGameServiceAmazon", "cGameServiceIOS");
 			Root("LoadingSceneHelper", "eLoadingSceneHelper");
@@ -60,7 +72,23 @@ public static class SceneTable
 		Root("UIMainHudReferences", "pUIMainHudReferences");
 		GameObject common = Root("UICommonReferences", "pUICommonReferences");
 		SetField(common, "pUICommonReferences", "uiMainHud", GameObject.Find("UIMainHudReferences"));
-		Root("UIHudDialogReferences", "pUIHudDialogReferences");
+		Component dialogs = Root("UIHudDialogReferences", "pUIHudDialogReferences").GetComponent("pUIHudDialogReferences");
+		Closed(dialogs, "dialogBlocker");
+		Closed(dialogs, "dlgLevelUpGroup", "lblLevel", "offlineRegen", "regenMax", "reward1Potion", "reward1Coin", "reward1Token", "reward1Chip",
+			"reward2Potion", "reward2Coin", "reward2Token", "reward2Chip");
+		Closed(dialogs, "welcomeDialogGroup", "earnedCoins", "level", "currentCoins", "xpToNextLevel", "regenLimit", "bucksWelcomeBack",
+			"goldbarsWelcomeBack", "spin_reward", "spin_no_reward", "spinCountLbl");
+		Closed(dialogs, "instantKarmaDialogGroup", "tornadoLockBtn", "tornadoUnLockBtn", "instantKarmaCount", "instantKarmaCannonBtn",
+			"instantKarmaShieldBtn", "instantCoinQuakeBtn", "instantTornadoBtn", "instantKarmaDozerBtn", "instantKarmaBuyBtn", "instantKarmaDlgCount");
+		Closed(dialogs, "menuDlgGroup", "MenuRefs", "retrieveBtn");
+		Closed((Component)dialogs.GetType().GetField("MenuRefs").GetValue(dialogs), "profileGroup");
+		Closed(dialogs, "fbRetriveDlgGroup", "fbRetriveLevel");
+		Closed(dialogs, "fbLoadinglgGroup", "fbError", "fbErrorTitle", "fbDlgOKBtn", "fbDlgLoadingAnim");
+		foreach (string group in new[] { "dlgZombieGroup", "dlgNeedCoinsGroup", "instantKarmaDlgBlocker", "instantKarmaPowerLockedDialogGroup",
+			"exitGameDlgGroup", "needPotionDlgGroup", "leaderboardDlgGroup", "internetAvailableDlgGroup", "freeShopDlgBlocker",
+			"hallOfFameLoginDlgGroup", "needKarmaPotionDlgBlocker", "EventRewardDlg", "specialOfferDlgGroup", "bumperOfferDlgGroup",
+			"changeUpcomingPrizeDlg" })
+			Closed(dialogs, group);
 		Root("UIBlastOutReferences", "pBlastOutReferences");
 		Root("FireworksReferences", "pFireworksReferences");
 		Root("PigmeUmbrella", "PigmeUmbrella");
@@ -130,6 +158,28 @@ public static class SceneTable
 		box.size = size;
 		box.isTrigger = trigger;
 		return box;
+	}
+
+	/// <summary>A dialog or group that the code opens: an inactive child set into the holder's field, as the scene
+	/// file has it; the holder's fields named after it are set to objects (or widgets) inside it.</summary>
+	static GameObject Closed(Component holder, string field, params string[] inside)
+	{
+		GameObject group = Child(holder.gameObject, field);
+		group.SetActive(false);
+		Set(holder, field, group);
+		foreach (string name in inside)
+		{
+			Type type = holder.GetType().GetField(name).FieldType;
+			GameObject go = Child(group, name);
+			Set(holder, name, type == typeof(GameObject) ? go : go.AddComponent(type));
+		}
+		return group;
+	}
+
+	/// <summary>A message object whose label holds the scene's text.</summary>
+	static void Text(Component holder, string field, string text)
+	{
+		((GameObject)holder.GetType().GetField(field).GetValue(holder)).AddComponent<UILabel>().text = text;
 	}
 
 	static void Set(Component c, string field, object value) { c.GetType().GetField(field).SetValue(c, value); }

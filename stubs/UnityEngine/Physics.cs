@@ -121,6 +121,7 @@ namespace UnityEngine
 			{
 				if (body.isKinematic) continue;
 				if (body.useGravity) body.velocity += gravity * dt;
+				float fall = body.velocity.y * dt;
 				body.transform.position += body.velocity * dt;
 				Collider own = body.gameObject.GetComponent<Collider>();
 				if (own == null || !own.enabled || own.isTrigger) continue;
@@ -128,7 +129,10 @@ namespace UnityEngine
 				{
 					if (other.gameObject == body.gameObject || other.isTrigger || other.destroyed) continue;
 					Bounds a = own.bounds, b = other.bounds;
-					if (!a.Intersects(b) || body.velocity.y > 0f || a.center.y < b.max.y) continue;
+					// it lands where it overlaps the top now, or passed the top within this step
+					bool over = a.min.x < b.max.x && a.max.x > b.min.x && a.min.z < b.max.z && a.max.z > b.min.z;
+					bool landing = a.Intersects(b) && a.center.y >= b.max.y || a.min.y < b.max.y && a.min.y - fall >= b.max.y;
+					if (!over || body.velocity.y > 0f || !landing) continue;
 					body.transform.position += new Vector3(0f, b.max.y - a.min.y, 0f);
 					body.velocity = new Vector3(body.velocity.x * 0.9f, 0f, body.velocity.z * 0.9f);
 					if (own.touching.Add(other))

@@ -152,11 +152,12 @@ public class cMasterPrefs
 		WriteToDisk();
 	}
 
-	/// <summary>Saves what lies on each table, for the next start.</summary>
+	/// <summary>Puts what lies on each table, with the rest of the state, into PlayerPrefs (which Unity writes at quit).</summary>
 	public void CopyTableItemsToPrefsData()
 	{
 		OceanTableItems = ToStates( gSimulation.tableItems_Ocean );
 		JungleTableItems = ToStates( gSimulation.tableItems_Jungle );
+		CopyToPrefs();
 	}
 
 	private static List<mTableItemState> ToStates( List<mTableInstance> items )
@@ -169,9 +170,14 @@ public class cMasterPrefs
 
 	public void WriteToDisk()
 	{
+		CopyToPrefs();
+		PlayerPrefs.Save();
+	}
+
+	private void CopyToPrefs()
+	{
 		LastSaveTime = DateTime.Now;
 		PlayerPrefs.SetString( kMasterPrefs, GetStateJsonForServer() );
-		PlayerPrefs.Save();
 	}
 
 	public string GetStateJsonForServer()
