@@ -27,12 +27,12 @@ public static class MSShopManager
 	public static event Action purchaseCanceledListeners;
 
 	static bool payNext;
-	public static string Store { get; private set; }
 
-	public static void InitializeIOS(string[] productIds) { Store = "iOS"; }
-	public static void InitializeGoogle(string licenseKey) { Store = "Google"; }
-	public static void InitializeAmazon(string[] productIds) { Store = "Amazon"; }
-	public static void InitializeWP8() { Store = "WP8"; }
+	// no store to connect to
+	public static void InitializeIOS(string[] productIds) { }
+	public static void InitializeGoogle(string licenseKey) { }
+	public static void InitializeAmazon(string[] productIds) { }
+	public static void InitializeWP8() { }
 
 	/// <summary>Only for tests: the next purchase is paid.</summary>
 	public static void PayNextPurchase() { payNext = true; }

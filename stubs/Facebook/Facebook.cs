@@ -50,7 +50,7 @@ public class Facebook
 	{
 		if (!FacebookAndroid.isSessionValid()) { completion("not logged in", null); return; }
 		string name = Environment.GetEnvironmentVariable("COINPARTY_FB_NAME") ?? "Test User";
-		completion(null, new FacebookMeResult { id = FacebookAndroid.UserId, name = name, username = name.Replace(" ", ".").ToLowerInvariant(), email = "unknown" });
+		completion(null, new FacebookMeResult { id = FacebookAndroid.UserId, name = name, username = name.Replace(" ", ".").ToLowerInvariant(), email = Environment.GetEnvironmentVariable("COINPARTY_FB_EMAIL") ?? "" });
 	}
 
 	public void fetchProfileImageForUserId(string userId, Action<Texture2D> completion) { completion(new Texture2D(50, 50)); }

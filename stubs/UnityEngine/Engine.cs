@@ -26,7 +26,6 @@ namespace UnityEngine
 		/// <summary>The host's scene table: the builder that makes the root objects of each scene.</summary>
 		public static void RegisterScene(string name, Action build) { scenes[name] = build; }
 		public static bool QuitRequested { get; internal set; }
-		public static string LoadedLevel { get; private set; } = "";
 
 		internal static void AddRoot(GameObject go) { if (!roots.Contains(go)) roots.Add(go); }
 		internal static void RemoveRoot(GameObject go) { roots.Remove(go); }
@@ -38,10 +37,7 @@ namespace UnityEngine
 		{
 			if (!scenes.TryGetValue(name, out Action build)) { Debug.LogError("Scene '" + name + "' is not in the scene table"); return; }
 			if (!additive)
-			{
 				foreach (GameObject root in roots.ToArray()) if (!root.keep) DestroyNow(root);
-				LoadedLevel = name;
-			}
 			Build(build);
 		}
 
@@ -217,7 +213,6 @@ namespace UnityEngine
 			timers.Add(new Timer { owner = owner, method = method, at = Time.time + time, repeat = repeat });
 		}
 		internal static void CancelInvoke(MonoBehaviour owner, string method) { timers.RemoveAll(t => t.owner == owner && (method == null || t.method == method)); }
-		internal static bool IsInvoking(MonoBehaviour owner, string method) { return timers.Any(t => t.owner == owner && t.method == method); }
 		internal static void Schedule(float at, Action action) { timers.Add(new Timer { action = action, at = at }); }
 
 		/// <summary>Calls the named method if the component has one; false when it has none.</summary>

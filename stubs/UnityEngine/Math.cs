@@ -152,7 +152,6 @@ namespace UnityEngine
 		public static int Max(int a, int b) { return Math.Max(a, b); }
 		public static float Ceil(float f) { return (float)Math.Ceiling(f); }
 		public static int CeilToInt(float f) { return (int)Math.Ceiling(f); }
-		public static float Floor(float f) { return (float)Math.Floor(f); }
 		public static float Round(float f) { return (float)Math.Round(f, MidpointRounding.ToEven); }
 		public static float Cos(float f) { return (float)Math.Cos(f); }
 		public static float Sin(float f) { return (float)Math.Sin(f); }
@@ -170,7 +169,6 @@ namespace UnityEngine
 	{
 		static System.Random source = new System.Random();
 		public static void InitState(int seed) { source = new System.Random(seed); }
-		public static int seed { set { InitState(value); } }
 		public static float value { get { return (float)source.NextDouble(); } }
 		// float: min inclusive, max inclusive; int: max exclusive, as Unity's.
 		public static float Range(float min, float max) { return min + (float)source.NextDouble() * (max - min); }

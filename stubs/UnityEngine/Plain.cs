@@ -28,8 +28,7 @@ namespace UnityEngine
 
 	public class Camera : Behaviour
 	{
-		public float fieldOfView = 60f;
-		public float fov { get { return fieldOfView; } set { fieldOfView = value; } }
+		public float fov = 60f;
 		public Color backgroundColor = Color.black;
 		public int cullingMask = -1;
 		public static Camera main { get { GameObject go = GameObject.FindWithTag("MainCamera"); return go == null ? null : go.GetComponent<Camera>(); } }
@@ -106,10 +105,9 @@ namespace UnityEngine
 
 namespace UnityEngine
 {
-	// The device's vibrator: counts the vibrations asked for.
+	// The device's vibrator: there is none.
 	public static class Handheld
 	{
-		public static int vibrations;
-		public static void Vibrate() { vibrations++; }
+		public static void Vibrate() { }
 	}
 }

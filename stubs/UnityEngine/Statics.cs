@@ -42,7 +42,6 @@ namespace UnityEngine
 
 	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
 	public enum LogType { Error, Assert, Warning, Log, Exception }
-	public enum RuntimePlatform { Android, IPhonePlayer, WindowsEditor, LinuxPlayer }
 
 	public static class Application
 	{
@@ -51,7 +50,6 @@ namespace UnityEngine
 
 		public static string persistentDataPath = Path.Combine(Path.GetTempPath(), "CoinParty");
 		public static NetworkReachability internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
-		public static RuntimePlatform platform = RuntimePlatform.Android;
 		public static bool isLoadingLevel { get { return Engine.Loading; } }
 
 		public static void LoadLevel(string name) { Engine.QueueLoad(name, false); }

@@ -7,7 +7,6 @@ public enum Scenes
 	SceneCoinLab,
 	ScenePrizeCabinet,
 	SceneQuest,
-	SceneQuestCard,
 	SceneSlotMachine,
 	SceneOptions,
 	SceneGrandWheel,

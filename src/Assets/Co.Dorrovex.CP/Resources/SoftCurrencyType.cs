@@ -1,9 +1,3 @@
 public enum SoftCurrencyType
 {
-	Coins,
-	Bucks,
-	GoldBars,
-	Diamonds,
-	SpinTokens,
-	Potions,
 }

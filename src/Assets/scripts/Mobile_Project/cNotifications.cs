@@ -36,21 +36,18 @@ public static class cNotifications
 		Save( info );
 	}
 
-	/// <summary>Takes off the notifications whose time has come; returns them.</summary>
-	public static List<string> ProcessNotifications()
+	/// <summary>Takes off the notifications whose time has come.</summary>
+	public static void ProcessNotifications()
 	{
 		NotificationInfo info = Load();
-		List<string> fired = new List<string>();
 		double now = ConvertToUnixTimestamp( DateTime.UtcNow );
 		for ( int i = info.messages.Count - 1; i >= 0; i-- )
 		{
 			if ( info.fireTimes[i] > now ) continue;
-			fired.Add( info.messages[i] );
 			info.messages.RemoveAt( i );
 			info.fireTimes.RemoveAt( i );
 		}
 		Save( info );
-		return fired;
 	}
 
 	private static void Add( NotificationInfo info, string message, double at )

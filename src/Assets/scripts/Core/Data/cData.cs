@@ -178,7 +178,7 @@ public static class cData
 		bool spinDue = DateTime.Now.Date >= prefs.TimeToAwardSpin.Date;
 		gSimulation.dailySpinTokenAwardCount = spinDue ? 1 + Math.Min( 4, (int)( DateTime.Now.Date - prefs.TimeToAwardSpin.Date ).TotalDays ) : 0;
 		if ( regen <= 0 && !spinDue ) return;
-		AddCoins( regen );
+		cHud.SetCoinText( AddCoins( regen ).ToString() );
 		prefs.LastSaveTime = DateTime.Now;
 		cHudDialogs.ShowWelcomeBackDialog( regen, gSimulation.dailySpinTokenAwardCount );
 	}

@@ -40,7 +40,6 @@ public class cMasterPrefs
 	public int Level { get; set; } = 1;
 	public int XP { get; set; }
 	public int CoinScore { get; set; }
-	public int BonusCoins { get; set; }
 	public int PrizeDropperCoins { get; set; }
 	public int TableId { get; set; }
 	public int TotalPrizesOceanTable { get; set; }
@@ -110,7 +109,6 @@ public class cMasterPrefs
 		NotificationsOn = p.notificationsOn;
 		MusicOn = ext.musicState != "false";
 		CoinScore = ext.coinScore;
-		BonusCoins = ext.bonusCoins;
 		InstantKarmaCount = ext.instantKarmaCount;
 		PrizeDropperCoins = ext.prizeDropperCoins;
 		TableId = ext.tableId;
@@ -123,11 +121,26 @@ public class cMasterPrefs
 			ext.levelPowerupAngryMonkey, ext.levelPowerupFence, ext.levelPowerupSpirt };
 		if ( ext.achievements != null ) Achievements = (int[])ext.achievements.Clone();
 		if ( ext.questCardsExt != null && ext.questCardsExt[0] != null ) QuestCards = ext.questCardsExt;
+		LoginDialogShownTime = ext.loginDailogShownTime;
+		LoginDialogCanceled = ext.loginDailogCanceled != 0;
+		SetLevels( ChipUpgrades, p.levelBonusCoin, p.levelXPCoin, p.levelMagnetCoin, p.levelKarmaCoin, p.levelCoinBlitz,
+			p.levelCometCoin, p.levelSidePortalCoin, p.levelPrizeCoin, p.levelPremiumCoin, p.levelJokerCoin );
+		SetLevels( KarmaUpgrades, p.levelPowerupCoinCage, p.levelPowerupCoinQuake, p.levelPowerupMegaDozer, p.levelPowerupCoinCannon );
+		SetLevels( SpecialUpgrades, p.levelCoinRegenTime, p.levelCoinRegenTotal, p.levelPrizeLuck, p.levelSpecialCoinLuck );
 		KarmaTypes = (int[])gPlayer.dataExt2.karmaTypes.Clone();
 		KarmaFills = (float[])gPlayer.dataExt2.karmaFills.Clone();
+		// the old player kept the current table's karma on mPlayer
+		KarmaTypes[TableId] = p.karmaType;
+		KarmaFills[TableId] = p.karma;
+		if ( p.tableItems != null ) OceanTableItems = new List<mTableItemState>( p.tableItems );
 		JungleTableItems = new List<mTableItemState>( ext.tableItems_Jungle );
 		ConvertStoredPrizes( gPlayer.storedPrizes );
 		OldPrefsConverted = true;
+	}
+
+	private static void SetLevels( cUpgradesData.Upgrade[] slots, params int[] levels )
+	{
+		for ( int i = 0; i < levels.Length; i++ ) slots[i].upgradelevel = levels[i];
 	}
 
 	private void ConvertStoredPrizes( mStoredPrizes stored )

@@ -2,7 +2,6 @@
 public enum ShopCameraSnapTabs
 {
 	none = -1,
-	snapCoins = 0,
 	snapBucks = 1,
 	snapGoldBar = 2,
 }

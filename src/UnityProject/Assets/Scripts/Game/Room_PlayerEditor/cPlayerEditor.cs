@@ -23,6 +23,7 @@ public static class cPlayerEditor
 		prefs.XP = gEconomy.levels[level].exp;
 		prefs.WriteToDisk();
 		cHud.UpdateXP();
+		cHud.levelText.text = level.ToString();
 	}
 
 	public static void Refresh()

@@ -65,6 +65,7 @@ public static class cUI
 			cAudio.UpdateMusic();
 			return;
 		}
+		if ( gSimulation.isMenuOpened ) cMainMenu.CloseMenuDialog();
 		if ( id == UI.questCard ) return;
 		openingUI = true;
 		cLoadingView.Show();
