@@ -33,15 +33,26 @@ public class GameSession
 		while (cHudDialogs.dialogBusy) cHudDialogs.CloseDialog();
 	}
 
-	/// <summary>As the next start of the game: the player's state is read anew from the prefs file on disk.</summary>
-	public cMasterPrefs ReadBackFromDisk()
+	/// <summary>The game started anew, as after a quit, on the prefs file in that folder (by default a copy of
+	/// the one the last run wrote, so that only what reached the disk is read).</summary>
+	public void Restart(string folder = null)
 	{
-		string copy = DataFolder + "-copy";
-		Directory.CreateDirectory(copy);
-		File.Copy(Path.Combine(DataFolder, "PlayerPrefs.txt"), Path.Combine(copy, "PlayerPrefs.txt"), true);
-		Application.persistentDataPath = copy;
+		if (folder == null)
+		{
+			folder = DataFolder + "-" + Guid.NewGuid().ToString("N");
+			Directory.CreateDirectory(folder);
+			File.Copy(Path.Combine(Application.persistentDataPath, "PlayerPrefs.txt"), Path.Combine(folder, "PlayerPrefs.txt"), true);
+		}
+		Application.persistentDataPath = folder;
+		// a new process: the table lists and the plugins' listeners start empty
+		gSimulation.tableItems_Ocean.Clear();
+		gSimulation.tableItems_Jungle.Clear();
+		foreach (Type type in typeof(MSShopManager).Assembly.GetTypes())
+			foreach (FieldInfo f in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+				if (type.GetEvent(f.Name, BindingFlags.Static | BindingFlags.Public) != null) f.SetValue(null, null);
 		typeof(cMasterPrefs).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-		return cMasterPrefs.Instance;
+		Program.Run(new StringReader("wait 1\n"), new StringWriter());
+		CloseDialogs();
 	}
 }
 
