@@ -39,7 +39,7 @@ public static class SceneTable
 		Screen("SceneShop", "eShopSceneHelper", "UIShopReferences", "pUIShopReferences");
 		Screen("SceneCoinLab", "eCoinLabSceneLoaded", "UICoinLabReferences", "pUICoinLabReferences");
 		Screen("ScenePrizeCabinet", "ePCSceneHelper", "UIPrizeCabinetReferences", "pUIPrizeCabinetReferences");
-		Screen("SceneQuest", "eQuestSceneLoad", "quest_references", "pQuestReferences", "quest_dialogs_references", "pQuestDialogReferences");
+		Engine.RegisterScene("SceneQuest", BuildQuest);
 		Engine.RegisterScene("SceneSlotMachine", () =>
 		{
 			GameObject slots = Child(Root("SceneSlotMachine", "eSlotSceneHelper"), "UISlotReferences", "pSlotMachineReferences");
@@ -64,6 +64,86 @@ public static class SceneTable
 			GameObject root = helper == null ? Root(scene) : Root(scene, helper);
 			for (int i = 0; i < children.Length; i += 2) Child(root, children[i], children[i + 1]);
 		});
+	}
+
+	/// <summary>The quest screen: the islands to tap, the card's panel with its back button, the dialogs the cells
+	/// open (each with its close button); and the card prefabs that an island loads.</summary>
+	static void BuildQuest()
+	{
+		GameObject root = Root("SceneQuest", "eQuestSceneLoad");
+		Component quest = Child(root, "quest_references", "pQuestReferences").GetComponent("pQuestReferences");
+		GameObject questUI = Child(root, "questUI");
+		Set(quest, "questUI", questUI);
+		Set(quest, "backBtnQuest", Child(questUI, "backBtnQuest", "eQuestCloseClick"));
+		string[] islands = { "Island_Pigme", "Island_Angry_Monkey", "Island_Fence", "Island_Spirit", "Island_Jungle_Castle" };
+		string[] fields = { "pigmeIsland", "angryMonkeyIsland", "fenceIsland", "spirtIsland" };
+		for (int i = 0; i < islands.Length; i++)
+		{
+			GameObject island = Child(questUI, islands[i], "eQuestIslandClick", "BoxCollider");
+			if (i < fields.Length) Set(quest, fields[i], island);
+		}
+		GameObject cardUI = Closed(quest, "questCardUI", "questCardPanel");
+		Set(quest, "backBtnCard", Child(cardUI, "backBtnCard", "eQuestCardCloseClick"));
+
+		Component dialogs = Child(root, "quest_dialogs_references", "pQuestDialogReferences").GetComponent("pQuestDialogReferences");
+		Closed(dialogs, "blocker");
+		Closed(dialogs, "cellRevealEffect");
+		QuestDialog(dialogs, "CoinDialog", "countCoins");
+		QuestDialog(dialogs, "bucksDialog", "countBucks");
+		QuestDialog(dialogs, "goldBarsDialog", "countGoldBars");
+		QuestDialog(dialogs, "diamondDialog", "countDiamonds");
+		QuestDialog(dialogs, "prizesDialog", "count", "prize_img");
+		GameObject upgrades = QuestDialog(dialogs, "upgradesDialog", "upgradeName", "chip_img", "upgradeNowClickScript");
+		SetField(upgrades.transform.Find("upgradeNowClickScript").gameObject, "eDialogPrizeClick", "type", Enum.Parse(GameType("eDialogPrizeClick+PrizeType"), "chip"));
+		GameObject[] stars = new GameObject[8];   // the row of n stars holds n star sprites
+		for (int n = 0; n < stars.Length; n++)
+		{
+			stars[n] = Child(upgrades, "stars" + (n + 1));
+			for (int s = 0; s <= n; s++) Child(stars[n], "star" + (s + 1), "UISprite");
+		}
+		Set(dialogs, "stars", stars);
+		QuestDialog(dialogs, "lockedIslandDialog");
+		QuestDialog(dialogs, "jungleLockedDialog");
+		QuestDialog(dialogs, "jungleUnlockedDialog");
+
+		foreach (string card in new[] { "Pigme", "AngryMonkey", "Fence", "Spirt" }) QuestCard(card);
+		QuestPrefab("QuestCardBottomBar", "pQuestCardBottomBarReferences");
+	}
+
+	/// <summary>A quest dialog that the code opens, closed, with the button that closes it.</summary>
+	static GameObject QuestDialog(Component dialogs, string field, params string[] inside)
+	{
+		GameObject dialog = Closed(dialogs, field, inside);
+		Child(dialog, "btnClose", "eQuestDialogCloseClick", "BoxCollider");
+		return dialog;
+	}
+
+	/// <summary>A quest card prefab: its twelve cells (cell1 to cell12), each with its references and its click
+	/// carrying its cellId.</summary>
+	static void QuestCard(string name)
+	{
+		GameObject card = QuestPrefab(name, "pQuestCardReferences");
+		if (card == null) return;
+		Component refs = card.GetComponent("pQuestCardReferences");
+		System.Collections.IList cells = (System.Collections.IList)refs.GetType().GetField("cellsList").GetValue(refs);
+		for (int i = 0; i < cells.Count; i++)
+		{
+			GameObject cell = (GameObject)cells[i];
+			cell.name = "cell" + (i + 1);
+			cell.AddComponent<BoxCollider>();
+			cell.AddComponent(GameType("pQuestCellReferences"));
+			cell.AddComponent(GameType("eQuestCellClick"));
+			SetField(cell, "eQuestCellClick", "cellId", i + 1);
+		}
+	}
+
+	/// <summary>The prefab that Resources.Load gives by that name, given its components once (null when it has them).</summary>
+	static GameObject QuestPrefab(string name, string component)
+	{
+		GameObject prefab = (GameObject)Resources.Load(name);
+		if (prefab.GetComponent(component) != null) return null;
+		prefab.AddComponent(GameType(component));
+		return prefab;
 	}
 
 	static void BuildTable()

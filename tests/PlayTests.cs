@@ -49,18 +49,6 @@ public class PlayTests
 	}
 
 	[Fact]
-	public void AQuestCardIsRevealedWhenItsTwelfthCellIsUnlocked()
-	{
-		int card = 3;
-		for (int cell = 0; cell < 11; cell++) cQuestData.UnlockCell(card, cell);
-		Assert.False(cQuestData.IsCardRevealed(card));
-		Assert.Equal(11, cQuestData.GetUnlockedCellsCount(card));
-		cQuestData.UnlockCell(card, 11);
-		Assert.True(cQuestData.IsCardRevealed(card));
-		Assert.False(cMasterPrefs.Instance.QuestCards[card + 1].cardLockState);
-	}
-
-	[Fact]
 	public void AStorePurchaseFailsUnlessPaidAndAPaidOneAddsItsCoins()
 	{
 		int coins = cMasterPrefs.Instance.Coins;

@@ -332,6 +332,12 @@ namespace UnityEngine
 						for (int i = 0; i < na.Length; i++) { object e = na.GetValue(i); if (e != null && map.TryGetValue(e, out object me)) na.SetValue(me, i); }
 						f.SetValue(c, na);
 					}
+					else if (v is IList l && v.GetType().IsGenericType && typeof(Object).IsAssignableFrom(v.GetType().GetGenericArguments()[0]))
+					{
+						IList nl = (IList)Activator.CreateInstance(v.GetType(), v);   // a list of the copy's own, as Unity serializes it
+						for (int i = 0; i < nl.Count; i++) { object e = nl[i]; if (e != null && map.TryGetValue(e, out object me)) nl[i] = me; }
+						f.SetValue(c, nl);
+					}
 				}
 		}
 	}

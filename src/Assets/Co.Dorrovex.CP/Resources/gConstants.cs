@@ -46,8 +46,8 @@ public static class gConstants
 		kCTCoinBoosts,
 		kCTKarmaBoosts,
 		kCTSpecialBoost,
-		kCTCoinsFew,
 		kCTDiamonds,
+		kCTCoinsFew,
 	}
 
 	public enum iCardComp
