@@ -81,11 +81,13 @@ public class eQuestIslandClick : MonoBehaviour
 		base.gameObject.GetComponent<BoxCollider>().enabled = false;
 		gSimulation.isMenuRedirected = false;
 		bool setQuestTableMusic = cMasterPrefs.Instance.TableId != newTableId;
+		if (setQuestTableMusic) cMasterPrefs.Instance.CopyTableItemsToPrefsData();
 		cMasterPrefs.Instance.TableId = newTableId;
 		gSimulation.currentQuestIsland = 0;
 		gSimulation.currentTier = gSimulation.previousTier;
 		cQuest.OnClose();
-		cUI.SetUI(cUI.UI.mainMenu);
+		if (setQuestTableMusic) cUI.ForceLoadMainScene(); // the table scene anew, with that table's coins and music
+		else cUI.SetUI(cUI.UI.mainMenu);
 	}
 
 	public static void LoadCard(string cardPrefab = "cannon")

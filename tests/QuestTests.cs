@@ -88,16 +88,22 @@ public class QuestTests
 	}
 
 	[Fact]
-	public void TheJungleCastleSwitchesThePlayTable()
+	public void TheJungleCastleSwitchesThePlayTableWithItsSavedCoins()
 	{
 		game.CloseDialogs();
 		cMasterPrefs.Instance.KarmaTypes[1] = (int)cTable.eJungleKarma.PIGME;
+		cMasterPrefs.Instance.JungleTableItems = new System.Collections.Generic.List<mTableItemState> { new mTableItemState { prefabName = "Basic", px = -3f, py = -0.6f, pz = 2f } };
+		int oceanItems = gSimulation.tableItems_Ocean.Count;
 		game.Run("click eQuestClicked\nwait 1\nclick Island_Jungle_Castle\nwait 1");
-		int table = cMasterPrefs.Instance.TableId;
-		cMasterPrefs.Instance.TableId = 0;
-		Assert.Equal(1, table);
+		Assert.Equal(1, cMasterPrefs.Instance.TableId);
 		Assert.Equal(cUI.UI.mainMenu, cUI.activeId);
 		Assert.Null(GameObject.Find("SceneQuest"));
 		Assert.StartsWith("pigme_", cHud.refs.type_img.spriteName);   // the jungle table's karma
+		Assert.Single(gSimulation.tableItems_Jungle);
+		Assert.Empty(gSimulation.tableItems_Ocean);
+		Assert.Equal(oceanItems, cMasterPrefs.Instance.OceanTableItems.Count);   // the ocean table is kept for its return
+		cMasterPrefs.Instance.TableId = 0;
+		cUI.ForceLoadMainScene();
+		game.Run("wait 1");
 	}
 }

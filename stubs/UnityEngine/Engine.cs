@@ -321,17 +321,12 @@ namespace UnityEngine
 				{
 					object v = f.GetValue(c);
 					if (v != null && map.TryGetValue(v, out object mapped)) f.SetValue(c, mapped);
-					else if (v is Array a && typeof(Object).IsAssignableFrom(a.GetType().GetElementType()))
+					else if (v is IList list && typeof(Object).IsAssignableFrom(v is Array ? v.GetType().GetElementType() : v.GetType().IsGenericType ? v.GetType().GetGenericArguments()[0] : typeof(object)))
 					{
-						Array na = (Array)a.Clone();
-						for (int i = 0; i < na.Length; i++) { object e = na.GetValue(i); if (e != null && map.TryGetValue(e, out object me)) na.SetValue(me, i); }
-						f.SetValue(c, na);
-					}
-					else if (v is IList l && v.GetType().IsGenericType && typeof(Object).IsAssignableFrom(v.GetType().GetGenericArguments()[0]))
-					{
-						IList nl = (IList)Activator.CreateInstance(v.GetType(), v);   // a list of the copy's own, as Unity serializes it
-						for (int i = 0; i < nl.Count; i++) { object e = nl[i]; if (e != null && map.TryGetValue(e, out object me)) nl[i] = me; }
-						f.SetValue(c, nl);
+						// an array or list of the copy's own, as Unity serializes it
+						IList copy = v is Array a ? (IList)a.Clone() : (IList)Activator.CreateInstance(v.GetType(), v);
+						for (int i = 0; i < copy.Count; i++) { object e = copy[i]; if (e != null && map.TryGetValue(e, out object me)) copy[i] = me; }
+						f.SetValue(c, copy);
 					}
 				}
 		}

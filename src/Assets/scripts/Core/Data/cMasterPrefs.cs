@@ -165,11 +165,12 @@ public class cMasterPrefs
 		WriteToDisk();
 	}
 
-	/// <summary>Puts what lies on each table, with the rest of the state, into PlayerPrefs (which Unity writes at quit).</summary>
+	/// <summary>Puts what lies on the table in play, with the rest of the state, into PlayerPrefs (which Unity
+	/// writes at quit); the other table's items stay as they were saved.</summary>
 	public void CopyTableItemsToPrefsData()
 	{
-		OceanTableItems = ToStates( gSimulation.tableItems_Ocean );
-		JungleTableItems = ToStates( gSimulation.tableItems_Jungle );
+		if ( cTable.IsOceanTable() ) OceanTableItems = ToStates( gSimulation.tableItems_Ocean );
+		else JungleTableItems = ToStates( gSimulation.tableItems_Jungle );
 		CopyToPrefs();
 	}
 

@@ -94,6 +94,8 @@ public static class cUI
 		CloseScreen( activeId );
 		activeId = UI.mainMenu;
 		gSimulation.initComplete = false;
+		gSimulation.tableItems_Ocean.Clear();
+		gSimulation.tableItems_Jungle.Clear();
 		cLoadingView.Show();
 		Application.LoadLevel( Scenes.SceneJungle.ToString() );
 	}
