@@ -42,7 +42,18 @@ public static class SceneTable
 		Screen("SceneOptions", "eOptionSceneHelper", "UIOptionReferences", "pUIOptionReferences");
 		Screen("ScenePlayerEditor", "eEditorSceneLoaded", "UIPlayerEditorReferences", "pUIPlayerEditorReferences");
 		Screen("SceneSpawner", "eSpawnerSceneLoad");
-		Screen("SceneGrandWheel", null, "wheelTokenCount", "UILabel");
+		Engine.RegisterScene("SceneGrandWheel", BuildGrandWheel);
+	}
+
+	/// <summary>The grand wheel: its settings on the root, the token counter, the wheel that turns, the spin and
+	/// close buttons.</summary>
+	static void BuildGrandWheel()
+	{
+		GameObject root = Root("SceneGrandWheel", "pWheelSettings", "eWheelSceneHelper");
+		Child(root, "wheelTokenCount", "UILabel");
+		Child(root, "wheel");
+		Child(root, "btnSpin", "eWheelSpinClick");
+		Child(root, "btnClose", "eWheelCloseClick");
 	}
 
 	static void Screen(string scene, string helper, params string[] children)

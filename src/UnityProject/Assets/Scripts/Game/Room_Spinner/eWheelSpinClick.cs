@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class eWheelSpinClick : MonoBehaviour
+{
+	public void OnClick()
+	{
+		cWheel.Spin();
+	}
+}
