@@ -17,7 +17,7 @@ public static class SceneTable
 	{
 		Engine.RegisterScene("Loading", () =>
 		{
-			GameObject permanent = Root("permanentUI", "AppstateHelper");
+			GameObject permanent = Root("permanentUI", "AppstateHelper", "eEconomyUpdate");
 			Child(permanent, "AudioReferences", "pAudioReferences");
 			Root("FBStateManager", "cFBStateManager");
 			Root("GameServices", "cGameServiceGoogle", "cGameServiceAmazon", "cGameServiceIOS");

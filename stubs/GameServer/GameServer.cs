@@ -1,6 +1,7 @@
 // Stand-in for Coin Party's game server (the PHP service the game calls index.php/...): a small HTTP server
 // on 127.0.0.1 that keeps the players' states, XP and levels, the in-app purchase records and the error
-// reports the game sends, in a JSON file, and answers in the format that cServerController parses.
+// reports the game sends, in a JSON file, and answers in the format that cServerController parses. It serves
+// eEconomyUpdate's version file and economy bundle from its data folder; an unknown path gets a 404.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -27,12 +28,13 @@ public class GameServer
 
 	static readonly JsonSerializerOptions options = new JsonSerializerOptions { IncludeFields = true };
 	readonly HttpListener listener = new HttpListener();
-	readonly string file;
+	readonly string folder, file;
 	public readonly Store store;
 
 	public GameServer(string prefix, string folder)
 	{
 		Directory.CreateDirectory(folder);
+		this.folder = folder;
 		file = Path.Combine(folder, "server.json");
 		store = File.Exists(file) ? JsonSerializer.Deserialize<Store>(File.ReadAllText(file), options) : new Store();
 		listener.Prefixes.Add(prefix);
@@ -58,7 +60,8 @@ public class GameServer
 			{
 				HttpListenerContext context;
 				try { context = listener.GetContext(); } catch (Exception) { return; }
-				Answer(context);
+				try { Answer(context); }
+				catch (Exception e) { Console.Error.WriteLine("request " + context.Request.Url + " failed: " + e.Message); context.Response.Abort(); }
 			}
 		}) { IsBackground = true }.Start();
 	}
@@ -75,7 +78,8 @@ public class GameServer
 			body = Handle(path, form);
 			File.WriteAllText(file, JsonSerializer.Serialize(store, options));
 		}
-		byte[] bytes = Encoding.UTF8.GetBytes(body);
+		if (body == null) context.Response.StatusCode = 404;
+		byte[] bytes = Encoding.UTF8.GetBytes(body ?? "");
 		context.Response.ContentType = "application/json";
 		context.Response.OutputStream.Write(bytes, 0, bytes.Length);
 		context.Response.Close();
@@ -96,7 +100,8 @@ public class GameServer
 	}
 
 	/// <summary>path: index.php/us/get_xp/{id}/..., index.php/us/get_u/{id}/..., index.php/us/ins_u/{id}/{queryType},
-	/// index.php/iap/ins_iap, index.php/iap/credit_transaction, index.php/notificationsetting/save_device_token, log.</summary>
+	/// index.php/iap/ins_iap, index.php/iap/credit_transaction, index.php/notificationsetting/save_device_token, log,
+	/// and the economy's version file and bundle; null for an unknown path or a file the data folder lacks.</summary>
 	string Handle(string[] path, Dictionary<string, string> form)
 	{
 		string route = path.Length >= 3 ? path[1] + "/" + path[2] : path[0];
@@ -137,8 +142,11 @@ public class GameServer
 			case "log":
 				store.errorReports.Add(Field(form, "type") + ": " + Field(form, "data"));
 				return Reply("", "S1");
+			case "live_coinparty_android_4_1_5_version.txt":
+			case "live_coinparty_android_4_1_5.unity3d":
+				return File.Exists(Path.Combine(folder, route)) ? File.ReadAllText(Path.Combine(folder, route)) : null;
 			default:
-				return Reply("E404", "S0");
+				return null;
 		}
 	}
 

@@ -1,7 +1,9 @@
 // Stand-in for Unity's WWW and WWWForm: real HTTP through HttpClient (GET, or a form POST), done in the
-// background while the frame loop goes on; AssetBundle and Caching for the bundles WWW fetches.
+// background while the frame loop goes on; AssetBundle and Caching for the bundles WWW fetches: a bundle
+// loaded with LoadFromCacheOrDownload is kept, by its URL and version, in a folder under persistentDataPath.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Net.Http;
 using System.Threading.Tasks;
 
@@ -18,7 +20,7 @@ namespace UnityEngine
 	{
 		static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
 		readonly Task<HttpResponseMessage> request;
-		string body, failure;
+		string body, failure, cacheFile;
 		byte[] bytesRead;
 
 		public WWW(string url) : this(url, (WWWForm)null) { }
@@ -45,6 +47,7 @@ namespace UnityEngine
 				bytesRead = response.Content.ReadAsByteArrayAsync().Result;
 				body = System.Text.Encoding.UTF8.GetString(bytesRead);
 				if (!response.IsSuccessStatusCode) failure = (int)response.StatusCode + " " + response.ReasonPhrase;
+				else if (cacheFile != null) { Directory.CreateDirectory(Path.GetDirectoryName(cacheFile)); File.WriteAllBytes(cacheFile, bytesRead); }
 			}
 			catch (AggregateException e) { failure = e.InnerException.Message; }
 		}
@@ -54,7 +57,12 @@ namespace UnityEngine
 		public string error { get { Finish(); return failure; } }
 		public AssetBundle assetBundle { get { return error == null ? new AssetBundle(new TextAsset(text) { name = url }) : null; } }
 
-		public static WWW LoadFromCacheOrDownload(string url, int version) { return new WWW(url); }
+		public static WWW LoadFromCacheOrDownload(string url, int version)
+		{
+			string cached = Path.Combine(Application.persistentDataPath, "Caching", Uri.EscapeDataString(url) + "." + version);
+			return File.Exists(cached) ? new WWW(url, File.ReadAllBytes(cached)) : new WWW(url) { cacheFile = cached };
+		}
+		WWW(string url, byte[] cached) { this.url = url; bytesRead = cached; body = System.Text.Encoding.UTF8.GetString(cached); }
 		public void Dispose() { }
 		public override string ToString() { return url; }
 	}

@@ -26,8 +26,8 @@ public static class gSimulation
 	public static string	amazonURL			= "http://www.amazon.com/gp/product/B00CEBKMN8";
 	public static string	appStoreURL			= "https://itunes.apple.com/app/coin-party/id586575092";
 	public static string	Wp8StoreURL			= "https://www.windowsphone.com/en-us/store/app/coin-party/a4e97485-d38a-4e39-b76a-689f1f288b00";
-	public static string	assetBundleURL_Live	= "http://s3.amazonaws.com/coinparty/game_data/production/";
-	public static string	assetBundleURL_Dev	= "http://s3.amazonaws.com/coinparty/game_data/dev/";
+	public static string	assetBundleURL_Live	= ( Environment.GetEnvironmentVariable( "COINPARTY_SERVER" ) ?? "http://127.0.0.1:8085" ) + "/";
+	public static string	assetBundleURL_Dev	= ( Environment.GetEnvironmentVariable( "COINPARTY_SERVER" ) ?? "http://127.0.0.1:8085" ) + "/";
 	public static string	tutorialVideoUrl	= "https://www.youtube.com/watch?v=e7Ew_3_bKo8";
 	public static string	fbLikePageUrl		= "https://www.facebook.com/coinparty";
 	public static bool		isDevelopmentBuild	= false;

@@ -13,6 +13,8 @@ public static class cSettingsLoader
 			DebugUtility.Debug.Log ("Economy data not found");
 			return;
 		}
+		gEconomy.upgradesChip.Clear (); gEconomy.upgradesKarma.Clear (); gEconomy.upgradesSpecial.Clear (); gEconomy.researchSpeedups.Clear (); gEconomy.prizeValuesOcean.Clear ();
+		gEconomy.prizeValuesJungle.Clear (); gEconomy.standardWheelSlots.Clear (); gEconomy.megaWheelSlots.Clear (); gEconomy.levels.Clear (); gEconomy.questCardsList.Clear ();
 
         StringReader reader = new StringReader ( data.text );
 
