@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -34,14 +33,12 @@ public class OnlineTests
 		return "http://127.0.0.1:" + port + "/";
 	}
 
-	/// <summary>The game paused and quit, then started anew, as the program starts it, on the machine whose data folder is given.</summary>
+	/// <summary>The game quit, then started anew, as the program starts it, on the machine whose data folder is given.</summary>
 	void StartOn(string folder)
 	{
-		game.Run("pause\nquit");
-		Application.persistentDataPath = folder;
-		typeof(cMasterPrefs).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+		game.Run("quit");
 		FacebookAndroid.logout();
-		Program.Run(new StringReader("wait 1\n"), new StringWriter());
+		game.Restart(folder);
 	}
 
 	[Fact]
