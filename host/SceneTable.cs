@@ -26,7 +26,7 @@ public static class SceneTable
 			Text(helper, "purchaseTxtSettings", "Purchases are off in the settings.");
 			Text(helper, "purchaseTxtLoginGoogle", "Sign in to Google Play to buy.");
 			Closed(helper, "LoadingUI");
-			Closed(helper, "uiLabNotification");
+			Closed(helper, "uiLabNotification").AddComponent(GameType("pLabNotifications"));
 			Closed(helper, "shopDlgBlocker");
 			Closed(helper, "freeShopDlgBlocker");
 			Closed(helper, "FreeShopAdsNotAvailableDlgGrp");
@@ -36,8 +36,8 @@ public static class SceneTable
 			Root("LoadingSceneHelper", "eLoadingSceneHelper");
 		});
 		Engine.RegisterScene("SceneJungle", BuildTable);
-		Screen("SceneShop", "eShopSceneHelper", "UIShopReferences", "pUIShopReferences");
-		Screen("SceneCoinLab", "eCoinLabSceneLoaded", "UICoinLabReferences", "pUICoinLabReferences");
+		Engine.RegisterScene("SceneShop", BuildShop);
+		Engine.RegisterScene("SceneCoinLab", BuildCoinLab);
 		Screen("ScenePrizeCabinet", "ePCSceneHelper", "UIPrizeCabinetReferences", "pUIPrizeCabinetReferences");
 		Screen("SceneQuest", "eQuestSceneLoad", "quest_references", "pQuestReferences", "quest_dialogs_references", "pQuestDialogReferences");
 		Engine.RegisterScene("SceneSlotMachine", () =>
@@ -64,6 +64,86 @@ public static class SceneTable
 			GameObject root = helper == null ? Root(scene) : Root(scene, helper);
 			for (int i = 0; i < children.Length; i += 2) Child(root, children[i], children[i + 1]);
 		});
+	}
+
+	/// <summary>The shop: the tabs of each item and the titles its camera snaps to.</summary>
+	static void BuildShop()
+	{
+		GameObject shop = Child(Root("SceneShop", "eShopSceneHelper"), "UIShopReferences", "pUIShopReferences");
+		ShopTabs(shop, "coinsTabs", "coins", new[] { 50, 300, 650, 1500, 4000 }, new[] { 0.99f, 4.99f, 9.99f, 19.99f, 49.99f });
+		ShopTabs(shop, "bucksTabs", "bucks", new[] { 30, 150, 1000 }, new[] { 4.99f, 19.99f, 99.99f });
+		ShopTabs(shop, "TokensTabs", "tokens", new[] { 15, 33, 200 }, new[] { 4.99f, 9.99f, 19.99f });
+		ShopTabs(shop, "potionsTabs", "potions", new[] { 1, 6, 20 }, new[] { 0.99f, 4.99f, 12.99f });
+		ShopTabs(shop, "goldBarsTabs", "GoldBars", new[] { 200, 1000, 6000 }, new[] { 4.99f, 19.99f, 99.99f });
+		// the titles the shop's camera snaps to, in ShopCameraSnapTabs' order, down the scrolled list
+		string[] titles = { "coinsTitle", "bucksTitle", "goldBarsTitle" };
+		GameObject[] tabTitles = new GameObject[titles.Length];
+		for (int i = 0; i < titles.Length; i++)
+		{
+			tabTitles[i] = Child(shop, titles[i]);
+			tabTitles[i].transform.position = new Vector3(0f, -4f * i, 0f);
+		}
+		SetField(shop, "pUIShopReferences", "tabTitles", tabTitles);
+	}
+
+	/// <summary>The shop's tabs of one item: each cell with its price and quantity, and its buy button carrying
+	/// eBuyShopItem with the amount and type it buys; the labels and banners are filled as blank widgets.</summary>
+	static void ShopTabs(GameObject shop, string field, string itemType, int[] amounts, float[] prices)
+	{
+		Array tabs = Array.CreateInstance(GameType("pShopTabRef"), amounts.Length);
+		for (int i = 0; i < amounts.Length; i++)
+		{
+			Component tab = Child(shop, field + i, "pShopTabRef").GetComponent("pShopTabRef");
+			Set(tab, "price", prices[i]);
+			Set(tab, "Qunatity", amounts[i]);
+			Component buy = Child(tab.gameObject, "buyBtn", "eBuyShopItem").GetComponent("eBuyShopItem");
+			Set(buy, "amount", amounts[i]);
+			Set(buy, "itemType", Enum.Parse(buy.GetType().GetField("itemType").FieldType, itemType));
+			Set(tab, "buyBtnValues", buy);
+			tabs.SetValue(tab, i);
+		}
+		SetField(shop, "pUIShopReferences", field, tabs);
+	}
+
+	/// <summary>The coin lab: the slot cells of its three tabs, by the upgrade ids they show.</summary>
+	static void BuildCoinLab()
+	{
+		GameObject lab = Child(Root("SceneCoinLab", "eCoinLabSceneLoaded"), "UICoinLabReferences", "pUICoinLabReferences");
+		LabSlots(lab, "coin_slot_set", 1, 2, 3, 4, 5, 6, 7, 8, 9, 10);
+		LabSlots(lab, "karma_slot_set", 1, 2, 3, 4);
+		LabSlots(lab, "special_slot_set", 1, 2, 4);
+	}
+
+	/// <summary>The lab's slot cells of one tab: each with its pSlotReferences, whose research, instant and speed-up
+	/// buttons carry their handler and the id of the upgrade the cell stands for (pButtonIndex).</summary>
+	static void LabSlots(GameObject lab, string field, params int[] ids)
+	{
+		Component refs = lab.GetComponent("pUICoinLabReferences");
+		System.Collections.IList cells = (System.Collections.IList)refs.GetType().GetField(field).GetValue(refs);
+		for (int i = 0; i < ids.Length; i++)
+		{
+			GameObject cell = Child(lab, field + i, "pSlotReferences");
+			Component slot = cell.GetComponent("pSlotReferences");
+			Set(slot, "btnResearch", LabButton(cell, "btnResearch", "eResearchBtnClicked", ids[i]));
+			Set(slot, "btnInstant", LabButton(cell, "btnInstant", "eInstantUpgradeClicked", ids[i]));
+			Set(slot, "btnSpeedUp", LabButton(cell, "btnSpeedUp", "eSpeedUpBtnClicked", ids[i]));
+			cells[i] = cell;
+		}
+	}
+
+	static GameObject LabButton(GameObject cell, string name, string handler, int id)
+	{
+		GameObject button = Child(cell, name, handler, "pButtonIndex");
+		SetField(button, "pButtonIndex", "index", id);
+		return button;
+	}
+
+	/// <summary>The event prize: its prefab's first child, whose renderer cSpawner.AddPrize reads, and the dialog that
+	/// banks it (cEventRewardBankDlg, its parts filled as blank objects).</summary>
+	static void EventPrize(Component refs, Component dialogs)
+	{
+		Child((GameObject)refs.GetType().GetField("eventPrefab").GetValue(refs), "model", "MeshRenderer");
+		((GameObject)dialogs.GetType().GetField("EventRewardDlg").GetValue(dialogs)).AddComponent(GameType("cEventRewardBankDlg"));
 	}
 
 	static void BuildTable()
@@ -123,6 +203,7 @@ public static class SceneTable
 		Set(refs, "coinTypePremium", Coin("Premium", "premiumCoin"));
 		Set(refs, "coinTypeJoker", Coin("Jester", "jokerCoin"));
 		Set(refs, "eventPrefab", Coin("Mexican", "EventPrefab", "pOriginalPrizeState"));
+		EventPrize(refs, dialogs);
 		string[] fields = { "prizeOne", "prizeTwo", "prizeThree", "prizeFour", "prizeFive", "prizeSix", "prizeSeven", "prizeEight", "prizeNine", "prizeTen" };
 		string[] names = { "candy", "puppy", "boomBox", "chocolates", "penguin", "clock", "panda", "car", "monkey", "jester" };
 		for (int i = 0; i < fields.Length; i++)

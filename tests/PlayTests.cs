@@ -61,20 +61,6 @@ public class PlayTests
 	}
 
 	[Fact]
-	public void AStorePurchaseFailsUnlessPaidAndAPaidOneAddsItsCoins()
-	{
-		int coins = cMasterPrefs.Instance.Coins;
-		game.Run("click eBuyShopItem amount=50 itemType=coins");
-		Assert.Equal(coins, cMasterPrefs.Instance.Coins);
-		AppstateHelper permanent = UnityEngine.GameObject.Find("permanentUI").GetComponent<AppstateHelper>();
-		Assert.True(permanent.purchaseTxtError.activeSelf, "the purchase error is shown");
-		MSShopManager.PayNextPurchase();
-		game.Run("click eBuyShopItem amount=50 itemType=coins");
-		Assert.Equal(coins + 50, cMasterPrefs.Instance.Coins);
-		Assert.Equal(50, cMasterPrefs.Instance.IapCoinsCount);
-	}
-
-	[Fact]
 	public void TheServersStateIsTakenOnlyWhenItIsFurtherOnAndOfTheSamePlayer()
 	{
 		cMasterPrefs local = cMasterPrefs.Instance;

@@ -1,12 +1,15 @@
-// Stand-ins for the ad networks (the ads manager, AdColony, AdMob for WP8): no ad is ever available.
-using UnityEngine;
-
-public class cAdsManager
+// Stand-ins for the video ad networks behind the game's cAdsManager (AdColony, AdMob for WP8): no network is
+// reachable here, so no video is ever loaded or available.
+public class cAdColony
 {
-	public static readonly cAdsManager Instance = new cAdsManager();
-	public void PreLoadAds() { Debug.Log("ads: nothing to preload, no ad network here"); }
-	public void ShowAds() { Debug.Log("ads: no ad available"); }
+	public void LoadVideo() { }
+	public bool IsVideoAvailable() { return false; }
+	public void ShowVideo() { }
 }
 
-public class cAdColony { }
-public class cAdMobWp8Helper { }
+public class cAdMobWp8Helper
+{
+	public void LoadVideo() { }
+	public bool IsVideoAvailable() { return false; }
+	public void ShowVideo() { }
+}

@@ -76,8 +76,8 @@ public class cMasterPrefs
 	public cUpgradesData.Upgrade[] KarmaUpgrades { get; set; } = cUpgradesData.NewSlots();
 	public cUpgradesData.Upgrade[] SpecialUpgrades { get; set; } = cUpgradesData.NewSlots();
 	public int[] PowerupLevels { get; set; } = { 1, 1, 1, 1, 1, 1 };
-	public int[] PrizeTotals { get; set; } = new int[2 * PrizesPerTable];
-	public int[] PrizeConsumed { get; set; } = new int[2 * PrizesPerTable];
+	public int[] PrizeTotals { get; set; } = new int[PrizesPerTable];
+	public int[] PrizeConsumed { get; set; } = new int[PrizesPerTable];
 	public mQuestCardState[] QuestCards { get; set; } = cQuestData.NewCards();
 	public int[] KarmaTypes { get; set; } = { 1, (int)cTable.eJungleKarma.MONKEY_DRUMS, 0, 0, 0 };
 	public float[] KarmaFills { get; set; } = new float[MaxTables];
@@ -147,14 +147,17 @@ public class cMasterPrefs
 	{
 		mPrizeStored[][,] prizes = { stored.prize1, stored.prize2, stored.prize3, stored.prize4, stored.prize5,
 			stored.prize6, stored.prize7, stored.prize8, stored.prize9, stored.prize10 };
+		// both tables' prizes go into the one collection
+		PrizeTotals = new int[PrizesPerTable];
+		PrizeConsumed = new int[PrizesPerTable];
 		for ( int table = 0; table < 2; table++ )
 			for ( int prize = 0; prize < 10; prize++ )
 				for ( int color = 0; color < 3; color++ )
 				{
 					mPrizeStored item = prizes[prize][table, color];
 					int index = cPrizeData.Index( table, prize + 1, color );
-					PrizeTotals[index] = item == null ? 0 : item.totalCount;
-					PrizeConsumed[index] = item == null ? 0 : item.consumedCount;
+					PrizeTotals[index] += item == null ? 0 : item.totalCount;
+					PrizeConsumed[index] += item == null ? 0 : item.consumedCount;
 				}
 	}
 

@@ -1,9 +1,11 @@
-// The prizes the player collected and used, per table, prize (1-10) and colour (0-2), in cMasterPrefs.
+// The prizes the player collected and used, by prize (1-10) and colour (0-2), in cMasterPrefs: one collection
+// whatever the table id passed, so a prize the banker files on the table played (0 ocean, 1 jungle) is the one
+// the lab (table 1), the quest cards (0 or 1 by tier) and the cabinet count.
 public static class cPrizeData
 {
 	public static int Index( int tableId, int prizeId, int color )
 	{
-		return tableId * cMasterPrefs.PrizesPerTable + ( prizeId - 1 ) * 3 + color;
+		return ( prizeId - 1 ) * 3 + color;
 	}
 
 	public static void AddPrize( int tableId, int prizeId, int color )
@@ -37,7 +39,7 @@ public static class cPrizeData
 	public static int GetAllPrizesCount( int tableId )
 	{
 		int count = 0;
-		for ( int i = 0; i < cMasterPrefs.PrizesPerTable; i++ ) count += cMasterPrefs.Instance.PrizeTotals[tableId * cMasterPrefs.PrizesPerTable + i];
+		for ( int i = 0; i < cMasterPrefs.PrizesPerTable; i++ ) count += cMasterPrefs.Instance.PrizeTotals[i];
 		return count;
 	}
 

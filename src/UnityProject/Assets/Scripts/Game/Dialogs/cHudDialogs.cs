@@ -106,7 +106,13 @@ public static class cHudDialogs
 	public static void ShowHallOfFameLoginDialog() { Show( mHudDialogs.DialogId.hallofFameLogin, refs.hallOfFameLoginDlgGroup ); }
 	public static void ShowLeaderboardNotAvailableDlg() { Show( mHudDialogs.DialogId.leaderboardNotAvailable, refs.leaderboardDlgGroup ); }
 	public static void ShowInternetRequiredDlg() { Show( mHudDialogs.DialogId.internetRequired, refs.internetAvailableDlgGroup ); }
-	public static void ShowEventRewardsCollectDialog() { Show( mHudDialogs.DialogId.eventReward, refs.EventRewardDlg ); }
+	/// <summary>The event prize was banked: its dialog starts anew (the choice of coins or gold bars) when it opens.</summary>
+	public static void ShowEventRewardsCollectDialog()
+	{
+		refs.EventRewardDlg.GetComponent<cEventRewardBankDlg>().InitializeDlg();
+		NGUITools.SetActive( refs.EventRewardDlg, false );
+		Show( mHudDialogs.DialogId.eventReward, refs.EventRewardDlg );
+	}
 	public static void ShowChangeUpcomingDialog() { Show( mHudDialogs.DialogId.changeUpcomingPrize, refs.changeUpcomingPrizeDlg ); }
 	public static void HideChangeUpcomingDialog() { if ( currentDialogId == mHudDialogs.DialogId.changeUpcomingPrize ) CloseDialog(); }
 
