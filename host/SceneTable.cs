@@ -38,7 +38,23 @@ public static class SceneTable
 		Engine.RegisterScene("SceneJungle", BuildTable);
 		Screen("SceneShop", "eShopSceneHelper", "UIShopReferences", "pUIShopReferences");
 		Screen("SceneCoinLab", "eCoinLabSceneLoaded", "UICoinLabReferences", "pUICoinLabReferences");
-		Screen("ScenePrizeCabinet", "ePCSceneHelper", "UIPrizeCabinetReferences", "pUIPrizeCabinetReferences");
+		Engine.RegisterScene("ScenePrizeCabinet", () =>
+		{
+			GameObject cabinet = Child(Root("ScenePrizeCabinet", "ePCSceneHelper"), "UIPrizeCabinetReferences", "pUIPrizeCabinetReferences");
+			Component refs = cabinet.GetComponent("pUIPrizeCabinetReferences");
+			Set(refs, "slots", CabinetSlots(cabinet, "slots", 0));
+			Set(refs, "Vodooslots", CabinetSlots(cabinet, "Vodooslots", 1));
+			Child(Closed(refs, "sellDialog", "dlgPrizeName", "dlgPrizeImg"), "yesBtn", "eDialogClick");   // type Yes: sells
+			Closed(refs, "dialogBlocker");
+			GameObject scroll = Child(cabinet, "horizontalScroll", "TweenPosition"), backs = Child(cabinet, "horizontalScrollBgs", "TweenPosition");
+			scroll.GetComponent<TweenPosition>().enabled = backs.GetComponent<TweenPosition>().enabled = false;
+			GameObject left = CabinetScroll(cabinet, "leftButton", "Left", scroll, backs), right = CabinetScroll(cabinet, "rightButton", "Right", scroll, backs);
+			foreach (GameObject button in new[] { left, right })
+			{
+				SetField(button, "ePrizeCabinateScroll", "leftButton", left);
+				SetField(button, "ePrizeCabinateScroll", "rightButton", right);
+			}
+		});
 		Screen("SceneQuest", "eQuestSceneLoad", "quest_references", "pQuestReferences", "quest_dialogs_references", "pQuestDialogReferences");
 		Engine.RegisterScene("SceneSlotMachine", () =>
 		{
@@ -47,14 +63,71 @@ public static class SceneTable
 			for (int i = 0; i < reels.Length; i++)
 			{
 				reels[i] = Child(slots, "reel" + (i + 1), "eRotateReel");
-				reels[i].tag = "reel" + (i + 1);   // eRotateReel reads its reel number off its tag
+				reels[i].tag = "Reel" + (i + 1);   // eRotateReel reads its reel number off its tag
+				ReelStrip(reels[i].GetComponent("eRotateReel"));
 			}
-			SetField(slots, "pSlotMachineReferences", "reels", reels);
+			Component refs = slots.GetComponent("pSlotMachineReferences");
+			Set(refs, "reels", reels);
+			Closed(refs, "touchBlocker");
+			Closed(refs, "moreGoldBarDlg");
+			Closed(refs, "moreBuckBarDlg");
+			Component payTable = Child(slots, "payTableDlgController", "ePayTableDlg").GetComponent("ePayTableDlg");
+			Set(refs, "payTableDlgController", payTable);
+			Closed(payTable, "payTableDlg");
+			Closed(payTable, "touchBlocker");
 		});
 		Screen("SceneOptions", "eOptionSceneHelper", "UIOptionReferences", "pUIOptionReferences");
 		Screen("ScenePlayerEditor", "eEditorSceneLoaded", "UIPlayerEditorReferences", "pUIPlayerEditorReferences");
 		Screen("SceneSpawner", "eSpawnerSceneLoad");
 		Screen("SceneGrandWheel", null, "wheelTokenCount", "UILabel");
+	}
+
+	/// <summary>A reel's strip: five sprites 85 apart from below the pay line up, each with its own tag; the one on
+	/// the line (y 0) is the reel's WinningPrize, the object that the reel stops on the line.</summary>
+	static void ReelStrip(Component reel)
+	{
+		GameObject[] strip = new GameObject[5];
+		for (int n = 0; n < strip.Length; n++)
+		{
+			strip[n] = Child(reel.gameObject, "reelObject" + (n + 1), "UISprite");
+			strip[n].tag = "reelObject" + (n + 1);
+			strip[n].transform.localPosition = new Vector3(0f, -85f + 85f * n, 0f);
+		}
+		Set(reel, "reelObjects", strip);
+		Set(reel, "WinningPrize", strip[1]);
+	}
+
+	/// <summary>A table's cabinet slots, one a prize (slot i: prize i+1), each with its count labels (the engine's
+	/// fill) and a sell button per colour carrying its prize, colour and table.</summary>
+	static GameObject[] CabinetSlots(GameObject cabinet, string name, int tableId)
+	{
+		string[] buttons = { "btnSellYellow", "btnSellBlue", "btnSellRed" };
+		GameObject[] slots = new GameObject[10];
+		for (int i = 0; i < slots.Length; i++)
+		{
+			slots[i] = Child(cabinet, name + i, "pUIPrizeCabinetSlotReferences");
+			for (int c = 0; c < buttons.Length; c++)
+			{
+				GameObject button = Child(slots[i], buttons[c], "eSellPrizeBtn");
+				SetField(button, "eSellPrizeBtn", "prizeId", i + 1);
+				SetField(button, "eSellPrizeBtn", "colorId", c);
+				SetField(button, "eSellPrizeBtn", "tableId", tableId);
+				SetField(slots[i], "pUIPrizeCabinetSlotReferences", buttons[c], button);
+			}
+		}
+		return slots;
+	}
+
+	/// <summary>A cabinet scroll button (its image button and sprite, its box), turning the shelves of both tables.</summary>
+	static GameObject CabinetScroll(GameObject cabinet, string name, string direction, GameObject scroll, GameObject backs)
+	{
+		GameObject button = Child(cabinet, name, "ePrizeCabinateScroll", "UIImageButton", "BoxCollider");
+		Child(button, "sprite", "UISprite");
+		Component c = button.GetComponent("ePrizeCabinateScroll");
+		Set(c, "Direction", Enum.Parse(GameType("ScrollDirectiion"), direction));
+		Set(c, "horizontalScroll", scroll);
+		Set(c, "horizontalScrollBgs", backs);
+		return button;
 	}
 
 	static void Screen(string scene, string helper, params string[] children)

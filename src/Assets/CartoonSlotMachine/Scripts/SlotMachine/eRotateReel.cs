@@ -38,6 +38,9 @@ public class eRotateReel : MonoBehaviour
     {
         gameObjectTag = int.Parse(this.gameObject.tag.Substring(this.gameObject.tag.Length - 1));
         gameObjectTag--;
+        if (gameObjectTag == 0) cSlot.prizeSlot1 = WinningPrize;
+        else if (gameObjectTag == 1) cSlot.prizeSlot2 = WinningPrize;
+        else cSlot.prizeSlot3 = WinningPrize;
     }
 
     private string[] GetReel(int value)

@@ -41,9 +41,20 @@ public static class cPrizeData
 		return count;
 	}
 
-	/// <summary>True when a quest cell of the card in progress still needs this prize.</summary>
+	/// <summary>True when selling one would take a prize that a locked prize cell of the card in progress still
+	/// needs: the player holds it, and no more of it than the cell asks.</summary>
 	public static bool IsImportantPrize( int tableId, int prizeId, int color )
 	{
-		return cPool.NeededPrizes( tableId ).Exists( p => p.id == prizeId && p.color == color );
+		int count = GetCountForPrizeWithColor( tableId, prizeId, color );
+		int cardId = cQuestData.GetCurrentCardInProgressId( tableId );
+		mQuestCard card;
+		if ( count == 0 || !gEconomy.questCardsList.TryGetValue( cardId, out card ) ) return false;
+		for ( int i = 0; i < card.cellsList.Length; i++ )
+		{
+			mQuestCell cell = card.cellsList[i];
+			if ( cell.type == (int)gConstants.questCellTypes.kCTPrizes && cQuestData.IsCellLocked( cardId, i )
+				&& cell.prizeId == prizeId && cell.prizeColor == color && count <= cell.quantity ) return true;
+		}
+		return false;
 	}
 }

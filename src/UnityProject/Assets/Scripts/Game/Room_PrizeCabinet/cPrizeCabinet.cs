@@ -10,6 +10,10 @@ public static class cPrizeCabinet
 	public static int currentTableId;
 	public static Vector3 sellbuttonPos;
 
+	// the prizes 1-10, as the prize prefabs name them
+	private static readonly string[] prizeNames = { "Candy", "Puppy", "Boom Box", "Chocolates", "Penguin", "Clock", "Panda", "Car",
+		"Monkey", "Jester" };
+
 	public static void OnOpen( GameObject sceneGroup )
 	{
 		pcRefs = GameObject.Find( "UIPrizeCabinetReferences" ).GetComponent<pUIPrizeCabinetReferences>();
@@ -30,7 +34,7 @@ public static class cPrizeCabinet
 		foreach ( GameObject slot in pcRefs.Vodooslots ) NGUITools.SetActive( slot, !ocean );
 	}
 
-	/// <summary>The player's coins and bucks, and the count on each prize slot (prize i/3+1, colour i%3).</summary>
+	/// <summary>The player's coins and bucks, and each slot's counts of its prize (slot i: prize i+1) in the three colours.</summary>
 	public static void RefreshCountLables()
 	{
 		if ( pcRefs == null ) return;
@@ -42,10 +46,12 @@ public static class cPrizeCabinet
 
 	private static void RefreshSlots( GameObject[] slots, int tableId )
 	{
-		for ( int i = 0; i < slots.Length && i < cMasterPrefs.PrizesPerTable; i++ )
+		for ( int i = 0; i < slots.Length; i++ )
 		{
-			UILabel count = slots[i].GetComponentInChildren<UILabel>();
-			if ( count != null ) count.text = cPrizeData.GetCountForPrizeWithColor( tableId, i / 3 + 1, i % 3 ).ToString();
+			pUIPrizeCabinetSlotReferences slot = slots[i].GetComponent<pUIPrizeCabinetSlotReferences>();
+			slot.countYellow.text = cPrizeData.GetCountForPrizeWithColor( tableId, i + 1, 0 ).ToString();
+			slot.countBlue.text = cPrizeData.GetCountForPrizeWithColor( tableId, i + 1, 1 ).ToString();
+			slot.countRed.text = cPrizeData.GetCountForPrizeWithColor( tableId, i + 1, 2 ).ToString();
 		}
 	}
 
@@ -58,7 +64,7 @@ public static class cPrizeCabinet
 
 	public static void ShowSellConfirmationDialog( int prizeId, int color, int tableId )
 	{
-		pcRefs.dlgPrizeName.text = cData.GetNameStringForId( prizeId - 1, UpgradeType.Chip );
+		pcRefs.dlgPrizeName.text = prizeNames[prizeId - 1];
 		pcRefs.dlgPrizeImg.spriteName = cQuestCard.GetPrizeSpriteName( tableId, prizeId, color );
 		NGUITools.SetActive( pcRefs.dialogBlocker, true );
 		NGUITools.SetActive( pcRefs.sellDialog, true );
@@ -82,6 +88,7 @@ public static class cPrizeCabinet
 		cPrizeData.ConsumePrizeWithAmount( tableId, prizeId, color, 1 );
 		cData.PayPrizeValue( tableId, prizeId );
 		cMasterPrefs.Instance.WriteToDisk();
+		RefreshCountLables();
 	}
 
 	/// <summary>Floats a coin and a buck from the sold prize up to the counters.</summary>
