@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -56,9 +57,9 @@ public class QuestTests
 		int chip = cUpgradesData.GetUpgradeLevel(UpgradeType.Chip, 3), karma = cUpgradesData.GetUpgradeLevel(UpgradeType.Karma, 3);
 		cUpgradesData.GetUpgrade(UpgradeType.Chip, 3).upgradelevel = 1;
 		cUpgradesData.GetUpgrade(UpgradeType.Karma, 3).upgradelevel = 1;
-		// the prizes the card takes, in both tables while the prize table id is settled (issue 8)
+		// the prizes the card takes
 		foreach (mQuestCell cell in gEconomy.questCardsList[5].cellsList)
-			for (int n = 0; cell.type == 3 && n < cell.quantity; n++) { cPrizeData.AddPrize(0, cell.prizeId, cell.prizeColor); cPrizeData.AddPrize(1, cell.prizeId, cell.prizeColor); }
+			for (int n = 0; cell.type == 3 && n < cell.quantity; n++) cPrizeData.AddPrize(1, cell.prizeId, cell.prizeColor);
 		for (int cell = 1; cell <= 12; cell++) game.Run("click cell" + cell + "\nwait 1.1");
 		cUpgradesData.GetUpgrade(UpgradeType.Chip, 3).upgradelevel = chip;
 		cUpgradesData.GetUpgrade(UpgradeType.Karma, 3).upgradelevel = karma;
@@ -93,17 +94,23 @@ public class QuestTests
 		game.CloseDialogs();
 		cMasterPrefs.Instance.KarmaTypes[1] = (int)cTable.eJungleKarma.PIGME;
 		cMasterPrefs.Instance.JungleTableItems = new System.Collections.Generic.List<mTableItemState> { new mTableItemState { prefabName = "Basic", px = -3f, py = -0.6f, pz = 2f } };
-		int oceanItems = gSimulation.tableItems_Ocean.Count;
-		game.Run("click eQuestClicked\nwait 1\nclick Island_Jungle_Castle\nwait 1");
-		Assert.Equal(1, cMasterPrefs.Instance.TableId);
-		Assert.Equal(cUI.UI.mainMenu, cUI.activeId);
-		Assert.Null(GameObject.Find("SceneQuest"));
-		Assert.StartsWith("pigme_", cHud.refs.type_img.spriteName);   // the jungle table's karma
-		Assert.Single(gSimulation.tableItems_Jungle);
-		Assert.Empty(gSimulation.tableItems_Ocean);
-		Assert.Equal(oceanItems, cMasterPrefs.Instance.OceanTableItems.Count);   // the ocean table is kept for its return
-		cMasterPrefs.Instance.TableId = 0;
-		cUI.ForceLoadMainScene();
+		int oceanItems = gSimulation.tableItems_Ocean.Count(i => i.instance != null);
+		try
+		{
+			game.Run("click eQuestClicked\nwait 1\nclick Island_Jungle_Castle\nwait 1");
+			Assert.Equal(1, cMasterPrefs.Instance.TableId);
+			Assert.Equal(cUI.UI.mainMenu, cUI.activeId);
+			Assert.Null(GameObject.Find("SceneQuest"));
+			Assert.StartsWith("pigme_", cHud.refs.type_img.spriteName);   // the jungle table's karma
+			Assert.Single(gSimulation.tableItems_Jungle);
+			Assert.Empty(gSimulation.tableItems_Ocean);
+			Assert.Equal(oceanItems, cMasterPrefs.Instance.OceanTableItems.Count);   // the ocean table is kept for its return
+		}
+		finally
+		{
+			cMasterPrefs.Instance.TableId = 0;
+			cUI.ForceLoadMainScene();
+		}
 		game.Run("wait 1");
 	}
 }
