@@ -145,7 +145,7 @@ public static class SceneTable
 	{
 		Engine.RegisterScene(scene, () =>
 		{
-			GameObject root = helper == null ? Root(scene) : Root(scene, helper);
+			GameObject root = Root(scene, helper);
 			for (int i = 0; i < children.Length; i += 2) Child(root, children[i], children[i + 1]);
 		});
 	}

@@ -1,5 +1,5 @@
 // Stand-in for Prime31's Google Play Game Services plugin: a local player signs in at once; scores and
-// achievements are kept in memory and reported as accepted.
+// achievements are reported as accepted, the achievements kept in memory.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -20,7 +20,6 @@ public static class GPGManager
 public static class PlayGameServices
 {
 	static bool signedIn;
-	static readonly Dictionary<string, long> scores = new Dictionary<string, long>();
 	static readonly HashSet<string> achievements = new HashSet<string>();
 
 	public static bool isSignedIn() { return signedIn; }
@@ -31,7 +30,6 @@ public static class PlayGameServices
 
 	public static void submitScore(string leaderboardId, long score, string tag)
 	{
-		scores[leaderboardId] = Math.Max(score, scores.TryGetValue(leaderboardId, out long s) ? s : 0);
 		GPGManager.ScoreSubmitted(leaderboardId, score);
 	}
 

@@ -53,7 +53,6 @@ namespace UnityEngine
 		}
 
 		public string text { get { Finish(); return body ?? ""; } }
-		public byte[] bytes { get { Finish(); return bytesRead ?? new byte[0]; } }
 		public string error { get { Finish(); return failure; } }
 		public AssetBundle assetBundle { get { return error == null ? new AssetBundle(new TextAsset(text) { name = url }) : null; } }
 
