@@ -68,7 +68,7 @@ public static class SceneTable
 
 	static void BuildTable()
 	{
-		Root("MainGameCamera", "Camera");
+		GameObject cam = Root("MainGameCamera", "Camera", "AnimateFOV");
 		Root("UIMainHudReferences", "pUIMainHudReferences");
 		GameObject common = Root("UICommonReferences", "pUICommonReferences");
 		SetField(common, "pUICommonReferences", "uiMainHud", GameObject.Find("UIMainHudReferences"));
@@ -80,6 +80,7 @@ public static class SceneTable
 			"goldbarsWelcomeBack", "spin_reward", "spin_no_reward", "spinCountLbl");
 		Closed(dialogs, "instantKarmaDialogGroup", "tornadoLockBtn", "tornadoUnLockBtn", "instantKarmaCount", "instantKarmaCannonBtn",
 			"instantKarmaShieldBtn", "instantCoinQuakeBtn", "instantTornadoBtn", "instantKarmaDozerBtn", "instantKarmaBuyBtn", "instantKarmaDlgCount");
+		InstantKarmaButtons(dialogs);
 		Closed(dialogs, "menuDlgGroup", "MenuRefs", "retrieveBtn");
 		Closed((Component)dialogs.GetType().GetField("MenuRefs").GetValue(dialogs), "profileGroup");
 		Closed(dialogs, "fbRetriveDlgGroup", "fbRetriveLevel");
@@ -89,6 +90,7 @@ public static class SceneTable
 			"hallOfFameLoginDlgGroup", "needKarmaPotionDlgBlocker", "EventRewardDlg", "specialOfferDlgGroup", "bumperOfferDlgGroup",
 			"changeUpcomingPrizeDlg" })
 			Closed(dialogs, group);
+		UpcomingPrizeDialog(dialogs);
 		Root("UIBlastOutReferences", "pBlastOutReferences");
 		Root("FireworksReferences", "pFireworksReferences");
 		Root("PigmeUmbrella", "PigmeUmbrella");
@@ -107,6 +109,7 @@ public static class SceneTable
 		GameObject inactive = Root("InactiveReferences", "pInactiveReferences");
 		Component refs = inactive.GetComponent("pInactiveReferences");
 		Set(refs, "dozer", dozer);
+		Set(refs, "cam", cam);
 		Set(refs, "coinSmall", Coin("Basic", "smallCoin", "eCoinLand", "pCoinState"));
 		Set(refs, "coinTypeBurnt", Coin("Burnt", "burntCoin"));
 		Set(refs, "coin25", Coin("coins_25", "coin25"));
@@ -133,11 +136,100 @@ public static class SceneTable
 				colours[c] = Coin((i + 1) + "_" + names[i] + "_" + "abc"[c], "prize", "pOriginalPrizeState");
 				SetField(colours[c], "pOriginalPrizeState", "id", i + 1);
 				SetField(colours[c], "pOriginalPrizeState", "color", c);
+				Child(colours[c], "model", "MeshRenderer");   // cSpawner.AddPrize reads its first child's renderer
 			}
 			Set(refs, fields[i], colours);
 		}
+		Powers(refs);
 		Root("Input", "cInput");
 		Root("MainSceneHelper", "eMainSceneHelper");
+	}
+
+	/// <summary>The table's powers, as the table scene holds them: the quake plate, the portal's collect zone, the
+	/// tornado and spirit prefabs with their whirl, the falling comet, the gift box, the monkey drum and the tree door.</summary>
+	static void Powers(Component refs)
+	{
+		GameObject plate = Root("QuakePlate", "Rigidbody");
+		plate.rigidbody.isKinematic = true;
+		Box(plate, new Vector3(-2.8f, -1.2f, 1f), new Vector3(8f, 1f, 9f), false).enabled = false;
+		Set(refs, "quakePlate", plate);
+		// under the table's sides: what falls off them while the portal is open
+		GameObject portal = Root("PortalCollectZone", "ePortalCoinCollected");
+		Box(portal, new Vector3(-2.8f, -1.5f, 0.75f), new Vector3(10f, 1f, 8.5f), true);
+		portal.SetActive(false);
+		Set(refs, "portalCollectZone", portal);
+		Set(refs, "tornado", Whirl("Tornado", "eTornado"));
+		for (int i = 1; i <= 3; i++) Set(refs, "spirtLevel" + i, Whirl("SpiritLevel" + i, "eSpirtCall"));
+		Set(refs, "cometFall", Coin("CometFall", "burntCoin", "eCometLand"));
+		GameObject box = Coin("PrizeBox", "Untagged", "eGiftBoxAnimation", "Animation", "TweenScale");
+		box.GetComponent<BoxCollider>().size = new Vector3(0.8f, 0.8f, 0.8f);
+		TweenScale shrink = box.GetComponent<TweenScale>();
+		shrink.enabled = false;
+		shrink.to = Vector3.zero;
+		shrink.duration = 0.5f;
+		shrink.eventReceiver = box;
+		shrink.callWhenFinished = "TweenFinish";
+		Child(box, "box", "MeshCollider");
+		Set(refs, "PrizeBox", box);
+		// behind the table, turned so that its local -y is the table's z, as MonkeyDrum moves it
+		GameObject drum = Root("MonkeyDrum", "Animator", "MonkeyDrum");
+		drum.transform.position = new Vector3(-2.8f, 0f, -5f);
+		drum.transform.rotation = Quaternion.Euler(270f, 0f, 0f);
+		SetField(drum, "MonkeyDrum", "zSpeed", 1f);
+		SetField(drum, "MonkeyDrum", "targetZ", -4f);
+		Root("JungleTreeDoor", "JungleTreeDoor");
+	}
+
+	/// <summary>A tornado or spirit prefab: its pfx_tornado part carries the whirl, the trigger it lifts coins with
+	/// and the kinematic body that the path moves.</summary>
+	static GameObject Whirl(string name, string whirl)
+	{
+		GameObject prefab = Engine.MakeAsset(name), part = Engine.MakeAsset("pfx_tornado");
+		part.transform.parent = prefab.transform;
+		part.AddComponent(GameType(whirl));
+		part.AddComponent<SphereCollider>().isTrigger = true;
+		part.AddComponent<Rigidbody>().isKinematic = true;
+		return prefab;
+	}
+
+	/// <summary>The instant karma dialog's power buttons carry eInstantKarmaClick with their karma type (1 shield,
+	/// 2 quake, 3 mega dozer, 4 cannon, 5 tornado); its close button shrinks the dialog with the group's tween.</summary>
+	static void InstantKarmaButtons(Component dialogs)
+	{
+		string[] buttons = { "instantKarmaShieldBtn", "instantCoinQuakeBtn", "instantKarmaDozerBtn", "instantKarmaCannonBtn", "instantTornadoBtn" };
+		for (int i = 0; i < buttons.Length; i++) Button(Get(dialogs, buttons[i]), "eInstantKarmaClick", "karmaType", i + 1);
+		GameObject group = Get(dialogs, "instantKarmaDialogGroup");
+		group.AddComponent<TweenScale>().enabled = false;
+		Button(Child(group, "instantKarmaCloseBtn"), "eInstandKarmaCloseClick", "dialogGrpoup", group);
+	}
+
+	/// <summary>The change-upcoming-prize dialog carries cuUpcomingPrize, and its buttons call its handlers by name
+	/// through UIButtonMessage. Its not-enough message starts closed, beside it, so that opening the dialog leaves it so.</summary>
+	static void UpcomingPrizeDialog(Component dialogs)
+	{
+		GameObject dialog = Get(dialogs, "changeUpcomingPrizeDlg");
+		Component upcoming = dialog.AddComponent(GameType("cuUpcomingPrize"));
+		Set(upcoming, "topNonQuestPrizeBuyBtn", Message(Child(dialog, "topNonQuestPrizeBuyBtn"), dialog, "ChangeBucksClicked"));
+		Set(upcoming, "buyBtnGoldBarE", Message(Child(dialog, "buyBtnGoldBarE"), dialog, "ChangeGoldBarsClicked"));
+		Message(Child(dialog, "upcomingPrizeCloseBtn"), dialog, "CloseClicked");
+		GameObject notEnough = Closed(upcoming, "notEnoughDlg", "needMoreDlgTitleLabel", "needMoreDlgItemSprite", "requiredLabel");
+		notEnough.transform.parent = dialogs.transform;
+		Message(Child(notEnough, "buyMoreBtn"), dialog, "BuyMoreClicked");
+		Message(Child(notEnough, "needMoreCloseBtn"), dialog, "NeedMoreCloseClicked");
+	}
+
+	/// <summary>A button as NGUI's: a box to be tapped and its handler, with the field the scene file set.</summary>
+	static void Button(GameObject go, string handler, string field, object value)
+	{
+		go.AddComponent<BoxCollider>();
+		Set(go.AddComponent(GameType(handler)), field, value);
+	}
+
+	static GameObject Message(GameObject go, GameObject target, string functionName)
+	{
+		Button(go, "UIButtonMessage", "functionName", functionName);
+		SetField(go, "UIButtonMessage", "target", target);
+		return go;
 	}
 
 	/// <summary>A prefab of something that lies on the table: a small box with a body, tagged for the collector.</summary>
@@ -183,6 +275,7 @@ public static class SceneTable
 	}
 
 	static void Set(Component c, string field, object value) { c.GetType().GetField(field).SetValue(c, value); }
+	static GameObject Get(Component c, string field) { return (GameObject)c.GetType().GetField(field).GetValue(c); }
 	static void SetField(GameObject go, string type, string field, object value) { Set(go.GetComponent(type), field, value); }
 
 	/// <summary>The game's type of that name (or the engine's, or NGUI's).</summary>

@@ -1,4 +1,6 @@
 using System;
+using System.Linq;
+using UnityEngine;
 using Xunit;
 
 [Collection("game")]
@@ -23,28 +25,199 @@ public class PlayTests
 	}
 
 	[Fact]
-	public void ATapOutsideTheDropZoneOrWithoutLimitersDropsNothing()
+	public void TheLimiterStopsTheSixthTapAndATapOutsideTheDropZoneDropsNothing()
 	{
 		gSimulation.regenTimer = 1000;
 		int coins = cMasterPrefs.Instance.Coins - cMasterPrefs.Instance.CoinScore;
-		game.Run("tap 1200 700");
-		gSimulation.limiterCount = 0;
-		game.Run("tap 282 198");
-		Assert.Equal(coins, cMasterPrefs.Instance.Coins - cMasterPrefs.Instance.CoinScore);
+		gSimulation.limiterCount = 5;
+		game.Run("tap 1200 700\ntap 282 198\ntap 282 198\ntap 282 198\ntap 282 198\ntap 282 198\ntap 282 198");
+		Assert.Equal(coins - 5, cMasterPrefs.Instance.Coins - cMasterPrefs.Instance.CoinScore);
+		Assert.Equal(0, gSimulation.limiterCount);
 	}
 
 	[Fact]
-	public void XpPastTheNextLevelsThresholdLevelsUpAndTheDialogsRewardsSpawn()
+	public void WithNoCoinsATapShowsTheNeedCoinsDialog()
+	{
+		game.CloseDialogs();
+		gSimulation.regenTimer = 1000;
+		int coins = cMasterPrefs.Instance.Coins, items = gSimulation.tableItems_Ocean.Count;
+		cMasterPrefs.Instance.Coins = 0;
+		gSimulation.limiterCount = 5;
+		game.Run("tap 282 198");
+		Assert.Equal(mHudDialogs.DialogId.needCoins, cHudDialogs.currentDialogId);
+		Assert.Equal(items, gSimulation.tableItems_Ocean.Count);
+		game.Run("click eHudDialogCancel");
+		Assert.False(cHudDialogs.dialogBusy);
+		cMasterPrefs.Instance.Coins = coins;
+	}
+
+	/// <summary>Puts one of that kind past the table's front edge, from where it falls into the collector.</summary>
+	static void OverTheEdge(GameObject prefab, float x)
+	{
+		cSpawner.DoSpawn(prefab, new Vector3(x, -0.4f, 7.5f), Quaternion.identity);
+	}
+
+	[Fact]
+	public void WhatFallsIntoTheCollectorPaysByItsKindAndAPotionOrPrizeIsBankedOnce()
+	{
+		cMasterPrefs prefs = cMasterPrefs.Instance;
+		int bars = prefs.GoldBars, bucks = prefs.Dollars, tokens = prefs.SpinTokens, potions = prefs.InstantKarmaCount;
+		int prizes = cPrizeData.GetCountForPrizeWithColor(0, 1, 0);
+		pInactiveReferences refs = cSpawner.coinRefData;
+		OverTheEdge(refs.coinTypeBonus, -6f);
+		OverTheEdge(refs.coinTypePremium, -4.5f);
+		OverTheEdge(refs.spinToken, -3f);
+		OverTheEdge(refs.potion, -1.5f);
+		OverTheEdge(refs.prizeOne[0], 0f);
+		game.Run("wait 3");
+		Assert.Equal(bars + 1, prefs.GoldBars);
+		Assert.Equal(bucks + 1 + gEconomy.prizeValuesOcean["1"].Bucks, prefs.Dollars);
+		Assert.Equal(tokens + 1, prefs.SpinTokens);
+		Assert.Equal(potions + 1, prefs.InstantKarmaCount);
+		Assert.Equal(prizes + 1, cPrizeData.GetCountForPrizeWithColor(0, 1, 0));
+	}
+
+	[Fact]
+	public void AnXPCoinPastTheNextLevelsThresholdLevelsUpAndTheDialogsRewardsSpawn()
 	{
 		game.CloseDialogs();
 		int level = cMasterPrefs.Instance.Level;
-		cData.AddXP(gEconomy.levels[level + 1].exp - cMasterPrefs.Instance.XP);
+		cMasterPrefs.Instance.XP = gEconomy.levels[level + 1].exp - 1;
+		OverTheEdge(cSpawner.coinRefData.coinTypeXP, -3f);
+		string screen = game.Run("wait 3\nshow");
 		Assert.Equal(level + 1, cMasterPrefs.Instance.Level);
-		game.Run("wait 2");
 		Assert.Equal(mHudDialogs.DialogId.levelUp, cHudDialogs.currentDialogId);
+		Assert.Contains("dlgLevelUpGroup/lblLevel: " + (level + 1), screen);
 		int items = gSimulation.tableItems_Ocean.Count;
 		game.Run("click eHudDialogOk");
 		Assert.Equal(items + 2, gSimulation.tableItems_Ocean.Count);
+		Assert.False(cHudDialogs.dialogBusy);
+	}
+
+	/// <summary>Fills the table's karma for that power and taps the karma button; waits while a power is on and
+	/// returns how far the dozer went meanwhile.</summary>
+	float RunKarmaPower(int type)
+	{
+		cTableCurrentKarmas.SetKarmaTypeForCurrentTable(type);
+		cTableCurrentKarmas.SetKarmaFillForCurrentTable(gEconomy.generalSettings.maxKarma);
+		game.Run("click eKarmaClicked");
+		Assert.True(cHud.isPowerUpActive(), "power " + type + " is on");
+		float furthest = 0f;
+		for (int i = 0; i < 300 && cHud.isPowerUpActive(); i++)
+		{
+			game.Run("wait 0.1");
+			furthest = Math.Max(furthest, cTable.dozer.transform.position.z);
+		}
+		Assert.False(cHud.isPowerUpActive(), "power " + type + " ends");
+		Assert.False(AppstateHelper.gameCrshed, "power " + type + " runs without a throw");
+		return furthest;
+	}
+
+	/// <summary>The ocean table with its coin shield power, as the game starts.</summary>
+	static void BackToTheOceanShield()
+	{
+		cMasterPrefs.Instance.TableId = 0;
+		cTableCurrentKarmas.SetKarmaTypeForCurrentTable(1);
+		cTableCurrentKarmas.SetKarmaFillForCurrentTable(0f);
+		cHud.refs.typeName.gameObject.SetActive(true);
+		cHud.SetKarma();
+	}
+
+	[Fact]
+	public void EachOceanKarmaPowerRunsToItsEndAndTheMegaDozerPushesPastTheDozersReach()
+	{
+		game.CloseDialogs();
+		foreach (int type in new[] { 1, 2, 4, 5 }) RunKarmaPower(type);
+		Assert.True(RunKarmaPower(3) > gSimulation.dozerMaxPos + 0.5f);
+		BackToTheOceanShield();
+	}
+
+	[Fact]
+	public void EachJungleKarmaPowerRunsToItsEndAndTheAngryMonkeyPushesPastTheDozersReach()
+	{
+		game.CloseDialogs();
+		cMasterPrefs.Instance.TableId = 1;
+		foreach (int type in new[] { 6, 7, 9, 10 }) RunKarmaPower(type);
+		Assert.True(RunKarmaPower(8) > gSimulation.dozerMaxPos + 0.5f);
+		BackToTheOceanShield();
+	}
+
+	[Fact]
+	public void InstantKarmaGivesItsPowerForAPotionAndAsksForOneWithout()
+	{
+		game.CloseDialogs();
+		cMasterPrefs.Instance.InstantKarmaCount = 1;
+		game.Run("click eHudInstantKarmaClick\nclick instantKarmaDozerBtn");
+		Assert.Equal(0, cMasterPrefs.Instance.InstantKarmaCount);
+		Assert.Equal(3, cTableCurrentKarmas.GetKarmaTypeForCurrentTable());
+		Assert.Equal(gEconomy.generalSettings.maxKarma, cTableCurrentKarmas.GetKarmaFillForCurrentTable());
+		Assert.False(cHudDialogs.dialogBusy);
+		game.Run("click eHudInstantKarmaClick\nclick instantKarmaShieldBtn");
+		Assert.Equal(mHudDialogs.DialogId.needKarmaPotion, cHudDialogs.currentDialogId);
+		Assert.Equal(3, cTableCurrentKarmas.GetKarmaTypeForCurrentTable());
+		game.Run("click eHudDialogCancel");
+		Assert.False(cHudDialogs.dialogBusy);
+		BackToTheOceanShield();
+	}
+
+	[Fact]
+	public void TheInstantKarmaDialogClosesAfterTheLockedPowersDialog()
+	{
+		game.CloseDialogs();
+		cMasterPrefs.Instance.QuestCards[4].cardRevealState = false;
+		game.Run("click eHudInstantKarmaClick\nclick instantTornadoBtn");
+		pUIHudDialogReferences dialogs = GameObject.Find("UIHudDialogReferences").GetComponent<pUIHudDialogReferences>();
+		Assert.True(dialogs.instantKarmaPowerLockedDialogGroup.activeSelf);
+		game.Run("click eCurrentKarmaLockedCloseDlg\nclick eInstandKarmaCloseClick\nwait 0.5");
+		Assert.False(dialogs.instantKarmaPowerLockedDialogGroup.activeSelf);
+		Assert.False(dialogs.instantKarmaDialogGroup.activeSelf);
+		Assert.False(cHudDialogs.dialogBusy);
+	}
+
+	[Fact]
+	public void AFullPrizeBarDropsTheGiftBoxThatGivesItsPrize()
+	{
+		game.CloseDialogs();
+		cMasterPrefs.Instance.PrizeDropperCoins = gEconomy.levels[cMasterPrefs.Instance.Level].PrizeDropRate - 1;
+		int prizes = gSimulation.tableItems_Ocean.Count(i => i.tag == "prize");
+		OverTheEdge(cSpawner.coinRefData.coinSmall, -3f);
+		game.Run("wait 1.5");
+		GameObject box = GameObject.Find("PrizeBox(Clone)");
+		Assert.NotNull(box);
+		game.Run("wait 4");
+		Assert.True(box == null, "the box is gone");
+		Assert.Equal(prizes + 1, gSimulation.tableItems_Ocean.Count(i => i.tag == "prize"));
+		Assert.True(gSimulation.tableItems_Ocean.Last(i => i.tag == "prize").instance.transform.position.y < 0f, "the prize lies on the table");
+	}
+
+	[Fact]
+	public void ACollectedCometCoinBringsCometsDownOnTheTable()
+	{
+		int comets = gSimulation.tableItems_Ocean.Count(i => i.tag == "burntCoin");
+		OverTheEdge(cSpawner.coinRefData.coinTypeComet, -3f);
+		game.Run("wait 5");
+		Assert.Equal(comets + 3, gSimulation.tableItems_Ocean.Count(i => i.tag == "burntCoin"));
+		Assert.All(gSimulation.tableItems_Ocean.Where(i => i.tag == "burntCoin").Skip(comets), i => Assert.True(i.instance.transform.position.y < 0f));
+		Assert.False(AppstateHelper.gameCrshed);
+	}
+
+	[Fact]
+	public void TheUpcomingPrizeIsChangedForBucksAndRefusedWithoutThem()
+	{
+		game.CloseDialogs();
+		cMasterPrefs.Instance.Dollars = 4;
+		Assert.Contains("changeUpcomingPrizeDlg/usersBucks: 4", game.Run("click eChangePrize\nshow"));
+		mNextPrize before = cNextBarPrize.GetNextPrize();
+		game.Run("click topNonQuestPrizeBuyBtn\nwait 1");
+		mNextPrize after = cNextBarPrize.GetNextPrize();
+		Assert.Equal(1, cMasterPrefs.Instance.Dollars);
+		Assert.False(before.prizeId == after.prizeId && before.prizeColor == after.prizeColor, "another prize is next");
+		string screen = game.Run("click topNonQuestPrizeBuyBtn\nshow");
+		Assert.Equal(1, cMasterPrefs.Instance.Dollars);
+		Assert.Equal(after.prizeId, cNextBarPrize.GetNextPrize().prizeId);
+		Assert.Contains("notEnoughDlg/needMoreDlgTitleLabel: NOT ENOUGH PARTY BUCKS", screen);
+		Assert.Contains("notEnoughDlg/requiredLabel: 2", screen);
+		game.Run("click needMoreCloseBtn\nclick upcomingPrizeCloseBtn");
 		Assert.False(cHudDialogs.dialogBusy);
 	}
 

@@ -309,6 +309,7 @@ namespace UnityEngine
 				Component cc = (Component)MemberwiseCopy(c);
 				cc.attach(go);
 				if (cc is MonoBehaviour m) { m.awoken = false; m.started = false; }
+				if (cc is Collider col) col.touching = new HashSet<Collider>();   // a copy touches nothing yet
 				go.components.Add(cc);
 				map[c] = cc;
 			}

@@ -11,7 +11,7 @@ namespace UnityEngine
 	{
 		public bool enabled = true;
 		public bool isTrigger;
-		internal readonly HashSet<Collider> touching = new HashSet<Collider>();
+		internal HashSet<Collider> touching = new HashSet<Collider>();
 		public Rigidbody attachedRigidbody { get { return gameObject.GetComponent<Rigidbody>(); } }
 		protected virtual Vector3 LocalCenter { get { return Vector3.zero; } }
 		protected virtual Vector3 LocalSize { get { return Vector3.one; } }

@@ -136,7 +136,7 @@ public static class cData
 
 	public static float GetTimeForCoinShield() { return KarmaValue( 1, 10f ); }
 	public static float GetQuakeDuration() { return KarmaValue( 2, 3f ); }
-	public static float GetPushForMegaDozer() { return KarmaValue( 3, 1f ); }
+	public static float GetPushForMegaDozer() { return gSimulation.dozerMaxPos + KarmaValue( 3, 1f ); }
 	public static int GetBallsForCoinCannon() { return (int)KarmaValue( 4, 5f ); }
 
 	// the jungle powers, by their power-up levels (cMasterPrefs.PowerupLevels: tornado, pigme, monkey drum,
@@ -150,7 +150,7 @@ public static class cData
 
 	public static float GetPushForAngryMonkeyMegaDozer( float karmaFill )
 	{
-		return gSimulation.megaUpgradeUnit * PowerupLevel( 3 ) + gSimulation.megaKarmaLevelUnit * karmaFill / Math.Max( 1, gEconomy.generalSettings.maxKarma );
+		return gSimulation.dozerMaxPos + gSimulation.megaUpgradeUnit * PowerupLevel( 3 ) + gSimulation.megaKarmaLevelUnit * karmaFill / Math.Max( 1, gEconomy.generalSettings.maxKarma );
 	}
 
 	/// <summary>The level-up dialog's OK: spawns the rewards it showed (gSimulation.levelupRewards).</summary>

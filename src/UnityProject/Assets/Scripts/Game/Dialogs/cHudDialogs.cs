@@ -107,11 +107,16 @@ public static class cHudDialogs
 	public static void ShowLeaderboardNotAvailableDlg() { Show( mHudDialogs.DialogId.leaderboardNotAvailable, refs.leaderboardDlgGroup ); }
 	public static void ShowInternetRequiredDlg() { Show( mHudDialogs.DialogId.internetRequired, refs.internetAvailableDlgGroup ); }
 	public static void ShowEventRewardsCollectDialog() { Show( mHudDialogs.DialogId.eventReward, refs.EventRewardDlg ); }
-	public static void ShowChangeUpcomingDialog() { Show( mHudDialogs.DialogId.changeUpcomingPrize, refs.changeUpcomingPrizeDlg ); }
+	public static void ShowChangeUpcomingDialog()
+	{
+		Show( mHudDialogs.DialogId.changeUpcomingPrize, refs.changeUpcomingPrizeDlg );
+		refs.changeUpcomingPrizeDlg.GetComponent<cuUpcomingPrize>().Show();
+	}
 	public static void HideChangeUpcomingDialog() { if ( currentDialogId == mHudDialogs.DialogId.changeUpcomingPrize ) CloseDialog(); }
 
 	public static void showNeedPotionDialog()
 	{
+		CloseInstantKarmaDialog();
 		NGUITools.SetActive( refs.needKarmaPotionDlgBlocker, true );
 		Show( mHudDialogs.DialogId.needKarmaPotion, refs.needPotionDlgGroup );
 	}
@@ -153,6 +158,7 @@ public static class cHudDialogs
 	public static void CloseKarmaPowerLockedDialog()
 	{
 		NGUITools.SetActive( refs.instantKarmaPowerLockedDialogGroup, false );
+		if ( currentDialogId == mHudDialogs.DialogId.karmaPowerLocked ) currentDialogId = mHudDialogs.DialogId.instantKarma;
 	}
 
 	public static void ShowFbRetrieveDialog( int level )

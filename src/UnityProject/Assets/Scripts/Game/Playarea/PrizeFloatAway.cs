@@ -6,6 +6,13 @@ public class PrizeFloatAway : MonoBehaviour
 	public float lifeTime = 2f;
 	private float startStamp = -1f;
 
+	// the copy floats away over the collector: no longer a body that falls or a box that is collected again
+	void OnEnable()
+	{
+		rigidbody.isKinematic = true;
+		collider.enabled = false;
+	}
+
 	void Update()
 	{
 		if ( startStamp < 0f ) startStamp = Time.time;

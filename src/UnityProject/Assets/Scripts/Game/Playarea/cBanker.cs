@@ -112,6 +112,7 @@ public static class cBanker
 	public static void CollectCometCoin( float points )
 	{
 		cData.AddCoins( 3 );
+		cTable.SpawnComet( 3 );
 		cBlastOuts.CometCoinUp( points, "3" );
 		Paid();
 	}

@@ -114,6 +114,7 @@ public static class cTable {
 		camOriginalPos = refs.cam.transform.position;
 
 		dozerMidPointZ = gSimulation.dozerMinPos + ( ( gSimulation.dozerMaxPos - gSimulation.dozerMinPos )/2 );
+		gTornadoSettings.initialize();
 
 		
 	}
