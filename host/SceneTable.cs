@@ -303,11 +303,17 @@ public static class SceneTable
 	}
 
 	/// <summary>The event prize: its prefab's first child, whose renderer cSpawner.AddPrize reads, and the dialog that
-	/// banks it (cEventRewardBankDlg, its parts filled as blank objects).</summary>
+	/// banks it (cEventRewardBankDlg): the choice of coins or gold bars and the OK, buttons that send their method.</summary>
 	static void EventPrize(Component refs, Component dialogs)
 	{
 		Child((GameObject)refs.GetType().GetField("eventPrefab").GetValue(refs), "model", "MeshRenderer");
-		((GameObject)dialogs.GetType().GetField("EventRewardDlg").GetValue(dialogs)).AddComponent(GameType("cEventRewardBankDlg"));
+		GameObject dialog = (GameObject)dialogs.GetType().GetField("EventRewardDlg").GetValue(dialogs);
+		Component bank = dialog.AddComponent(GameType("cEventRewardBankDlg"));
+		GameObject choice = Child(dialog, "rewardSelectUI"), ok = Message(Child(dialog, "okBtn"), dialog, "OkClicked");
+		Set(bank, "rewardSelectUI", choice);
+		Set(bank, "okBtn", ok);
+		Message(Child(choice, "coinsBtn"), dialog, "CoinsClicked");
+		Message(Child(choice, "goldBarsBtn"), dialog, "GoldBarsClicked");
 	}
 
 	static void BuildTable()

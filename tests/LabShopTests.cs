@@ -159,17 +159,17 @@ public class LabShopTests
 	[Fact]
 	public void TheEventPrizeIsBankedAsCoinsOrAsGoldBars()
 	{
-		int coins = cMasterPrefs.Instance.Coins;
-		CollectEventPrize("CoinsClicked");
-		Assert.Contains(cMasterPrefs.Instance.Coins - coins, new[] { 25, 50 });
+		int coins = cMasterPrefs.Instance.Coins - cMasterPrefs.Instance.CoinScore;   // the coins pushed in meanwhile aside
+		CollectEventPrize("coinsBtn");
+		Assert.Contains(cMasterPrefs.Instance.Coins - cMasterPrefs.Instance.CoinScore - coins, new[] { 25, 50 });
 		int goldBars = cMasterPrefs.Instance.GoldBars;
-		CollectEventPrize("GoldBarsClicked");
+		CollectEventPrize("goldBarsBtn");
 		Assert.Contains(cMasterPrefs.Instance.GoldBars - goldBars, new[] { 10, 20 });
 	}
 
 	// the event prize spawned on the table, pushed off its edge into the collector; the reward chosen in its
-	// dialog (the dialog's buttons send their method by name) and the dialog closed
-	void CollectEventPrize(string choice)
+	// dialog and the dialog closed with its OK
+	void CollectEventPrize(string button)
 	{
 		game.CloseDialogs();
 		game.Run("click eSpawnEventReward");
@@ -179,9 +179,7 @@ public class LabShopTests
 		Assert.Equal(mHudDialogs.DialogId.eventReward, cHudDialogs.currentDialogId);
 		GameObject dialog = GameObject.Find("EventRewardDlg");
 		Assert.True(dialog.GetComponent<cEventRewardBankDlg>().rewardSelectUI.activeSelf, "the dialog offers coins or gold bars");
-		dialog.SendMessage(choice);
-		dialog.SendMessage("OkClicked");
-		game.Run("wait 1");
+		game.Run("click " + button + "\nclick okBtn\nwait 1");
 		Assert.False(dialog.activeSelf);
 		Assert.False(cHudDialogs.dialogBusy);
 	}
