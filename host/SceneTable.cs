@@ -340,6 +340,7 @@ public static class SceneTable
 			"hallOfFameLoginDlgGroup", "needKarmaPotionDlgBlocker", "EventRewardDlg", "specialOfferDlgGroup", "bumperOfferDlgGroup",
 			"changeUpcomingPrizeDlg" })
 			Closed(dialogs, group);
+		OfferDialogs(dialogs);
 		UpcomingPrizeDialog(dialogs);
 		Root("UIBlastOutReferences", "pBlastOutReferences");
 		Root("FireworksReferences", "pFireworksReferences");
@@ -449,9 +450,27 @@ public static class SceneTable
 	{
 		string[] buttons = { "instantKarmaShieldBtn", "instantCoinQuakeBtn", "instantKarmaDozerBtn", "instantKarmaCannonBtn", "instantTornadoBtn" };
 		for (int i = 0; i < buttons.Length; i++) Button(Get(dialogs, buttons[i]), "eInstantKarmaClick", "karmaType", i + 1);
-		GameObject group = Get(dialogs, "instantKarmaDialogGroup");
+		ShrinkingDialog(dialogs, "instantKarmaDialogGroup", "instantKarmaCloseBtn", "eInstandKarmaCloseClick");
+	}
+
+	/// <summary>A dialog whose close button shrinks the group with its (disabled) tween, then closes it.</summary>
+	static Component ShrinkingDialog(Component dialogs, string field, string closeButton, string handler)
+	{
+		GameObject group = Get(dialogs, field);
 		group.AddComponent<TweenScale>().enabled = false;
-		Button(Child(group, "instantKarmaCloseBtn"), "eInstandKarmaCloseClick", "dialogGrpoup", group);
+		GameObject button = Child(group, closeButton);
+		Button(button, handler, "dialogGrpoup", group);
+		return button.GetComponent(handler);
+	}
+
+	/// <summary>The special and bumper offers close through their own buttons (eSpecialOfferCloseClick).</summary>
+	static void OfferDialogs(Component dialogs)
+	{
+		Component special = ShrinkingDialog(dialogs, "specialOfferDlgGroup", "specialOfferCloseBtn", "eSpecialOfferCloseClick");
+		Component bumper = ShrinkingDialog(dialogs, "bumperOfferDlgGroup", "bumperOfferCloseBtn", "eSpecialOfferCloseClick");
+		Type type = special.GetType().GetField("type").FieldType;
+		Set(special, "type", Enum.Parse(type, "Special"));
+		Set(bumper, "type", Enum.Parse(type, "Bumper"));
 	}
 
 	/// <summary>The change-upcoming-prize dialog carries cuUpcomingPrize, and its buttons call its handlers by name

@@ -111,10 +111,13 @@ public class StartTests
 	public void TheMenuShowsTheProfile()
 	{
 		game.CloseDialogs();
-		string screen = game.Run("click eMenuClick\nclick eProfileClick\nshow");
+		GameObject profile = GameObject.Find("UIHudDialogReferences").GetComponent<pUIHudDialogReferences>().MenuRefs.profileGroup;
+		game.Run("click eMenuClick");
+		Assert.False(profile.activeInHierarchy);
+		string screen = game.Run("click eProfileClick\nshow");
 		Assert.Contains("menuDlgGroup/MenuRefs/userName: Guest", screen);
 		Assert.Contains("menuDlgGroup/MenuRefs/userLevel: " + cMasterPrefs.Instance.Level, screen);
-		Assert.True(GameObject.Find("UIHudDialogReferences").GetComponent<pUIHudDialogReferences>().MenuRefs.profileGroup.activeInHierarchy);
+		Assert.True(profile.activeInHierarchy);
 		game.Run("click eMenuCloseClick");
 		Assert.DoesNotContain("menuDlgGroup", game.Run("show"));
 	}
@@ -143,8 +146,17 @@ public class StartTests
 		Assert.Equal(coins, cMasterPrefs.Instance.Coins - cMasterPrefs.Instance.CoinScore);
 		Assert.Equal(dollars, cMasterPrefs.Instance.Dollars);
 		cHudDialogs.ClosePurchaseDialog();
-		game.Run("click eSpecialOfferClick type=Bumper\nclick eSpecialOfferCloseClick type=Bumper\nwait 1");
-		Assert.False(cHudDialogs.dialogBusy);
+		pUIHudDialogReferences dialogs = GameObject.Find("UIHudDialogReferences").GetComponent<pUIHudDialogReferences>();
+		foreach (GameObject offer in new[] { dialogs.specialOfferDlgGroup, dialogs.bumperOfferDlgGroup })
+		{
+			game.Run("click eSpecialOfferClick type=" + (offer == dialogs.specialOfferDlgGroup ? "Special" : "Bumper"));
+			cHudDialogs.ShowExitGameDialog();
+			game.Run("click eSpecialOfferCloseClick\nwait 1");   // the offer's own close button, which shrinks it
+			Assert.Equal(0f, offer.transform.localScale.y);
+			Assert.False(offer.activeSelf);
+			Assert.True(dialogs.exitGameDlgGroup.activeSelf);
+			cHudDialogs.CloseDialog();
+		}
 	}
 
 	[Fact]

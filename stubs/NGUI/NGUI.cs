@@ -177,12 +177,14 @@ public class SpringPosition : MonoBehaviour
 
 public static class NGUITools
 {
-	/// <summary>Activates or deactivates the object and its children.</summary>
+	/// <summary>Deactivates the object itself, or activates it, and its children too when none of them is on.</summary>
 	public static void SetActive(GameObject go, bool state)
 	{
 		if (go == null) return;
-		foreach (Transform child in go.transform) SetActive(child.gameObject, state);
 		go.SetActive(state);
+		if (!state) return;
+		foreach (Transform child in go.transform) if (child.gameObject.activeSelf) return;
+		foreach (Transform child in go.transform) SetActive(child.gameObject, true);
 	}
 
 	public static void SetActiveSelf(GameObject go, bool state)
