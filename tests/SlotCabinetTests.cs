@@ -95,4 +95,29 @@ public class SlotCabinetTests
 		Assert.Equal(cell.quantity, count());
 		game.Run("click ePCCloseClicked\nwait 1");
 	}
+
+	[Fact]
+	public void OnTheJungleTableAPrizeTheJungleCardNeedsAsksBeforeItIsSold()
+	{
+		game.CloseDialogs();
+		cMasterPrefs.Instance.QuestCards = cQuestData.NewCards();   // the ocean's card 1 needs no yellow clock
+		game.Run("click eQuestClicked\nwait 1\nclick Island_Jungle_Castle\nwait 1");
+		try
+		{
+			mQuestCell cell = gEconomy.questCardsList[5].cellsList[0];   // the Pigme card's first cell: two yellow clocks
+			Func<int> count = () => cPrizeData.GetCountForPrizeWithColor(1, cell.prizeId, cell.prizeColor);
+			while (count() < cell.quantity) cPrizeData.AddPrize(1, cell.prizeId, cell.prizeColor);
+			cPrizeData.ConsumePrizeWithAmount(1, cell.prizeId, cell.prizeColor, count() - cell.quantity);
+			game.Run("click ePrizeCabinetClick\nwait 1\nclick " + Slot(cell.prizeId) + "/btnSellYellow\nwait 1");
+			Assert.True(cPrizeCabinet.pcRefs.sellDialog.activeSelf);
+			Assert.Equal(cell.quantity, count());
+			game.Run("click ePCCloseClicked\nwait 1");
+		}
+		finally
+		{
+			cMasterPrefs.Instance.TableId = 0;
+			cUI.ForceLoadMainScene();
+		}
+		game.Run("wait 1");
+	}
 }

@@ -45,11 +45,12 @@ public static class cQuestData
 		return count;
 	}
 
-	/// <summary>The first card not revealed yet (the last card once all are).</summary>
+	/// <summary>The table's first card not revealed yet (ocean 1-4, jungle 5-8; its last card once all are).</summary>
 	public static int GetCurrentCardInProgressId( int tableId )
 	{
-		for ( int id = 1; id <= LastCardId; id++ ) if ( !IsCardRevealed( id ) ) return id;
-		return LastCardId;
+		int last = ( tableId + 1 ) * 4;
+		for ( int id = last - 3; id <= last; id++ ) if ( !IsCardRevealed( id ) ) return id;
+		return last;
 	}
 
 	/// <summary>How many locked cells of the current tier's card the player can pay for now.</summary>
