@@ -190,15 +190,71 @@ public class PlayTests
 		Assert.True(gSimulation.tableItems_Ocean.Last(i => i.tag == "prize").instance.transform.position.y < 0f, "the prize lies on the table");
 	}
 
-	[Fact]
-	public void ACollectedCometCoinBringsCometsDownOnTheTable()
+	/// <summary>The chip's level in the lab, set for the test; the effect's figure is its economy row's.</summary>
+	static mUpgradeChip ChipAt(int id, int level)
 	{
-		int comets = gSimulation.tableItems_Ocean.Count(i => i.tag == "burntCoin");
-		OverTheEdge(cSpawner.coinRefData.coinTypeComet, -3f);
-		game.Run("wait 5");
-		Assert.Equal(comets + 3, gSimulation.tableItems_Ocean.Count(i => i.tag == "burntCoin"));
-		Assert.All(gSimulation.tableItems_Ocean.Where(i => i.tag == "burntCoin").Skip(comets), i => Assert.True(i.instance.transform.position.y < 0f));
+		cUpgradesData.GetUpgrade(UpgradeType.Chip, id).upgradelevel = level;
+		return gEconomy.upgradesChip[id + "_" + level];
+	}
+
+	/// <summary>What a chip that fell into the collector brought onto the table.</summary>
+	System.Collections.Generic.List<mTableInstance> Brought(GameObject chip, float seconds)
+	{
+		var before = gSimulation.tableItems_Ocean.Select(i => i.instance).ToList();
+		OverTheEdge(chip, -3f);
+		game.Run("wait " + seconds);
+		return gSimulation.tableItems_Ocean.Where(i => i.instance != null && !before.Contains(i.instance)).ToList();
+	}
+
+	[Fact]
+	public void ACometChipBringsDownMoreCometsAtAHigherLevel()
+	{
+		int[] comets = new int[2];
+		foreach (int level in new[] { 0, 4 })
+		{
+			int expected = (int)ChipAt(6, level).value1;
+			var brought = Brought(cSpawner.coinRefData.coinTypeComet, 5).Where(i => i.tag == "burntCoin").ToList();
+			Assert.All(brought, i => Assert.True(i.instance.transform.position.y < 0f));
+			Assert.Equal(expected, comets[level / 4] = brought.Count);
+		}
+		Assert.True(comets[1] > comets[0]);
+		ChipAt(6, 0);
 		Assert.False(AppstateHelper.gameCrshed);
+	}
+
+	[Fact]
+	public void APortalChipOpensThePortalForItsLevelsTimeAndACoinOffTheSideIsBanked()
+	{
+		game.CloseDialogs();
+		float seconds = ChipAt(7, 5).value1;   // 20 s at level 5, 10 s at level 0
+		OverTheEdge(cSpawner.coinRefData.coinTypeSidePortal, -3f);
+		game.Run("wait 3");
+		Assert.True(cTable.isPortalActive());
+		int coins = cMasterPrefs.Instance.Coins;
+		GameObject side = cSpawner.DoSpawn(cSpawner.coinRefData.coinSmall, new Vector3(1.8f, -0.4f, 2f), Quaternion.identity);   // past the right side
+		game.Run("wait " + (seconds - 5));
+		Assert.True(side == null, "the portal banked it");
+		Assert.True(cMasterPrefs.Instance.Coins > coins);
+		Assert.True(cTable.isPortalActive());
+		game.Run("wait 5");
+		Assert.False(cTable.isPortalActive());
+		Assert.False(cSpawner.coinRefData.portalCollectZone.activeSelf);
+		ChipAt(7, 0);
+	}
+
+	[Fact]
+	public void APrizeChipSpawnsItsLevelsPrizesAndAJokerChipAMixOfSpecialChips()
+	{
+		mUpgradeChip prize = ChipAt(8, 5);   // from level 5, two prizes
+		var prizes = Brought(cSpawner.coinRefData.coinTypePrize, 4).Where(i => i.tag == "prize").ToList();
+		Assert.Equal(2, prizes.Count);
+		Assert.All(prizes, i => Assert.InRange(i.instance.GetComponent<pOriginalPrizeState>().id, 1, prize.quality));
+		ChipAt(8, 0);
+		mUpgradeChip joker = ChipAt(10, 0);
+		string[] tags = { "smallCoin", "xpCoin", "magnetCoin", "karmaCoin", "blitzCoin", "cometCoin", "portalCoin", "prizeCoin", "premiumCoin", "jokerCoin" };
+		var chips = Brought(cSpawner.coinRefData.coinTypeJoker, 4);
+		Assert.Equal((int)joker.value1, chips.Count);
+		Assert.All(chips, i => Assert.Contains(i.tag, tags.Take(joker.quality)));
 	}
 
 	[Fact]

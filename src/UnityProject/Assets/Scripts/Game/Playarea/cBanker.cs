@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 // The bank of the play area: what each coin, token and prize that falls into the collector pays (points is
@@ -9,6 +10,24 @@ public static class cBanker
 
 	// set by the gift box: the coins of the prize it drops count in the coin score
 	public static bool doRecordCoins;
+
+	// the chip's row of [CHIP UPGRADES] at the player's level of it (1 gold bar, 2 XP, 4 karma, 5 blitz, 6 comet,
+	// 7 portal, 8 prize, 9 buck, 10 joker): value1 is what the lab says grows, quality the top prize or chip drawn
+	private static mUpgradeChip Chip( int id )
+	{
+		return gEconomy.upgradesChip[id + "_" + cUpgradesData.GetUpgradeLevel( UpgradeType.Chip, id )];
+	}
+
+	// one, or two by the chance the chip's value1 gives
+	private static int OneOrTwo( int id ) { return Random.value < Chip( id ).value1 ? 2 : 1; }
+
+	// ids 1 to the chip's quality, value1 of them
+	private static List<int> Draw( mUpgradeChip chip )
+	{
+		List<int> ids = new List<int>();
+		for ( int i = 0; i < (int)chip.value1; i++ ) ids.Add( Random.Range( 1, chip.quality + 1 ) );
+		return ids;
+	}
 
 	private static void Paid()
 	{
@@ -53,24 +72,26 @@ public static class cBanker
 
 	public static void CollectBonusCoin( float points )
 	{
-		cData.AddGoldbars( 1 );
-		cBlastOuts.BonusCoinUp( points, "1" );
+		int bars = OneOrTwo( 1 );
+		cData.AddGoldbars( bars );
+		cBlastOuts.BonusCoinUp( points, bars.ToString() );
 	}
 
 	public static void CollectPremiumCoin( float points )
 	{
-		cData.AddDollars( 1 );
-		cBlastOuts.PremiumCoinUp( points, "1" );
+		int bucks = OneOrTwo( 9 );
+		cData.AddDollars( bucks );
+		cBlastOuts.PremiumCoinUp( points, bucks.ToString() );
 	}
 
 	public static void CollectXPCoin( float points )
 	{
-		AddXP( gEconomy.generalSettings.specialToXP, points );
+		AddXP( (int)Mathf.Round( gEconomy.generalSettings.specialToXP * Chip( 2 ).value1 ), points );
 	}
 
 	public static void CollectKarmaCoin( float points )
 	{
-		int karma = Mathf.Max( 1, gEconomy.generalSettings.maxKarma / 10 );
+		int karma = (int)Mathf.Round( Mathf.Max( 1, gEconomy.generalSettings.maxKarma / 10 ) * Chip( 4 ).value1 );
 		cData.AddKarma( karma );
 		cHud.GlowKarmaBar();
 		cHud.UpdateKarmaFill();
@@ -79,42 +100,37 @@ public static class cBanker
 
 	public static void CollectPrizeCoin( float points )
 	{
-		int prizeDropRate = gEconomy.levels[cMasterPrefs.Instance.Level].PrizeDropRate;
-		int amount = Mathf.Max( 1, prizeDropRate / 4 );
-		cMasterPrefs.Instance.PrizeDropperCoins += amount;
-		cBlastOuts.PrizeCoinUp( points, amount.ToString() );
-		Paid();
+		List<int> prizes = Draw( Chip( 8 ) );
+		cSpawner.MultiPrizeSpawn( prizes );
+		cBlastOuts.PrizeCoinUp( points, prizes.Count.ToString() );
 	}
 
 	public static void CollectBlitzCoin( float points )
 	{
-		cData.AddCoins( 10 );
-		cSpawner.MultiBlitzSpawn( 5 );
-		cBlastOuts.BlitzCoinUp( points, "10" );
-		Paid();
+		int coins = (int)Chip( 5 ).value1;
+		cSpawner.MultiBlitzSpawn( coins );
+		cBlastOuts.BlitzCoinUp( points, coins.ToString() );
 	}
 
 	public static void CollectJokerCoin( float points )
 	{
-		int coins = Random.Range( 5, 26 );
-		cData.AddCoins( coins );
-		cBlastOuts.JokerCoinUp( points, coins.ToString() );
-		Paid();
+		List<int> chips = Draw( Chip( 10 ) );
+		cSpawner.MultiSpecialSpawn( chips );
+		cBlastOuts.JokerCoinUp( points, chips.Count.ToString() );
 	}
 
 	public static void CollectPortalCoin( float points )
 	{
-		cData.AddCoins( 5 );
-		cBlastOuts.PortalCoinUp( points, "5" );
-		Paid();
+		float seconds = Chip( 7 ).value1;
+		cTable.ActivatePortal( seconds );
+		cBlastOuts.PortalCoinUp( points, seconds.ToString() );
 	}
 
 	public static void CollectCometCoin( float points )
 	{
-		cData.AddCoins( 3 );
-		cTable.SpawnComet( 3 );
-		cBlastOuts.CometCoinUp( points, "3" );
-		Paid();
+		int comets = (int)Chip( 6 ).value1;
+		cTable.SpawnComet( comets );
+		cBlastOuts.CometCoinUp( points, comets.ToString() );
 	}
 
 	public static void CollectSpinToken( float points )
