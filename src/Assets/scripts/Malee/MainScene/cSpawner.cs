@@ -308,7 +308,7 @@ public static class cSpawner {
 		}
 	}
 
-	static string GetLevelBasedKey (int chipId) {
+	public static string GetLevelBasedKey (int chipId) {
 		return chipId + "_" + cUpgradesData.GetUpgradeLevel(UpgradeType.Chip, chipId); 
 	}
 

@@ -15,7 +15,7 @@ public static class cBanker
 	// 7 portal, 8 prize, 9 buck, 10 joker): value1 is what the lab says grows, quality the top prize or chip drawn
 	private static mUpgradeChip Chip( int id )
 	{
-		return gEconomy.upgradesChip[id + "_" + cUpgradesData.GetUpgradeLevel( UpgradeType.Chip, id )];
+		return gEconomy.upgradesChip[cSpawner.GetLevelBasedKey( id )];
 	}
 
 	// one, or two by the chance the chip's value1 gives
