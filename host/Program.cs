@@ -11,12 +11,14 @@ public static class Program
 {
 	public static int Main(string[] args)
 	{
-		Run(Console.In, Console.Out);
+		// the input ended, or the game quit on its own, without the quit command: it still quits as Unity quits it
+		if (!Run(Console.In, Console.Out)) Execute("quit", Console.Out);
 		return 0;
 	}
 
-	/// <summary>Starts the game from the Loading scene and runs the commands read from input.</summary>
-	public static void Run(TextReader input, TextWriter output)
+	/// <summary>Starts the game from the Loading scene and runs the commands read from input; true when a command
+	/// quit the game.</summary>
+	public static bool Run(TextReader input, TextWriter output)
 	{
 		string data = Environment.GetEnvironmentVariable("COINPARTY_DATA");
 		if (!string.IsNullOrEmpty(data)) Application.persistentDataPath = data;
@@ -29,8 +31,9 @@ public static class Program
 		{
 			line = line.Trim();
 			if (line.Length == 0 || line.StartsWith("#")) continue;
-			if (!Execute(line, output)) break;
+			if (!Execute(line, output)) return true;
 		}
+		return false;
 	}
 
 	/// <summary>Runs one command; false when it ends the host.</summary>

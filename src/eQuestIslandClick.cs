@@ -10,7 +10,7 @@ public class eQuestIslandClick : MonoBehaviour
 
 	private void OnPress(bool isPressed)
 	{
-		if (!isPressed)
+		if (isPressed)
 		{
 			this.shouldIgnoreTouch = false;
 		}
@@ -29,8 +29,8 @@ public class eQuestIslandClick : MonoBehaviour
 		{
 		case "Island_Pigme":
 			gSimulation.currentQuestIsland = 7;
-			gSimulation.currentTier = 5;
 			gSimulation.previousTier = gSimulation.currentTier;
+			gSimulation.currentTier = 5;
 			eQuestIslandClick.LoadCard("Pigme");
 			break;
 		case "Island_Angry_Monkey":
@@ -41,8 +41,8 @@ public class eQuestIslandClick : MonoBehaviour
 				return;
 			}
 			gSimulation.currentQuestIsland = 8;
-			gSimulation.currentTier = 6;
 			gSimulation.previousTier = gSimulation.currentTier;
+			gSimulation.currentTier = 6;
 			eQuestIslandClick.LoadCard("AngryMonkey");
 			break;
 		case "Island_Fence":
@@ -53,8 +53,8 @@ public class eQuestIslandClick : MonoBehaviour
 				return;
 			}
 			gSimulation.currentQuestIsland = 9;
-			gSimulation.currentTier = 7;
 			gSimulation.previousTier = gSimulation.currentTier;
+			gSimulation.currentTier = 7;
 			eQuestIslandClick.LoadCard("Fence");
 			break;
 		case "Island_Spirit":
@@ -65,8 +65,8 @@ public class eQuestIslandClick : MonoBehaviour
 				return;
 			}
 			gSimulation.currentQuestIsland = 10;
-			gSimulation.currentTier = 8;
 			gSimulation.previousTier = gSimulation.currentTier;
+			gSimulation.currentTier = 8;
 			eQuestIslandClick.LoadCard("Spirt");
 			break;
 		case "Island_Jungle_Castle":

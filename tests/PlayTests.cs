@@ -172,6 +172,11 @@ public class PlayTests
 		Assert.False(dialogs.instantKarmaPowerLockedDialogGroup.activeSelf);
 		Assert.False(dialogs.instantKarmaDialogGroup.activeSelf);
 		Assert.False(cHudDialogs.dialogBusy);
+		// closed while the locked powers dialog is still over it
+		game.Run("click eHudInstantKarmaClick\nclick instantTornadoBtn\nclick eInstandKarmaCloseClick\nwait 0.5");
+		Assert.False(dialogs.instantKarmaPowerLockedDialogGroup.activeSelf);
+		Assert.False(dialogs.instantKarmaDialogGroup.activeSelf);
+		Assert.False(cHudDialogs.dialogBusy);
 	}
 
 	[Fact]
@@ -275,6 +280,46 @@ public class PlayTests
 		Assert.Contains("notEnoughDlg/requiredLabel: 2", screen);
 		game.Run("click needMoreCloseBtn\nclick upcomingPrizeCloseBtn");
 		Assert.False(cHudDialogs.dialogBusy);
+	}
+
+	[Fact]
+	public void OnTheJungleTableACrowdOfCoinsTurnsIntoBurntCoins()
+	{
+		game.CloseDialogs();
+		game.Run("click eQuestClicked\nwait 1\nclick Island_Jungle_Castle\nwait 1");
+		try
+		{
+			for (int i = 0; i < gSimulation.zombieTrigger; i++)
+				cSpawner.DoSpawn(cSpawner.coinRefData.coinSmall, new Vector3(-5.5f + i % 10 * 0.6f, 0f, -1f + i / 10 * 0.4f), Quaternion.identity);
+			gSimulation.limiterCount = 5;
+			game.Run("tap 282 198\nwait " + (2 * gSimulation.zombieCheckInterval + 1));
+			Assert.Contains(gSimulation.tableItems_Jungle, i => i.tag == "burntCoin" && i.instance != null);
+		}
+		finally
+		{
+			cMasterPrefs.Instance.TableId = 0;
+			cUI.ForceLoadMainScene();
+		}
+		game.Run("wait 1");
+	}
+
+	[Fact]
+	public void TheShieldsSpeedTheDozerOnceAndShieldsLaunchedAgainStayUp()
+	{
+		game.CloseDialogs();
+		cMasterPrefs.Instance.QuestCards[2].cardRevealState = true;   // the third card speeds the dozer while shields are up
+		float speed = gSimulation.dozerSpeed;
+		cTableShields.LaunchShields();
+		Assert.Equal(speed * 3f, gSimulation.dozerSpeed, 3);
+		cTableShields.DeactivateShields();   // cleared from the table by an outside call
+		game.Run("wait 0.5");
+		cTableShields.LaunchShields();
+		game.Run("wait 2");
+		Assert.True(cTableShields.refs.shieldLeft1.activeSelf, "shields launched again soon after stay up");
+		cTableShields.DeactivateShields();
+		game.Run("wait " + (cData.GetTimeForCoinShield() + 1));
+		Assert.Equal(speed, gSimulation.dozerSpeed, 3);
+		Assert.False(cTable.isShieldActive());
 	}
 
 	[Fact]

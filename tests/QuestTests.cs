@@ -94,10 +94,11 @@ public class QuestTests
 		game.CloseDialogs();
 		cMasterPrefs.Instance.KarmaTypes[1] = (int)cTable.eJungleKarma.PIGME;
 		cMasterPrefs.Instance.JungleTableItems = new System.Collections.Generic.List<mTableItemState> { new mTableItemState { prefabName = "Basic", px = -3f, py = -0.6f, pz = 2f } };
-		int oceanItems = gSimulation.tableItems_Ocean.Count(i => i.instance != null);
+		int oceanItems = gSimulation.tableItems_Ocean.Count(i => i.instance != null), tier = gSimulation.currentTier;
 		try
 		{
-			game.Run("click eQuestClicked\nwait 1\nclick Island_Jungle_Castle\nwait 1");
+			game.Run("click eQuestClicked\nwait 1\nclick Island_Pigme\nwait 1\nclick backBtnCard\nwait 1\nclick Island_Jungle_Castle\nwait 1");
+			Assert.Equal(tier, gSimulation.currentTier);   // the tier before the Pigme card
 			Assert.Equal(1, cMasterPrefs.Instance.TableId);
 			Assert.Equal(cUI.UI.mainMenu, cUI.activeId);
 			Assert.Null(GameObject.Find("SceneQuest"));

@@ -15,7 +15,7 @@ public class CoinFloatAway : MonoBehaviour
 		GameObject pfx_coin = (GameObject)Instantiate(cSpawner.coinRefData.pfx_prizeCollect, particlePoint1, rotation1);
 		pfx_coin.transform.parent = this.transform;
 
-		transform.rotation = new Quaternion(90, 0, 0, 0);
+		transform.rotation = Quaternion.Euler(90, 0, 0);
 		transform.GetChild(0).transform.rotation = Quaternion.identity;
 
 		if (transform.position.x > 0) coinFloatSpeedX = -coinFloatSpeedX;

@@ -21,7 +21,7 @@ public class cInput : MonoBehaviour {
         ray = inputCamera.ScreenPointToRay(Input.mousePosition);
         if (Physics.Raycast(ray, out hit, 100f, mask))
         {
-            if (hit.collider.tag == "dropZone" || hit.collider.tag == "dropZonePlate")
+            if (hit.collider.tag == "dropZone" || hit.collider.tag == "dropZonePlate" || hit.collider.tag == "smallCoin")
             {
                 // if small coin is touched directly, it should be treated as a drop zone wall.
                 Vector3 loc = hit.point;

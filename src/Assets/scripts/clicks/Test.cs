@@ -317,7 +317,7 @@ public class ePlusLevelTornado : MonoBehaviour
 {
 	private void OnClick()
 	{
-        cUpgradesData.IncrementUpgradeLevel(UpgradeType.Karma, 4);
+        cMasterPrefs.Instance.PowerupLevels[0]++;
         cPlayerEditor.Refresh();
     }
 }

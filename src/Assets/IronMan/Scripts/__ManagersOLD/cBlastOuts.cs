@@ -277,7 +277,7 @@ using System;
 
                 boCoinUpContainer.Show();
                 //---
-                boCoinUpContainerTween.to = coinContainertweenMin + UnityEngine.Random.value * coinContainertweenMax;
+                boCoinUpContainerTween.to = coinContainertweenMin + UnityEngine.Random.value * (coinContainertweenMax - coinContainertweenMin);
                 //---
                 boCoin.Show();
                 //---
@@ -305,7 +305,7 @@ using System;
                 bonusCoinStamp = Time.time;
 
                 boBonusCoinContainer.Show();
-                boBonusCoinContainerTween.to = coinContainertweenMin + UnityEngine.Random.value * coinContainertweenMax;
+                boBonusCoinContainerTween.to = coinContainertweenMin + UnityEngine.Random.value * (coinContainertweenMax - coinContainertweenMin);
                 boBonusCoinContainerTween.Reset();
                 boBonusCoinContainerTween.enabled = true;
                 boBonusCoinContainer.SetAnchorX(leftLimit + xRatio * span);
@@ -330,7 +330,7 @@ using System;
                 xpCoinStamp = Time.time;
 
                 boXPCoinContainer.Show();
-                boXPCoinContainerTween.to = coinContainertweenMin + UnityEngine.Random.value * coinContainertweenMax;
+                boXPCoinContainerTween.to = coinContainertweenMin + UnityEngine.Random.value * (coinContainertweenMax - coinContainertweenMin);
                 boXPCoinContainerTween.Reset();
                 boXPCoinContainerTween.enabled = true;
                 boXPCoinContainer.SetAnchorX(leftLimit + xRatio * span);
@@ -354,7 +354,7 @@ using System;
                 PotionStamp = Time.time;
 
                 boPotionCoinContainer.Show();
-                boPotionCoinContainerTween.to = coinContainertweenMin + UnityEngine.Random.value * coinContainertweenMax;
+                boPotionCoinContainerTween.to = coinContainertweenMin + UnityEngine.Random.value * (coinContainertweenMax - coinContainertweenMin);
                 boPotionCoinContainerTween.Reset();
                 boPotionCoinContainerTween.enabled = true;
                 boPotionCoinContainer.SetAnchorX(leftLimit + xRatio * span);
@@ -369,7 +369,7 @@ using System;
             coin25Stamp = Time.time;
 
             boCoin25Container.Show();
-            boCoin25ContainerTween.to = coinContainertweenMin + UnityEngine.Random.value * coinContainertweenMax;
+            boCoin25ContainerTween.to = coinContainertweenMin + UnityEngine.Random.value * (coinContainertweenMax - coinContainertweenMin);
             boCoin25ContainerTween.Reset();
             boCoin25ContainerTween.enabled = true;
             boCoin25Container.SetAnchorX(leftLimit + xRatio * span);
@@ -391,7 +391,7 @@ using System;
                 karmaCoinStamp = Time.time;
 
                 boKarmaCoinContainer.Show();
-                boKarmaCoinContainerTween.to = coinContainertweenMin + UnityEngine.Random.value * coinContainertweenMax;
+                boKarmaCoinContainerTween.to = coinContainertweenMin + UnityEngine.Random.value * (coinContainertweenMax - coinContainertweenMin);
                 boKarmaCoinContainerTween.Reset();
                 boKarmaCoinContainerTween.enabled = true;
                 boKarmaCoinContainer.SetAnchorX(leftLimit + xRatio * span);
@@ -414,7 +414,7 @@ using System;
                 prizeCoinStamp = Time.time;
 
                 boPrizeCoinContainer.Show();
-                boPrizeCoinContainerTween.to = coinContainertweenMin + UnityEngine.Random.value * coinContainertweenMax;
+                boPrizeCoinContainerTween.to = coinContainertweenMin + UnityEngine.Random.value * (coinContainertweenMax - coinContainertweenMin);
                 boPrizeCoinContainerTween.Reset();
                 boPrizeCoinContainerTween.enabled = true;
                 boPrizeCoinContainer.SetAnchorX(leftLimit + xRatio * span);
@@ -437,7 +437,7 @@ using System;
                 blitzCoinStamp = Time.time;
 
                 boBlitzCoinContainer.Show();
-                boBlitzCoinContainerTween.to = coinContainertweenMin + UnityEngine.Random.value * coinContainertweenMax;
+                boBlitzCoinContainerTween.to = coinContainertweenMin + UnityEngine.Random.value * (coinContainertweenMax - coinContainertweenMin);
                 boBlitzCoinContainerTween.Reset();
                 boBlitzCoinContainerTween.enabled = true;
                 boBlitzCoinContainer.SetAnchorX(leftLimit + xRatio * span);
@@ -460,7 +460,7 @@ using System;
                 premiumCoinStamp = Time.time;
 
                 boPremiumCoinContainer.Show();
-                boPremiumCoinContainerTween.to = coinContainertweenMin + UnityEngine.Random.value * coinContainertweenMax;
+                boPremiumCoinContainerTween.to = coinContainertweenMin + UnityEngine.Random.value * (coinContainertweenMax - coinContainertweenMin);
                 boPremiumCoinContainerTween.Reset();
                 boPremiumCoinContainerTween.enabled = true;
                 boPremiumCoinContainer.SetAnchorX(leftLimit + xRatio * span);
@@ -483,7 +483,7 @@ using System;
                 jokerCoinStamp = Time.time;
 
                 boJokerCoinContainer.Show();
-                boJokerCoinContainerTween.to = coinContainertweenMin + UnityEngine.Random.value * coinContainertweenMax;
+                boJokerCoinContainerTween.to = coinContainertweenMin + UnityEngine.Random.value * (coinContainertweenMax - coinContainertweenMin);
                 boJokerCoinContainerTween.Reset();
                 boJokerCoinContainerTween.enabled = true;
                 boJokerCoinContainer.SetAnchorX(leftLimit + xRatio * span);
@@ -506,7 +506,7 @@ using System;
                 portalCoinStamp = Time.time;
 
                 boPortalCoinContainer.Show();
-                boPortalCoinContainerTween.to = coinContainertweenMin + UnityEngine.Random.value * coinContainertweenMax;
+                boPortalCoinContainerTween.to = coinContainertweenMin + UnityEngine.Random.value * (coinContainertweenMax - coinContainertweenMin);
                 boPortalCoinContainerTween.Reset();
                 boPortalCoinContainerTween.enabled = true;
                 boPortalCoinContainer.SetAnchorX(leftLimit + xRatio * span);
@@ -529,7 +529,7 @@ using System;
                 cometCoinStamp = Time.time;
 
                 boCometCoinContainer.Show();
-                boCometCoinContainerTween.to = coinContainertweenMin + UnityEngine.Random.value * coinContainertweenMax;
+                boCometCoinContainerTween.to = coinContainertweenMin + UnityEngine.Random.value * (coinContainertweenMax - coinContainertweenMin);
                 boCometCoinContainerTween.Reset();
                 boCometCoinContainerTween.enabled = true;
                 boCometCoinContainer.SetAnchorX(leftLimit + xRatio * span);
@@ -552,7 +552,7 @@ using System;
                 spinTokenStamp = Time.time;
 
                 boSpinTokenContainer.Show();
-                boSpinTokenContainerTween.to = coinContainertweenMin + UnityEngine.Random.value * coinContainertweenMax;
+                boSpinTokenContainerTween.to = coinContainertweenMin + UnityEngine.Random.value * (coinContainertweenMax - coinContainertweenMin);
                 boSpinTokenContainerTween.Reset();
                 boSpinTokenContainerTween.enabled = true;
                 boSpinTokenContainer.SetAnchorX(leftLimit + xRatio * span);
@@ -575,7 +575,7 @@ using System;
                 prizeWonStamp = Time.time;
 
                 boPrizeWonContainer.Show();
-                boPrizeWonContainerTween.to = coinContainertweenMin + UnityEngine.Random.value * coinContainertweenMax;
+                boPrizeWonContainerTween.to = coinContainertweenMin + UnityEngine.Random.value * (coinContainertweenMax - coinContainertweenMin);
                 boPrizeWonContainerTween.Reset();
                 boPrizeWonContainerTween.enabled = true;
                 boPrizeWonContainer.SetAnchorX(leftLimit + xRatio * span);

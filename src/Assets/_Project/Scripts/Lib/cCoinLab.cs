@@ -727,8 +727,8 @@ public static class cCoinLab
 				upgradeId,
 				upgradeNowLevel,
 				false,	// No active sliding menu
-				true,		// Is speedup
-				false,	// Not instant
+				!isSpeedUp,	// Instant when not a speed-up
+				false,	// Not an offer
 				1,
 				1 );
 			LoadSlots( currentTab );

@@ -290,7 +290,7 @@ public class mPlayerExt
 		totalPrizesForOceanTable = LoadInt(KTotalPrizesForOceanTable, kIntNotFound);
 		// Analytics Load
 		analyticsBucketStart = LoadInt(kAnalyticsBucketStart, -1);
-		analyticsBucketCap = LoadInt(kAnalyticsBucketCap, -1);
+		analyticsBucketCap = LoadInt(kAnalyticsBucketCap, 10);
 		analyticsSessionCount = LoadInt(kAnalyticsSessionCount, kIntNotFound);
 		
 		analyticsBankedCoins = LoadInt(kAnalyticsBankedCoins, kIntNotFound);

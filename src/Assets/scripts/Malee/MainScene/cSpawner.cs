@@ -970,7 +970,7 @@ public static class cSpawner {
 
 		List<mTableInstance> basicCoinsOnTable = new List<mTableInstance>();
 		int onTableCount = 0;
-		foreach(mTableInstance mti in gSimulation.tableItems_Ocean) {
+		foreach(mTableInstance mti in cTable.IsOceanTable() ? gSimulation.tableItems_Ocean : gSimulation.tableItems_Jungle) {
 			if (mti.instance == null) {
 				continue;
 			}

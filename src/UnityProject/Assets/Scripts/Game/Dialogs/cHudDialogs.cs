@@ -141,6 +141,7 @@ public static class cHudDialogs
 	public static void CloseInstantKarmaDialog()
 	{
 		NGUITools.SetActive( refs.instantKarmaDlgBlocker, false );
+		CloseKarmaPowerLockedDialog();
 		if ( currentDialogId == mHudDialogs.DialogId.instantKarma ) CloseDialog();
 	}
 

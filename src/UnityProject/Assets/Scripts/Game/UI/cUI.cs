@@ -55,7 +55,7 @@ public static class cUI
 
 	public static void SetUI( UI id )
 	{
-		CloseScreen( activeId );
+		if ( id != UI.questCard ) CloseScreen( activeId );
 		activeId = id;
 		bool mainMenu = id == UI.mainMenu;
 		if ( refs != null ) NGUITools.SetActive( refs.uiMainHud, mainMenu );

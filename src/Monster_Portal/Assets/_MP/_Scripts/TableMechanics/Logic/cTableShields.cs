@@ -77,6 +77,7 @@ public static class cTableShields
 		
 		duration = cData.GetTimeForCoinShield( );
 		launchStamp = Time.time;
+		stopIt = false;
 
 		refs.shieldLeft1.SetActive( true );
 		refs.shieldLeft2.SetActive( true );
@@ -154,6 +155,7 @@ public static class cTableShields
 
 		stopIt=true;
 		stopStamp=Time.time;
+		launchStamp = 0;
 
 		if( cQuestData.IsCardRevealed( 2 ) ){
 			gSimulation.dozerSpeed /= dozerSpeedFactor;
