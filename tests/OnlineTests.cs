@@ -1,7 +1,10 @@
 using System;
+using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -41,8 +44,15 @@ public class OnlineTests
 		game.Restart(folder);
 	}
 
+	/// <summary>How many of target's methods listen to the plugin's static event.</summary>
+	static int Listeners(Type plugin, string evt, object target)
+	{
+		Delegate listeners = (Delegate)plugin.GetField(evt, BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+		return listeners == null ? 0 : listeners.GetInvocationList().Count(d => d.Target == target);
+	}
+
 	[Fact]
-	public void AtStartTheEconomyComesFromTheServerAndWithoutItIsTheOfflineOne()
+	public void AtStartTheEconomyComesFromTheServerElseTheVersionLastLoadedElseTheOfflineOne()
 	{
 		string address = FreeAddress(), folder = Path.Combine(game.DataFolder, "economy-server");
 		GameServer server = new GameServer(address, folder);
@@ -65,10 +75,18 @@ public class OnlineTests
 			game.CloseDialogs();
 			cData.AddXP(5);
 			Assert.Equal(next, cMasterPrefs.Instance.Level);
+
+			// a version file whose body is no number: the version last loaded, from the cache
+			cSettingsLoader.LoadEconomy((TextAsset)Resources.Load("Economy"));
+			File.WriteAllText(Path.Combine(folder, "live_coinparty_android_4_1_5_version.txt"), "<html>busy</html>");
+			StartOn(Application.persistentDataPath);
+			WaitFor(() => gEconomy.levels[next].exp == xp + 5);
+			Assert.Equal(xp + 5, gEconomy.levels[next].exp);
 		}
 		finally
 		{
 			gSimulation.assetBundleURL_Live = oldAddress;
+			PlayerPrefs.SetInt("kEconomyVersion", -1); // the next starts have no bundle server
 			server.Stop();
 			cSettingsLoader.LoadEconomy((TextAsset)Resources.Load("Economy"));
 			game.CloseDialogs();
@@ -166,6 +184,129 @@ public class OnlineTests
 		{
 			gSimulation.gameServerAddress = oldAddress;
 			server.Stop();
+		}
+	}
+
+	[Fact]
+	public void TheEconomyFileReadsItsDecimalsAlikeOnADeviceWithACommaDecimalLocale()
+	{
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		try
+		{
+			CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+			cSettingsLoader.LoadEconomy((TextAsset)Resources.Load("Economy"));
+			Assert.Equal(0.07f, gEconomy.levels[2].specialSpawnProbability);
+		}
+		finally
+		{
+			CultureInfo.CurrentCulture = culture;
+			cSettingsLoader.LoadEconomy((TextAsset)Resources.Load("Economy"));
+		}
+	}
+
+	[Fact]
+	public void TwoServerRequestsAtOnceBothAnswerAndASaveThatTimedOutBlocksNoLaterSave()
+	{
+		string address = FreeAddress();
+		GameServer server = new GameServer(address, Path.Combine(game.DataFolder, "requests-server"));
+		server.Start();
+		TcpListener stalled = new TcpListener(IPAddress.Loopback, 0);
+		stalled.Start();
+		string oldAddress = gSimulation.gameServerAddress;
+		gSimulation.gameServerAddress = address;
+		Environment.SetEnvironmentVariable("COINPARTY_FB_ID", "30003");
+		FacebookAndroid.loginWithReadPermissions(new string[] { "email" });
+		cServerController controller = Singleton<cServerController>.Instance;
+		int oldXpOnServer = cFBStateManager.UserXpOnServer;
+		try
+		{
+			// a save's answer sets the XP known on the server (UserXpOnServer), a device token's the token kept
+			cFBStateManager.UserXpOnServer = -1;
+			controller.SetCurrentStateOnServer("30003", "Test User", "", 0, "test.user");
+			controller.SetDeviceTokenToServer("token-2", gSimulation.releaseVersion, "30003", "android", "");
+			WaitFor(() => cMasterPrefs.Instance.OldUserDeviceToken == "token-2" && cFBStateManager.UserXpOnServer != -1);
+			Assert.Equal("token-2", cMasterPrefs.Instance.OldUserDeviceToken);
+			Assert.NotEqual(-1, cFBStateManager.UserXpOnServer);
+
+			// a save to a server that does not answer times out, then its connection drops
+			gSimulation.gameServerAddress = "http://127.0.0.1:" + ((IPEndPoint)stalled.LocalEndpoint).Port + "/";
+			cMasterPrefs.Instance.XP += 10;
+			int xp = cMasterPrefs.Instance.XP;
+			controller.SetCurrentStateOnServer("30003", "Test User", "", 1, "test.user");
+			game.Run("wait 11");
+			stalled.Stop();
+			gSimulation.gameServerAddress = address;
+			// the game saves again, as at each pause, until a save is taken and answered
+			cFBStateManager.UserXpOnServer = -1;
+			WaitFor(() =>
+			{
+				if (server.store.users["30003"].xp >= xp) return cFBStateManager.UserXpOnServer != -1;
+				controller.SetCurrentStateOnServer("30003", "Test User", "", 1, "test.user");
+				return false;
+			});
+			Assert.True(server.store.users["30003"].xp >= xp, "a later save is taken");
+			Assert.NotEqual(-1, cFBStateManager.UserXpOnServer);
+		}
+		finally
+		{
+			cFBStateManager.UserXpOnServer = oldXpOnServer;
+			FacebookAndroid.logout();
+			Environment.SetEnvironmentVariable("COINPARTY_FB_ID", null);
+			gSimulation.gameServerAddress = oldAddress;
+			stalled.Stop();
+			server.Stop();
+		}
+	}
+
+	[Fact]
+	public void AnIAPDetailWithNoTransactionIdNorReceiptIsSentWithBothDefaulted()
+	{
+		string address = FreeAddress();
+		GameServer server = new GameServer(address, Path.Combine(game.DataFolder, "iap-server"));
+		server.Start();
+		string oldAddress = gSimulation.gameServerAddress;
+		gSimulation.gameServerAddress = address;
+		try
+		{
+			Singleton<cServerController>.Instance.VerifyReceipt(new MSIAPDetail { productID = "coins_1", transID = "", receipt = null });
+			WaitFor(() => server.store.purchases.Count == 1);
+			Assert.Equal(new[] { " " }, server.store.receipts);
+			Assert.Single(server.store.purchases);
+		}
+		finally
+		{
+			gSimulation.gameServerAddress = oldAddress;
+			server.Stop();
+		}
+	}
+
+	[Fact]
+	public void OpeningTheAmazonLeaderboardAndAchievementsBeforeGameCircleIsReadyListensOnceToEachEvent()
+	{
+		cGameServiceAmazon amazon = new GameObject("AmazonGameServices").AddComponent<cGameServiceAmazon>();
+		// GameCircle is not ready until it answers
+		FieldInfo ready = typeof(AGSClient).GetField("ready", BindingFlags.NonPublic | BindingFlags.Static);
+		try
+		{
+			ready.SetValue(null, false);
+			amazon.ShowLeaderboard();
+			ready.SetValue(null, false);
+			amazon.ShowAchievements();
+			ready.SetValue(null, false);
+			amazon.ShowLeaderboard();
+			Assert.Equal(1, Listeners(typeof(AGSClient), "ServiceReadyEvent", amazon));
+			Assert.Equal(1, Listeners(typeof(AGSClient), "ServiceNotReadyEvent", amazon));
+			Assert.Equal(1, Listeners(typeof(AGSLeaderboardsClient), "SubmitScoreSucceededEvent", amazon));
+			Assert.Equal(1, Listeners(typeof(AGSLeaderboardsClient), "SubmitScoreFailedEvent", amazon));
+			Assert.Equal(1, Listeners(typeof(AGSAchievementsClient), "UpdateAchievementSucceededEvent", amazon));
+			Assert.Equal(1, Listeners(typeof(AGSAchievementsClient), "UpdateAchievementFailedEvent", amazon));
+		}
+		finally
+		{
+			foreach (Type plugin in new[] { typeof(AGSClient), typeof(AGSLeaderboardsClient), typeof(AGSAchievementsClient) })
+				foreach (FieldInfo f in plugin.GetFields(BindingFlags.NonPublic | BindingFlags.Static))
+					if (typeof(Delegate).IsAssignableFrom(f.FieldType)) f.SetValue(null, null);
+			UnityEngine.Object.Destroy(amazon.gameObject);
 		}
 	}
 }

@@ -8,6 +8,8 @@ public class cGameServiceAmazon : MonoBehaviour
 
 	public void Initialize()
     {
+        AGSClient.ServiceReadyEvent -= new System.Action(serviceReadyHandler);
+        AGSClient.ServiceNotReadyEvent -= new System.Action<string>(serviceNotReadyHandler);
         AGSClient.ServiceReadyEvent += new System.Action(serviceReadyHandler);
         AGSClient.ServiceNotReadyEvent += new System.Action<string>(serviceNotReadyHandler);
 
@@ -32,9 +34,13 @@ public class cGameServiceAmazon : MonoBehaviour
 
     private void serviceReadyHandler()
     {
+        AGSLeaderboardsClient.SubmitScoreSucceededEvent -= submitScoreSucceeded;
+        AGSLeaderboardsClient.SubmitScoreFailedEvent -= submitScoreFailed;
         AGSLeaderboardsClient.SubmitScoreSucceededEvent += submitScoreSucceeded;
         AGSLeaderboardsClient.SubmitScoreFailedEvent += submitScoreFailed;
 
+        AGSAchievementsClient.UpdateAchievementFailedEvent -= updateAchievementsFailed;
+        AGSAchievementsClient.UpdateAchievementSucceededEvent -= updateAchievementsSucceeded;
         AGSAchievementsClient.UpdateAchievementFailedEvent += updateAchievementsFailed;
         AGSAchievementsClient.UpdateAchievementSucceededEvent += updateAchievementsSucceeded;
 

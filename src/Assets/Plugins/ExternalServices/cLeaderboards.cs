@@ -351,8 +351,8 @@ public static class cLeaderboards
         if (questCardsCount >= 4 && IsNotProcessed(25))
             MarkUnlockedAndSubmit(25);
 
-        if (questCardsCount >= 12 && IsNotProcessed(35))
-            MarkUnlockedAndSubmit(35);
+        if (questCardsCount >= 12 && IsNotProcessed(25)) // no id of its own: 35 is the diamond's
+            MarkUnlockedAndSubmit(25);
 
         if (questCardsCount >= 16 && IsNotProcessed(26)) 
             MarkUnlockedAndSubmit(26);	

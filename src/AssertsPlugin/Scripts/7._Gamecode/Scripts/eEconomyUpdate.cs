@@ -13,9 +13,9 @@ public class eEconomyUpdate : MonoBehaviour {
 		string versionUrl = GetVersionUrl();
 		WWW www1 = new WWW(versionUrl);
 		yield return www1;		
-		if(www1.error==null){
+		int version;
+		if(www1.error==null && int.TryParse(www1.text, out version)){
 			DebugUtility.Debug.Log("Version file downloaded...........");
-			int version = Convert.ToInt32(www1.text);
 				StartCoroutine(DownloadAndCacheEconomy(version));
 		}else{
 			int prefVersion = PlayerPrefs.GetInt(kEconomyVersion,-1);

@@ -28,6 +28,7 @@ public class cServerController : Singleton<cServerController>
     private bool isIAPVerficationInProgress = false;
     private bool isIAPSubmissionInProgress = false;
     private WWW currentRequest = null;
+    private WWW timedOutRequest = null;
     private float startTime;
     private float timeOutTime;
     private float startTimeErroLog = 0;    
@@ -50,7 +51,7 @@ public class cServerController : Singleton<cServerController>
     {
         currentRequest = www;
         yield return www;
-        if (currentRequest == null)
+        if (www == timedOutRequest)
             yield break;
 
         currentRequest = null;
@@ -82,7 +83,7 @@ public class cServerController : Singleton<cServerController>
     {
         currentRequest = www;
         yield return www;
-        if (currentRequest == null)
+        if (www == timedOutRequest)
             yield break;
 
         currentRequest = null;
@@ -136,8 +137,9 @@ public class cServerController : Singleton<cServerController>
     {
         currentRequest = www;
         yield return www;
-        if (currentRequest == null)
+        if (www == timedOutRequest)
         {
+            isSetServerStateInProgress = false;
             yield break;
         }
 
@@ -220,7 +222,7 @@ public class cServerController : Singleton<cServerController>
     {
         currentRequest = www;
         yield return www;
-        if (currentRequest == null)
+        if (www == timedOutRequest)
             yield break;
 
         currentRequest = null;
@@ -235,9 +237,10 @@ public class cServerController : Singleton<cServerController>
     }
     private void Update()
     {
-        if ((currentRequest != null) && !currentRequest.isDone && ((Time.time - startTime) > timeOutTime))
+        if ((currentRequest != null) && !currentRequest.isDone && ((Time.time - startTime) * 1000 > timeOutTime))
         {
             Debug.LogError("Time Out:" + currentRequest.url);
+            timedOutRequest = currentRequest;
             currentRequest = null;
         }
     }
@@ -507,8 +510,9 @@ public class cServerController : Singleton<cServerController>
     {
         currentRequest = www;
         yield return www;
-        if (currentRequest == null)
+        if (www == timedOutRequest)
         {
+            isSetDeviceTokenInProgress = false;
             yield break;
         }
 
@@ -576,11 +580,11 @@ public class cServerController : Singleton<cServerController>
         {
             iapDetail.transID = " ";
         }
-        else if (string.IsNullOrEmpty(iapDetail.receipt))
+        if (string.IsNullOrEmpty(iapDetail.receipt))
         {
             iapDetail.receipt = " ";
         }
-        else if (string.IsNullOrEmpty(iapDetail.productID))
+        if (string.IsNullOrEmpty(iapDetail.productID))
         {
             iapDetail.productID = " ";
         }
@@ -608,7 +612,7 @@ public class cServerController : Singleton<cServerController>
     {
         currentRequest = www;
         yield return www;
-        if (currentRequest == null)
+        if (www == timedOutRequest)
         {
             yield break;
         }
@@ -708,7 +712,7 @@ public class cServerController : Singleton<cServerController>
     {
         currentRequest = www;
         yield return www;
-        if (currentRequest == null)
+        if (www == timedOutRequest)
         {
             yield break;
         }

@@ -263,7 +263,7 @@ public static class cSettingsLoader
             return 0.0f;
         }
 
-        return float.Parse ( val );
+        return float.Parse ( val, System.Globalization.CultureInfo.InvariantCulture );
     }
 
     static int toInt ( string val )
