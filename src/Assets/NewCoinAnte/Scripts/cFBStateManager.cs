@@ -76,6 +76,10 @@ public class cFBStateManager : MonoBehaviour
                 UsersMisMatch();
             }
         }
+        else
+        {
+            cHudDialogs.ShowFBErrorDialog("Unable to connect\n facebook!\n" + error, "Error!");
+        }
     }
 
     static void UsersMisMatch()

@@ -29,7 +29,7 @@ public static class cAnalyticsInterface
 		Dictionary<string, object> analyticsData = new Dictionary<string, object>();
 		analyticsData.Add("IAP_Item", producId );
 		cAnalytics.LogEventWithParameters( Bank_IAP_Try, analyticsData );
-		cAnalytics.LogGADesignEvent( "IAP_Item", producId);
+		cAnalytics.LogGADesignEvent( Bank_IAP_Try, producId);
 	}
 	
 	public static void UserPaid()
@@ -47,7 +47,7 @@ public static class cAnalyticsInterface
 		analyticsData.Add("IAP_Item_Price", price.ToString() );
 		analyticsData.Add("Sender", cUI.redirectOnCloseUI.ToString() );
 		cAnalytics.LogEventWithParameters( Bank_IAP_Success, analyticsData );
-		cAnalytics.LogGABusinessEvent( Bank_IAP_Success, producId, (int)(price*100), "USD");
+		cAnalytics.LogGABusinessEvent( Bank_IAP_Success, producId, (int)Mathf.Round(price*100), "USD");
 		cAnalytics.LogGADesignEvent( "Bank:IAP:Success:Sender", cUI.redirectOnCloseUI.ToString() );
 	}
 	
@@ -80,7 +80,7 @@ public static class cAnalyticsInterface
 		Dictionary<string, object> analyticsData = new Dictionary<string, object>();
 		analyticsData.Add("Sender", "HUD_Special_Free" );
 		cAnalytics.LogEventWithParameters( "Bank:Free", analyticsData );
-		cAnalytics.LogGADesignEvent( "Bank:Free", cUI.redirectOnCloseUI.ToString() );
+		cAnalytics.LogGADesignEvent( "Bank:Free", "HUD_Special_Free" );
 	}
 	
 	public static void BankFreeEarned( string option, string CurrencyType, int count )
@@ -209,7 +209,7 @@ public static class cAnalyticsInterface
 		analyticsData.Add( "Cell_Id", cellId.ToString() );
 		analyticsData.Add( "Level", cMasterPrefs.Instance.Level.ToString() );
 		cAnalytics.LogEventWithParameters( "Quest:Cell:Purchase:Try", analyticsData );
-		cAnalytics.LogGADesignEvent( "QQuest:Cell:Purchase:Try", cellId.ToString(), cMasterPrefs.Instance.Level );
+		cAnalytics.LogGADesignEvent( "Quest:Cell:Purchase:Try", cellId.ToString(), cMasterPrefs.Instance.Level );
 	}
 	
 	public static void PUUpgrade( string chipId, int chipLevel )
