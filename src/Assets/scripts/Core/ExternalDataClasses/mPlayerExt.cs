@@ -208,25 +208,25 @@ public class mPlayerExt
 		  if(gPlayer.data.level<999)
 		  {
 			XPToNextLevel = LoadInt(kXPToNextLevel, kIntNotFound);
-			float cExp, nExp, diff, temp = 0;
+			float cExp, nExp, diff, progress = 0;
 			if(XPToNextLevel == 0)
 			{
 				DebugUtility.Debug.Log("Existing player and pref xptonextlevel not found.......");
-				temp = 0.95f;
+				progress = 0.95f;
 			}
 			else if(XPToNextLevel != gEconomy.levels[gPlayer.data.level+1].exp)
 			{
-				temp = XPProgress;
+				progress = XPProgress;
 			}
 			
-			if(temp != 0)
+			if(progress != 0)
 			{		
 				cExp = (float)gEconomy.levels[gPlayer.data.level].exp;
 				nExp = (float)gEconomy.levels[gPlayer.data.level+1].exp;
 				diff = nExp - cExp;
 
 														
-				((gPlayer.data.xp)) = (int) (diff * temp + cExp);
+				gPlayer.data.xp = (int) (diff * progress + cExp);
 			}
 		  }
 		
@@ -296,7 +296,7 @@ public class mPlayerExt
 		analyticsBankedCoins = LoadInt(kAnalyticsBankedCoins, kIntNotFound);
 		analyticsDroppedPrizes = LoadInt(kAnalyticsDroppedPrizes, kIntNotFound);
 		
-		analyticsTapJoyCoins = LoadInt(kAnalyticsTapJoyCoins, kIntNotFound);;
+		analyticsTapJoyCoins = LoadInt(kAnalyticsTapJoyCoins, kIntNotFound);
 		analyticsAdColonyCoins = LoadInt(kAnalyticsAdColonyCoins, kIntNotFound);
 		analyticsAdColonyBucks = LoadInt(kAnalyticsAdColonyBucks, kIntNotFound);
 		analyticsAdColonyTokens = LoadInt(kAnalyticsAdColonyTokens, kIntNotFound);
@@ -439,26 +439,23 @@ public class mPlayerExt
 	
 	#region Load functionality
 
-    private int LoadInt(string key, int kIntNotFound)
+    private int LoadInt(string key, int defaultValue)
     {
-        int intData = PlayerPrefs.GetInt(key, kIntNotFound);
-        return intData;
+        return PlayerPrefs.GetInt(key, defaultValue);
     }
 
-    private string LoadString(string key, string kStringNotFound)
+    private string LoadString(string key, string defaultValue)
     {
 
-        string stringData = PlayerPrefs.GetString(key, kStringNotFound);
-        return stringData;
+        return PlayerPrefs.GetString(key, defaultValue);
     }
 
-    private float LoadFloat(string key, float kFloatNotFound)
+    private float LoadFloat(string key, float defaultValue)
     {
-        float floatData = PlayerPrefs.GetFloat(key, kFloatNotFound);
-        return floatData;
+        return PlayerPrefs.GetFloat(key, defaultValue);
     }
 
-    private double LoadDouble(string key, double kDoubleNotFound)
+    private double LoadDouble(string key, double defaultValue)
     {
         string doubleDataString = PlayerPrefs.GetString(key, string.Empty);
 
@@ -471,12 +468,12 @@ public class mPlayerExt
         
     }
 	
-	private bool LoadBool(string key, bool kBoolNotFound){
+	private bool LoadBool(string key, bool defaultValue){
 		
 		string boolDataString = PlayerPrefs.GetString(key, string.Empty);
 		if(boolDataString.Equals(string.Empty))
 		{
-			return kBoolNotFound;
+			return defaultValue;
 		}
 		
 		if(boolDataString.Equals(kStringTrue)){
@@ -487,20 +484,17 @@ public class mPlayerExt
 		}
 	}
 
-    private DateTime LoadDateTime(string key, DateTime kDateTimeNotFound)
+    private DateTime LoadDateTime(string key, DateTime defaultValue)
     {
         string prefString = PlayerPrefs.GetString(key, string.Empty);
-        DateTime dt = new DateTime();
         if (prefString.Equals(string.Empty))
         {
-            return kDateTimeNotFound;
+            return defaultValue;
         }
 
         XmlSerializer xmlSerializer = new XmlSerializer(typeof(DateTime));
         StringReader stringReader = new StringReader(prefString);
-        dt = (DateTime)xmlSerializer.Deserialize(stringReader);
-
-        return dt;
+        return (DateTime)xmlSerializer.Deserialize(stringReader);
     }
 		
 	private void LoadStoredPrizes(){
