@@ -188,8 +188,7 @@ public class cuUpcomingPrize : MonoBehaviour
 	private string GetNextPrizeSprite()
 	{
 		mNextPrize nextPrize = cNextBarPrize.GetNextPrize();
-		string prizeSprName = cQuestCard.GetPrizeSpriteName( cMasterPrefs.Instance.TableId, nextPrize.prizeId, nextPrize.prizeColor );
-		return prizeSprName;
+		return cQuestCard.GetPrizeSpriteName( cMasterPrefs.Instance.TableId, nextPrize.prizeId, nextPrize.prizeColor );
 	}
 	
 	
@@ -204,13 +203,13 @@ public class cuUpcomingPrize : MonoBehaviour
 		int price = 3;
 		
 		if ( cMasterPrefs.Instance.Dollars >= price) {
-			cMasterPrefs.Instance.Dollars -= 3;
+			cMasterPrefs.Instance.Dollars -= price;
 			cNextBarPrize.ChangeNextToRandomOnBuy();
 			UpdateTopUIWidgets( true );
 		}
 		else {
-			int neededCoins = price - cMasterPrefs.Instance.Dollars;
-			ShowNotEnoughDlg( false, neededCoins );
+			int neededBucks = price - cMasterPrefs.Instance.Dollars;
+			ShowNotEnoughDlg( false, neededBucks );
 		}
 	}
 	
@@ -227,8 +226,7 @@ public class cuUpcomingPrize : MonoBehaviour
 				cNextBarPrize.ChangeNextToNeeded();
 				cHud.ShowNextPrizeOnFillBar2D();
 				
-				int gBars = cMasterPrefs.Instance.GoldBars;
-				cMasterPrefs.Instance.GoldBars = gBars - price;
+				cMasterPrefs.Instance.GoldBars -= price;
 				
 				NGUITools.SetActive( QuestIcon, false );
 				NGUITools.SetActive( Arrow, false );
