@@ -22,7 +22,7 @@ public static class cData
 	public static int PayPrizeValue( int tableId, int prizeId )
 	{
 		mPrizeValues value;
-		if ( !( tableId == 0 ? gEconomy.prizeValuesOcean : gEconomy.prizeValuesJungle ).TryGetValue( prizeId.ToString(), out value ) ) return 0;
+		if ( !( tableId == (int)eTableType.Coin ? gEconomy.prizeValuesOcean : gEconomy.prizeValuesJungle ).TryGetValue( prizeId.ToString(), out value ) ) return 0;
 		AddCoins( value.Coins );
 		AddDollars( value.Bucks );
 		return value.Coins;

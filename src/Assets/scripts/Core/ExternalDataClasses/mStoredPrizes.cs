@@ -110,8 +110,8 @@ public class mStoredPrizes
 	#region ABC prime vs Ocean Table Outside Array
 	public void LoadPrizesFromServerResponse(Dictionary<string, object> user_data)
     {                                           
-		string tempString = user_data["user_gifts"].ToString();
-		LoadPrizesFrom2DArray(cUtils.StringTo2DIntArray(tempString,60,2));
+		string userGifts = user_data["user_gifts"].ToString();
+		LoadPrizesFrom2DArray(cUtils.StringTo2DIntArray(userGifts,60,2));
 	}
 	
 	public static void LoadPrizesFrom2DArray(int[,] arr){
