@@ -24,8 +24,6 @@ public static class cCoinLab
 		cCoinLab.currentTab = tab_;
 
 		if(cCoinLab.currentTab != UpgradeType.Special){
-			float startPos = cCoinLab.currentTab == UpgradeType.Karma ? -600 : -280;
-			
 			if(cCoinLab.currentTab == UpgradeType.Karma){
 				id -= 5;
 			}
@@ -103,15 +101,15 @@ public static class cCoinLab
 		}
 		
 		int id = 1;
-		int debugCount = 0;
+		int karmaIndex = 0;
 		foreach( GameObject obj in slotCells )
 		{
 			pSlotReferences slotRefs = obj.GetComponent<pSlotReferences>();
 			HideDynamic( slotRefs );
 
 			if( type == UpgradeType.Karma ){
-				slotRefs.lblName.text = cData.GetNameStringForId( debugCount, UpgradeType.Karma);
-				debugCount++;
+				slotRefs.lblName.text = cData.GetNameStringForId( karmaIndex, UpgradeType.Karma);
+				karmaIndex++;
 			} else if( type == UpgradeType.Special && id == 3 ){
 				id++;
 			}
@@ -126,28 +124,28 @@ public static class cCoinLab
 			}
 
 			// Set the item counters
-			int itemMultiplier = 1;
+			int tableId = (int)eTableType.Jungle;
 			mRecipe recipe = cData.GetRecipeForUpgrade( type, id, upgradeLevel );
-			int ownedPrizeCount1 = cPrizeData.GetCountForPrizeWithColor( itemMultiplier, recipe.prize1, 0 );
-			int ownedPrizeCount2 = cPrizeData.GetCountForPrizeWithColor( itemMultiplier, recipe.prize2, 1 );
-			int ownedPrizeCount3 = cPrizeData.GetCountForPrizeWithColor( itemMultiplier, recipe.prize3, 2 );
+			int ownedPrizeCount1 = cPrizeData.GetCountForPrizeWithColor( tableId, recipe.prize1, 0 );
+			int ownedPrizeCount2 = cPrizeData.GetCountForPrizeWithColor( tableId, recipe.prize2, 1 );
+			int ownedPrizeCount3 = cPrizeData.GetCountForPrizeWithColor( tableId, recipe.prize3, 2 );
 			int upgradeState = cUpgradesData.GetUpgradeState( type, id );
 
-			if( ownedPrizeCount1 >= recipe.prize1Count || upgradeLevel == 10 || upgradeState == 1 ){
+			if( ownedPrizeCount1 >= recipe.prize1Count || upgradeLevel == cUpgradesData.MaxLevel || upgradeState == 1 ){
 				NGUITools.SetActive( slotRefs.checks[ 0 ], true );
 				NGUITools.SetActive( slotRefs.lblCount1.gameObject, false );
 			} else {
 				slotRefs.lblCount1.text = ownedPrizeCount1 + "/" + recipe.prize1Count;
 				NGUITools.SetActive( slotRefs.lblCount1.gameObject, true );
 			}
-			if( ownedPrizeCount2 >= recipe.prize2Count || upgradeLevel == 10 || upgradeState == 1 ){
+			if( ownedPrizeCount2 >= recipe.prize2Count || upgradeLevel == cUpgradesData.MaxLevel || upgradeState == 1 ){
 				NGUITools.SetActive( slotRefs.checks[ 1 ], true );
 				NGUITools.SetActive( slotRefs.lblCount2.gameObject, false );
 			} else {
 				slotRefs.lblCount2.text = ownedPrizeCount2 + "/" + recipe.prize2Count;
 				NGUITools.SetActive( slotRefs.lblCount2.gameObject, true );
 			}
-			if( ownedPrizeCount3 >= recipe.prize3Count || upgradeLevel == 10 || upgradeState == 1 ){
+			if( ownedPrizeCount3 >= recipe.prize3Count || upgradeLevel == cUpgradesData.MaxLevel || upgradeState == 1 ){
 				NGUITools.SetActive( slotRefs.checks[ 2 ], true );
 				NGUITools.SetActive( slotRefs.lblCount3.gameObject, false );
 			} else {
@@ -155,7 +153,7 @@ public static class cCoinLab
 				NGUITools.SetActive( slotRefs.lblCount3.gameObject, true );
 			}
 
-			if( upgradeLevel == 10 )
+			if( upgradeLevel == cUpgradesData.MaxLevel )
 			{
 				NGUITools.SetActive( slotRefs.maxedOut, true );
 			}
@@ -296,11 +294,11 @@ public static class cCoinLab
 					cLabNotification.ShowNotification( currentTab,
 						index,
 						upgradeLevel,
-						false, // Not autostart
-						false, // Not speedup
+						false, // Not started now
 						false, // Not instant
-						1, // grid min
-						1 ); // grid max
+						false, // Not an offer
+						1, // count
+						1 ); // offer type
 					
 					// hide bgNeon
 					if( refs != null )
@@ -439,14 +437,14 @@ public static class cCoinLab
 
 	private static void SetKarmaTab()
 	{
-		int debugCount = 5;				// Tracks which karma cell is being handled.
+		int karmaCellId = 5;				// Tracks which karma cell is being handled.
 		NGUITools.SetActive( refs.tab_coins, false );
 		NGUITools.SetActive( refs.tab_karma, true );
 		NGUITools.SetActive( refs.tab_special, false );
 		foreach( GameObject x in refs.karma_slot_set )
 		{
 			NGUITools.SetActive( x, true );
-			switch( debugCount )
+			switch( karmaCellId )
 			{
 				case 5: 
 				{
@@ -483,7 +481,7 @@ public static class cCoinLab
 					break;
 				}
 			}
-			debugCount++;
+			karmaCellId++;
 		}
 
 		UpdateBackground();
@@ -614,14 +612,14 @@ public static class cCoinLab
 		
 		mRecipe recipe = cData.GetRecipeForUpgrade(currentTab, upgradedId, upgradeLevel);
 		bool checkJungleRecipe = false;
-		int itemMultiplier = 1;
+		int tableId = (int)eTableType.Jungle;
 		if( !PlayerHasItems( recipe, checkJungleRecipe) )
 		{
 			ShowNeedRecipeDialog();
 		}
 		else
 		{
-			cPrizeData.ConsumePrizeWithRecipe( itemMultiplier, recipe );
+			cPrizeData.ConsumePrizeWithRecipe( tableId, recipe );
 
 			int arrayIndex = upgradedId-1;
 			cUpgradesData.StartUpgradeResearch(currentTab, upgradedId);
@@ -643,10 +641,10 @@ public static class cCoinLab
 
 	public static bool PlayerHasItems( mRecipe recipe, bool checkJungleRecipe = false )
 	{
-		int itemMultiplier = 1;
-		bool hasPrize1 = cPrizeData.GetCountForPrizeWithColor( itemMultiplier, recipe.prize1, 0 ) >= recipe.prize1Count;
-		bool hasPrize2 = cPrizeData.GetCountForPrizeWithColor( itemMultiplier, recipe.prize2, 1 ) >= recipe.prize2Count;
-		bool hasPrize3 = cPrizeData.GetCountForPrizeWithColor( itemMultiplier, recipe.prize3, 2 ) >= recipe.prize3Count;
+		int tableId = (int)eTableType.Jungle;
+		bool hasPrize1 = cPrizeData.GetCountForPrizeWithColor( tableId, recipe.prize1, 0 ) >= recipe.prize1Count;
+		bool hasPrize2 = cPrizeData.GetCountForPrizeWithColor( tableId, recipe.prize2, 1 ) >= recipe.prize2Count;
+		bool hasPrize3 = cPrizeData.GetCountForPrizeWithColor( tableId, recipe.prize3, 2 ) >= recipe.prize3Count;
 		return hasPrize1 && hasPrize2 && hasPrize3;
 	}
 	
@@ -699,7 +697,7 @@ public static class cCoinLab
 	{
 		// Decrement the dollars and increment the upgrade level
 		int upgradeLevel = cUpgradesData.GetUpgradeLevel( upgradeType, upgradeId );
-		if( upgradeLevel >= 10 )
+		if( upgradeLevel >= cUpgradesData.MaxLevel )
 			return; 	// Already at the maximum level.
 		
 		int cost = 0;
@@ -726,7 +724,7 @@ public static class cCoinLab
 			cLabNotification.ShowNotification( currentTab,
 				upgradeId,
 				upgradeNowLevel,
-				false,	// No active sliding menu
+				false,	// Not started now
 				!isSpeedUp,	// Instant when not a speed-up
 				false,	// Not an offer
 				1,
