@@ -5,63 +5,50 @@ public class eKarmaClicked : MonoBehaviour {
 	void OnClick(){
 		
 		string karmaPowerType = string.Empty;
-		int karmaType = 0;
 		int currentTableKarmaId = cTableCurrentKarmas.GetKarmaTypeForCurrentTable();
 		
 		if (!isPowerUpActive(currentTableKarmaId)) 
 		{
-			if(currentTableKarmaId == 4) {
+			if(currentTableKarmaId == (int)cTable.eOceanKarma.CANNON) {
 				//cannon
-				{
-					karmaPowerType = "CoinCannon";
-					karmaType = 4;
-				}
+				karmaPowerType = "CoinCannon";
 				cTableCannon.Launch();
 			} else if(currentTableKarmaId == 1) {
 				//shields
 				karmaPowerType = "CoinShield";
-				karmaType = 1;
 				cTableShields.LaunchShields();
-			} else if(currentTableKarmaId == 3) {
+			} else if(currentTableKarmaId == (int)cTable.eOceanKarma.MEGA_DOZER) {
 				//mega dozer
 				karmaPowerType = "MegaDozer";
-				karmaType = 3;
 				cTable.DoMegaDozer();								
-			} else if(currentTableKarmaId == 2) {
+			} else if(currentTableKarmaId == (int)cTable.eJungleKarma.QUAKE) {
 				//coin quake
 				karmaPowerType = "CoinQuake";
-				karmaType = 2;
 				cTable.DoCoinQuake();			
-			} else if(currentTableKarmaId == 5) {
+			} else if(currentTableKarmaId == (int)cTable.eJungleKarma.TORNADO) {
 				//tornad
 				karmaPowerType = "Tornado";
-				karmaType = 5;
 				cTable.DoTornado();				
-			} else if(currentTableKarmaId == 7) {
+			} else if(currentTableKarmaId == (int)cTable.eJungleKarma.PIGME) {
 				//pigmy
 				karmaPowerType = "PigmyAmbush";
-				karmaType = 7;
 				cTable.DoPigme();
-			} else if(currentTableKarmaId == 9) {
+			} else if(currentTableKarmaId == (int)cTable.eJungleKarma.JUNGLE_FENCE) {
 				//jungle fence
 				karmaPowerType = "JungleFence";
-				karmaType = 9;
 				cTable.DoFence();
-			} else if(currentTableKarmaId == 8) {
+			} else if(currentTableKarmaId == (int)cTable.eJungleKarma.MONKEY_MEGA_DOZER) {
 				// monkey dozer
 				karmaPowerType = "MonkeyMegaDozer";
-				karmaType = 8;
 				cTable.ActivateAngryMonkeyMegaDozer();			
-			} else if(currentTableKarmaId == 6) {
+			} else if(currentTableKarmaId == (int)cTable.eJungleKarma.MONKEY_DRUMS) {
 				//monkey drum
 				karmaPowerType = "MonkeyDrum";
-				karmaType = 6;
 				JungleTreeDoor.OpenDoor();
 				cTable.DoMonkeyDrum();
-			} else if(currentTableKarmaId == 10) {
+			} else if(currentTableKarmaId == (int)cTable.eJungleKarma.SPIRIT_CALL) {
 				//spirit call
 				karmaPowerType = "SpiritCall";
-				karmaType = 10;
 				cTable.DoSpirt();
 			}						
 		
@@ -80,19 +67,19 @@ public class eKarmaClicked : MonoBehaviour {
 		}
 	}
 		
-	public static bool isPowerUpActive(int KarmaType)
+	public static bool isPowerUpActive(int karmaType)
 	{
-		if(KarmaType == 1)
+		if(karmaType == 1)
 			return cTable.isShieldActive();
 		
-		else if(KarmaType == 3)
+		else if(karmaType == (int)cTable.eOceanKarma.MEGA_DOZER)
 			return cTable.isMegaDozerActive();
 		
-		else if(KarmaType == 5)
+		else if(karmaType == (int)cTable.eJungleKarma.TORNADO)
 			return cTable.isTornadoActive();
-		else if(KarmaType == 4)
+		else if(karmaType == (int)cTable.eOceanKarma.CANNON)
 			return cTable.isCannonActive();
-		else if(KarmaType == 2)
+		else if(karmaType == (int)cTable.eJungleKarma.QUAKE)
 			return cTable.isQuakeOn();
 		
 		return false;		
