@@ -17,17 +17,17 @@ public class eHudDialogOk : MonoBehaviour {
 		} 
 		else if (cHudDialogs.currentDialogId == mHudDialogs.DialogId.updateAvailable) 
 		{
-			string URL = string.Empty;;
+			string url = string.Empty;
 			if(gSimulation.platform == gSimulation.Platform.Amazon) {
-				URL = gSimulation.amazonURL;
+				url = gSimulation.amazonURL;
 			}
 			else if(gSimulation.platform == gSimulation.Platform.Google) {
-				URL = gSimulation.goodleStoreURL;
+				url = gSimulation.goodleStoreURL;
 			}
 			else if(gSimulation.platform == gSimulation.Platform.iOS) {
-				URL = gSimulation.appStoreURL;
+				url = gSimulation.appStoreURL;
 			}
-			Application.OpenURL(URL);
+			Application.OpenURL(url);
 		}	 
 		else if(cHudDialogs.currentDialogId == mHudDialogs.DialogId.needKarmaPotion)
 		{	

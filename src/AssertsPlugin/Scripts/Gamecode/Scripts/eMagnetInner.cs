@@ -6,8 +6,8 @@ public class eMagnetInner : MonoBehaviour {
 	{
 		if(other.tag == "smallCoin")
 		{
-			pCoinState dr = other.GetComponent <pCoinState> () ;
-			dr.touchingMagnet = true;
+			pCoinState coinState = other.GetComponent <pCoinState> () ;
+			coinState.touchingMagnet = true;
 		}
 	}
 	
@@ -15,8 +15,8 @@ public class eMagnetInner : MonoBehaviour {
 	{
 		if(other.tag == "smallCoin")
 		{
-			pCoinState dr = other.GetComponent <pCoinState> () ;
-			dr.touchingMagnet = false;
+			pCoinState coinState = other.GetComponent <pCoinState> () ;
+			coinState.touchingMagnet = false;
 		}
 	}	
 }

@@ -4,7 +4,7 @@ public class eMainSceneHelper : MonoBehaviour {
 	
 	private static bool mainSceneLoadedFirstTime = true;
 	float lastTickStamp;
-	bool Initialzed;
+	bool initialized;
 	
 	void Awake()
 	{
@@ -43,12 +43,12 @@ public class eMainSceneHelper : MonoBehaviour {
 		if(!cHud.isPowerUpActive()){
 			cHudDialogs.OpenQuedDlgIfAny();
 		}
-		Initialzed = true;
+		initialized = true;
 	
 	}
 		
 	void Update(){
-		if(!Initialzed){
+		if(!initialized){
 			return;
 		}
 		// slow things down
@@ -66,7 +66,7 @@ public class eMainSceneHelper : MonoBehaviour {
 	void FixedUpdate()
 	{
 		
-		if(!gSimulation.initComplete && !Initialzed){return;}
+		if(!gSimulation.initComplete && !initialized){return;}
 			
 		cTable.Tick();
 		cTableCannon.Update();

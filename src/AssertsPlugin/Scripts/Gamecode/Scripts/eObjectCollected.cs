@@ -27,9 +27,9 @@ public class eObjectCollected : MonoBehaviour {
 		}
 		else if(other.gameObject.tag == "potion")
 		{
-			Vector3 postion = new Vector3(other.transform.localPosition.x,-1.69f,other.transform.localPosition.z);
-			GameObject obj = (GameObject) Instantiate( inactiveRefs.potion, postion, other.transform.rotation);	
-			obj.gameObject.GetComponent<PrizeFloatAway>().enabled = true;		
+			Vector3 position = new Vector3(other.transform.localPosition.x,-1.69f,other.transform.localPosition.z);
+			GameObject potion = (GameObject) Instantiate( inactiveRefs.potion, position, other.transform.rotation);	
+			potion.gameObject.GetComponent<PrizeFloatAway>().enabled = true;		
 			cBanker.CollectPotion(points);
 			cAudio.PlaySound(cAudio.Sound.applause);
 			cLeaderboards.ValidateInstantKarmaBankedAchievement();
@@ -74,8 +74,8 @@ public class eObjectCollected : MonoBehaviour {
 			other.gameObject.GetComponent<PrizeFloatAway>().enabled = true;
 			cBanker.CollectPrize(state.id, state.color, points);
 			
-			Vector3 postion = new Vector3(other.transform.localPosition.x,-1.6f,other.transform.localPosition.z);
-			SpawnDummyPrize(state.id, state.color, postion, other.transform.rotation);
+			Vector3 position = new Vector3(other.transform.localPosition.x,-1.6f,other.transform.localPosition.z);
+			SpawnDummyPrize(state.id, state.color, position, other.transform.rotation);
 			Destroy(other.gameObject);
 			
 			if(cTable.IsOceanTable()){
@@ -103,8 +103,8 @@ public class eObjectCollected : MonoBehaviour {
             cAudio.UpdateMusic();
             if (state.ignoreTrigger) return;
             state.ignoreTrigger = true;
-            Vector3 postion = new Vector3(other.transform.localPosition.x, -1.6f, other.transform.localPosition.z);
-            GameObject bigPrize = (GameObject)Instantiate(inactiveRefs.eventPrefab, postion, other.transform.rotation);
+            Vector3 position = new Vector3(other.transform.localPosition.x, -1.6f, other.transform.localPosition.z);
+            GameObject bigPrize = (GameObject)Instantiate(inactiveRefs.eventPrefab, position, other.transform.rotation);
             bigPrize.GetComponent<PrizeFloatAway>().enabled = true;            
             cHudDialogs.ShowEventRewardsCollectDialog();                        
 		}
