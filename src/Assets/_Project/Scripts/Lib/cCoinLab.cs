@@ -17,11 +17,11 @@ public static class cCoinLab
 	public static List<GameObject> activeDialogElements = new List<GameObject>();
 	private static bool achievementsCheckedPerSession = false;
 
-	public static void SetTabToOpen(UpgradeType tab_, int id)
+	public static void SetTabToOpen(UpgradeType tab, int id)
 	{
 		cCoinLab.isNormalNavigation = false;
 
-		cCoinLab.currentTab = tab_;
+		cCoinLab.currentTab = tab;
 
 		if(cCoinLab.currentTab != UpgradeType.Special){
 			if(cCoinLab.currentTab == UpgradeType.Karma){
