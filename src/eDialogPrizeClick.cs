@@ -12,9 +12,9 @@ public class eDialogPrizeClick : MonoBehaviour
 	{
 		if (this.type == eDialogPrizeClick.PrizeType.CoinScore)
 		{
-			pQuestDialogReferences component = GameObject.Find("quest_dialogs_references").GetComponent<pQuestDialogReferences>();
-			NGUITools.SetActive(component.CoinDialog, false);
-			NGUITools.SetActive(component.blocker, false);
+			pQuestDialogReferences dlgRefs = GameObject.Find("quest_dialogs_references").GetComponent<pQuestDialogReferences>();
+			NGUITools.SetActive(dlgRefs.CoinDialog, false);
+			NGUITools.SetActive(dlgRefs.blocker, false);
 			cAnalyticsInterface.QuestCellPurchaseTry(cQuestCard.cellRevealedId);
 			cUI.sender = cUI.UI.questCard;
 			cAnalyticsInterface.BankOpen();

@@ -27,16 +27,16 @@ public class ePrizeCabinateScroll : MonoBehaviour
 
 	public void OnClick()
 	{
-		TweenPosition component = this.horizontalScroll.GetComponent<TweenPosition>();
-		TweenPosition component2 = this.horizontalScrollBgs.GetComponent<TweenPosition>();
+		TweenPosition scrollTween = this.horizontalScroll.GetComponent<TweenPosition>();
+		TweenPosition scrollBgTween = this.horizontalScrollBgs.GetComponent<TweenPosition>();
 		if (this.Direction == ScrollDirectiion.Left)
 		{
-			this.ScrollLeft(component, component2);
+			this.ScrollLeft(scrollTween, scrollBgTween);
 			return;
 		}
 		if (this.Direction == ScrollDirectiion.Right)
 		{
-			this.ScrollRight(component, component2);
+			this.ScrollRight(scrollTween, scrollBgTween);
 		}
 	}
 

@@ -4,9 +4,9 @@ public class eQuestDialogCloseClick : MonoBehaviour
 {
 	private void OnClick()
 	{
-		pQuestDialogReferences component = GameObject.Find("quest_dialogs_references").GetComponent<pQuestDialogReferences>();
+		pQuestDialogReferences dlgRefs = GameObject.Find("quest_dialogs_references").GetComponent<pQuestDialogReferences>();
 		this.gameObject.transform.parent.gameObject.SetActive(false);
-		component.blocker.SetActive(false);
+		dlgRefs.blocker.SetActive(false);
 		cQuest.refs.jigsawCam.eventReceiverMask = 1 << LayerMask.NameToLayer("UIQuest");
 	}
 }

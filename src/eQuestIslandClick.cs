@@ -80,22 +80,22 @@ public class eQuestIslandClick : MonoBehaviour
 	{
 		base.gameObject.GetComponent<BoxCollider>().enabled = false;
 		gSimulation.isMenuRedirected = false;
-		bool setQuestTableMusic = cMasterPrefs.Instance.TableId != newTableId;
-		if (setQuestTableMusic) cMasterPrefs.Instance.CopyTableItemsToPrefsData();
+		bool tableChanged = cMasterPrefs.Instance.TableId != newTableId;
+		if (tableChanged) cMasterPrefs.Instance.CopyTableItemsToPrefsData();
 		cMasterPrefs.Instance.TableId = newTableId;
 		gSimulation.currentQuestIsland = 0;
 		gSimulation.currentTier = gSimulation.previousTier;
 		cQuest.OnClose();
-		if (setQuestTableMusic) cUI.ForceLoadMainScene(); // the table scene anew, with that table's coins and music
+		if (tableChanged) cUI.ForceLoadMainScene(); // the table scene anew, with that table's coins and music
 		else cUI.SetUI(cUI.UI.mainMenu);
 	}
 
 	public static void LoadCard(string cardPrefab = "cannon")
 	{
 		cUI.activeId = cUI.UI.questCard;
-		GameObject go = global::UnityEngine.Object.Instantiate(Resources.Load(cardPrefab)) as GameObject;
-		GameObject go2 = global::UnityEngine.Object.Instantiate(Resources.Load("QuestCardBottomBar")) as GameObject;
-		cQuestCard.OnOpen(go, go2);
+		GameObject card = global::UnityEngine.Object.Instantiate(Resources.Load(cardPrefab)) as GameObject;
+		GameObject bottomBar = global::UnityEngine.Object.Instantiate(Resources.Load("QuestCardBottomBar")) as GameObject;
+		cQuestCard.OnOpen(card, bottomBar);
 	}
 
 	private bool IsJungleTableUnlocked()

@@ -30,12 +30,12 @@ public class eSellPrizeBtn : MonoBehaviour
 		this.refs.floatingBucks.transform.localPosition = this.gameObject.transform.localPosition;
 		this.refs.floatingCoins.transform.localPosition = this.gameObject.transform.localPosition;
 		Hashtable hashtable = new Hashtable();
-		Vector3[] value = new Vector3[]
+		Vector3[] bucksPath = new Vector3[]
 		{
 			this.refs.floatingBucks.transform.position,
 			new Vector3(1004.22f, this.refs.dragCamera.transform.position.y + 1f, 0f)
 		};
-		Vector3[] value2 = new Vector3[]
+		Vector3[] coinsPath = new Vector3[]
 		{
 			this.refs.floatingBucks.transform.position,
 			new Vector3(1004.1f, this.refs.dragCamera.transform.position.y + 1f, 0f)
@@ -43,13 +43,13 @@ public class eSellPrizeBtn : MonoBehaviour
 		hashtable.Add("time", 0.75f);
 		hashtable.Add("easetype", iTween.EaseType.easeOutCubic);
 		hashtable.Add("looptype", iTween.LoopType.none);
-		hashtable.Add("path", value);
+		hashtable.Add("path", bucksPath);
 		iTween.MoveTo(this.refs.floatingBucks, hashtable);
 		hashtable.Clear();
 		hashtable.Add("time", 0.75f);
 		hashtable.Add("easetype", iTween.EaseType.easeOutCubic);
 		hashtable.Add("looptype", iTween.LoopType.none);
-		hashtable.Add("path", value2);
+		hashtable.Add("path", coinsPath);
 		iTween.MoveTo(this.refs.floatingCoins, hashtable);
 	}
 

@@ -135,15 +135,15 @@ public static class cQuestCard {
 	public static void InitializeCells() {
 		int cellCount = 0;
 		remainingCellsCount = 0;
-		foreach (GameObject card in cellsList) {
+		foreach (GameObject cellObj in cellsList) {
 			bool isLocked = cQuestData.IsCellLocked(gSimulation.currentTier, cellCount);
 
 			if (isLocked) {
 				mQuestCell cell = gEconomy.questCardsList[gSimulation.currentTier].cellsList[cellCount];
-				if (card == null) {
+				if (cellObj == null) {
 					return;
 				}
-				pQuestCellReferences refs = card.GetComponent<pQuestCellReferences>();
+				pQuestCellReferences refs = cellObj.GetComponent<pQuestCellReferences>();
                 refs.costLabel.text = cell.quantity.ToString();
                 NGUITools.SetActiveSelf(refs.greenTick.gameObject, false);
                 NGUITools.SetActiveSelf(refs.prizeImage.gameObject, false);
@@ -225,8 +225,8 @@ public static class cQuestCard {
 
 				remainingCellsCount++;
 			} else {
-				if (card != null) {
-					card.SetActive(false);
+				if (cellObj != null) {
+					cellObj.SetActive(false);
 				}
 			}
 			cellCount++;

@@ -199,8 +199,8 @@ public static class cSlot
 
 				for (int i = 0; i < slotRefs.reels.Length; i++) {
 
-				   	float rotateCount = UnityEngine.Random.Range (7f, 10f);
-					slotRefs.reels [i].GetComponent<eRotateReel> ().StartSpin (rotateCount, Offset);
+				   	float spinSpeed = UnityEngine.Random.Range (7f, 10f);
+					slotRefs.reels [i].GetComponent<eRotateReel> ().StartSpin (spinSpeed, Offset);
 					Offset = Offset + 0.5f;
 				}
 
