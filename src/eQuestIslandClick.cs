@@ -24,8 +24,7 @@ public class eQuestIslandClick : MonoBehaviour
 			return;
 		}
 		base.gameObject.GetComponent<BoxCollider>().enabled = false;
-		string name = this.gameObject.name;
-		switch (name)
+		switch (this.gameObject.name)
 		{
 		case "Island_Pigme":
 			gSimulation.currentQuestIsland = 7;

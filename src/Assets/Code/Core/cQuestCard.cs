@@ -119,10 +119,10 @@ public static class cQuestCard {
 
 
 	public static void OnClose() {
-		((BoxCollider)questRefs.pigmeIsland.GetComponent<BoxCollider>()).enabled = true;
-		((BoxCollider)questRefs.angryMonkeyIsland.GetComponent<BoxCollider>()).enabled = true;
-		((BoxCollider)questRefs.fenceIsland.GetComponent<BoxCollider>()).enabled = true;
-		((BoxCollider)questRefs.spirtIsland.GetComponent<BoxCollider>()).enabled = true;
+		questRefs.pigmeIsland.GetComponent<BoxCollider>().enabled = true;
+		questRefs.angryMonkeyIsland.GetComponent<BoxCollider>().enabled = true;
+		questRefs.fenceIsland.GetComponent<BoxCollider>().enabled = true;
+		questRefs.spirtIsland.GetComponent<BoxCollider>().enabled = true;
 		Object.Destroy(questCard);
 		cFireworks.StopFireworks();
 		questRefs.questCardUI.SetActive(false);
@@ -321,7 +321,7 @@ public static class cQuestCard {
 		startObj.transform.localRotation = cellRevealedObj.transform.localRotation;
 		GameObject endObj = new GameObject();
 		endObj.transform.parent = cellRevealedObj.transform.parent;
-		TweenTransform transformAnim = (TweenTransform)cellRevealedObj.AddComponent<TweenTransform>();
+		TweenTransform transformAnim = cellRevealedObj.AddComponent<TweenTransform>();
 		endObj.transform.localScale = new Vector3(0.0f, 0.0f, 0.0f);
 		endObj.transform.localPosition = cellRevealedObj.transform.localPosition;
 		endObj.transform.localRotation = Quaternion.Euler(180.0f, 180.0f, 0.0f);
