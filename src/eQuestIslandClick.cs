@@ -29,11 +29,11 @@ public class eQuestIslandClick : MonoBehaviour
 		case "Island_Pigme":
 			gSimulation.currentQuestIsland = 7;
 			gSimulation.previousTier = gSimulation.currentTier;
-			gSimulation.currentTier = 5;
+			gSimulation.currentTier = gSimulation.pigmyTier;
 			eQuestIslandClick.LoadCard("Pigme");
 			break;
 		case "Island_Angry_Monkey":
-			if (!cQuestData.IsCardRevealed(5))
+			if (!cQuestData.IsCardRevealed(gSimulation.pigmyTier))
 			{
 				cQuest.showISlandLockedDialog();
 				base.gameObject.GetComponent<BoxCollider>().enabled = true;
@@ -41,11 +41,11 @@ public class eQuestIslandClick : MonoBehaviour
 			}
 			gSimulation.currentQuestIsland = 8;
 			gSimulation.previousTier = gSimulation.currentTier;
-			gSimulation.currentTier = 6;
+			gSimulation.currentTier = gSimulation.angryMonkeyTier;
 			eQuestIslandClick.LoadCard("AngryMonkey");
 			break;
 		case "Island_Fence":
-			if (!cQuestData.IsCardRevealed(6))
+			if (!cQuestData.IsCardRevealed(gSimulation.angryMonkeyTier))
 			{
 				cQuest.showISlandLockedDialog();
 				base.gameObject.GetComponent<BoxCollider>().enabled = true;
@@ -53,11 +53,11 @@ public class eQuestIslandClick : MonoBehaviour
 			}
 			gSimulation.currentQuestIsland = 9;
 			gSimulation.previousTier = gSimulation.currentTier;
-			gSimulation.currentTier = 7;
+			gSimulation.currentTier = gSimulation.fenceTier;
 			eQuestIslandClick.LoadCard("Fence");
 			break;
 		case "Island_Spirit":
-			if (!cQuestData.IsCardRevealed(7))
+			if (!cQuestData.IsCardRevealed(gSimulation.fenceTier))
 			{
 				cQuest.showISlandLockedDialog();
 				base.gameObject.GetComponent<BoxCollider>().enabled = true;
@@ -65,7 +65,7 @@ public class eQuestIslandClick : MonoBehaviour
 			}
 			gSimulation.currentQuestIsland = 10;
 			gSimulation.previousTier = gSimulation.currentTier;
-			gSimulation.currentTier = 8;
+			gSimulation.currentTier = gSimulation.spirtTier;
 			eQuestIslandClick.LoadCard("Spirt");
 			break;
 		case "Island_Jungle_Castle":

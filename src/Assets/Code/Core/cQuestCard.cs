@@ -147,7 +147,7 @@ public static class cQuestCard {
                 refs.costLabel.text = cell.quantity.ToString();
                 NGUITools.SetActiveSelf(refs.greenTick.gameObject, false);
                 NGUITools.SetActiveSelf(refs.prizeImage.gameObject, false);
-				if (cell.type == 2) {
+				if (cell.type == (int)gConstants.questCellTypes.kCTBucks) {
 					NGUITools.SetActive(refs.buckImage.gameObject, true);
                     refs.costLabel.text = cMasterPrefs.Instance.Dollars.ToString() + "/" + cell.quantity.ToString();
 					if (cMasterPrefs.Instance.Dollars >= cell.quantity) {
@@ -155,14 +155,14 @@ public static class cQuestCard {
                         refs.costLabel.text = cell.quantity.ToString() + "/" + cell.quantity.ToString();
 					}
 				}
-				if (cell.type == 1) {
+				if (cell.type == (int)gConstants.questCellTypes.kCTCoins) {
 					NGUITools.SetActive(refs.goldBarImage.gameObject, true);
                     refs.costLabel.text = cMasterPrefs.Instance.GoldBars.ToString() + "/" + cell.quantity.ToString();
 					if (cMasterPrefs.Instance.GoldBars >= cell.quantity) {
                         refs.costLabel.text = cell.quantity.ToString() + "/" + cell.quantity.ToString();
                         NGUITools.SetActiveSelf(refs.greenTick.gameObject, true);
 					}
-				} else if (cell.type == 3) {
+				} else if (cell.type == (int)gConstants.questCellTypes.kCTPrizes) {
 					NGUITools.SetActiveSelf(refs.prizeImage.gameObject, true);
 	                
 	                if(gSimulation.currentTier > 4){
@@ -177,7 +177,7 @@ public static class cQuestCard {
                         NGUITools.SetActiveSelf(refs.greenTick.gameObject, true);
 					}
 
-				} else if (cell.type == 4) {
+				} else if (cell.type == (int)gConstants.questCellTypes.kCTCoinBoosts) {
 					NGUITools.SetActiveSelf(refs.chipImage.gameObject, true);
                     refs.chipImage.spriteName = coinChips[cell.prizeId - 1];
                     refs.chipImage.gameObject.transform.localScale = new Vector3(73, 73, 1);
@@ -186,7 +186,7 @@ public static class cQuestCard {
                     if (cUpgradesData.GetUpgradeLevel(UpgradeType.Chip, cell.prizeId) >= cell.quantity) {
                         NGUITools.SetActiveSelf(refs.greenTick.gameObject, true);
 					}
-				} else if (cell.type == 5) {
+				} else if (cell.type == (int)gConstants.questCellTypes.kCTKarmaBoosts) {
 					NGUITools.SetActiveSelf(refs.chipImage.gameObject, true);
                     refs.chipImage.spriteName = karmaChips[cell.prizeId - 1];
                     refs.chipImage.gameObject.transform.localScale = new Vector3(73, 73, 1);
@@ -196,7 +196,7 @@ public static class cQuestCard {
                         NGUITools.SetActiveSelf(refs.greenTick.gameObject, true);
 					}
 				}
-                else if (cell.type == 6)
+                else if (cell.type == (int)gConstants.questCellTypes.kCTSpecialBoost)
                 {
                     NGUITools.SetActiveSelf(refs.chipImage.gameObject, true);
                     refs.chipImage.spriteName = specialChips[cell.prizeId - 1];
@@ -206,7 +206,7 @@ public static class cQuestCard {
                     if (cUpgradesData.GetUpgradeLevel(UpgradeType.Special, cell.prizeId) >= cell.quantity) {
                         NGUITools.SetActiveSelf(refs.greenTick.gameObject, true);
                     }
-                } else if (cell.type == 7) {
+                } else if (cell.type == (int)gConstants.questCellTypes.kCTDiamonds) {
                     NGUITools.SetActive(refs.Diamondimage.gameObject, true);
                     refs.costLabel.text = cMasterPrefs.Instance.Diamonds.ToString() + "/" + cell.quantity.ToString();
 					if (cMasterPrefs.Instance.Diamonds >= cell.quantity) {
@@ -214,7 +214,7 @@ public static class cQuestCard {
                         NGUITools.SetActiveSelf(refs.greenTick.gameObject, true);
 					}
 
-				} else if (cell.type == 8) {
+				} else if (cell.type == (int)gConstants.questCellTypes.kCTCoinsFew) {
 					NGUITools.SetActive(refs.coinImage.gameObject, true);
 					refs.costLabel.text = cMasterPrefs.Instance.CoinScore.ToString() + "/" + cell.quantity.ToString();
 					if (cMasterPrefs.Instance.CoinScore >= cell.quantity) {
@@ -470,7 +470,7 @@ public static class cQuestCard {
 		cQuest.refs.StartCoroutine(WaitAndDisableMinifireworks());
 		cQuest.RefreshForUnlockedCastles();
         UpdatePrizesPool();
-        if (gSimulation.currentTier == 2)
+        if (gSimulation.currentTier == gSimulation.shieldTier)
         {
             cQuest.ShowJungleTableUnlockDlg();
             cPool.InitializeNeededPool(1);
@@ -486,7 +486,7 @@ public static class cQuestCard {
 	/// Sets the description once a card is completed
 	/// </summary>
 	static void SetDescrption() {
-		if (gSimulation.currentTier == 1) {
+		if (gSimulation.currentTier == gSimulation.cannonTier) {
 			if (cQuestData.IsCardRevealed(gSimulation.currentTier)) {
 				refs.congratsDescription.SetActive(true);
 				refs.hintDescription.SetActive(false);
@@ -497,7 +497,7 @@ public static class cQuestCard {
 				refs.hintDescription.SetActive(true);
 				refs.hintText.text = "Arr, what be a little cannon fire\nwithout some booty?!";
 			}	
-		} else if (gSimulation.currentTier == 2) {
+		} else if (gSimulation.currentTier == gSimulation.shieldTier) {
 			if (cQuestData.IsCardRevealed(gSimulation.currentTier)) {
 				refs.congratsDescription.SetActive(true);
 				refs.hintDescription.SetActive(false);
@@ -508,7 +508,7 @@ public static class cQuestCard {
 				refs.hintDescription.SetActive(true);
 				refs.hintText.text = "Safety goes hand-in-hand\nwith the need for speed.";
 			}	
-		} else if (gSimulation.currentTier == 3) {
+		} else if (gSimulation.currentTier == gSimulation.dozerTier) {
 			if (cQuestData.IsCardRevealed(gSimulation.currentTier)) {
 				refs.congratsDescription.SetActive(true);
 				refs.hintDescription.SetActive(false);
@@ -519,7 +519,7 @@ public static class cQuestCard {
 				refs.hintDescription.SetActive(true);
 				refs.hintText.text = "Now you're thinking with\n portals!";
 			}
-		} else if (gSimulation.currentTier == 4) {
+		} else if (gSimulation.currentTier == gSimulation.tornadoTier) {
 			if (cQuestData.IsCardRevealed(gSimulation.currentTier)) {
 				refs.congratsDescription.SetActive(true);
 				refs.hintDescription.SetActive(false);
@@ -530,8 +530,8 @@ public static class cQuestCard {
 				refs.hintDescription.SetActive(true);
 				refs.hintText.text = "Say goodbye to Kansas, Dorothy!";
 			}		
-		} else if (gSimulation.currentTier == 5) {
-			if (cQuestData.IsCardRevealed(5)) {
+		} else if (gSimulation.currentTier == gSimulation.pigmyTier) {
+			if (cQuestData.IsCardRevealed(gSimulation.pigmyTier)) {
 				refs.congratsDescription.SetActive(true);
 				refs.hintDescription.SetActive(false);
 				refs.congratsTitle.text = "Congratulations!";
@@ -541,8 +541,8 @@ public static class cQuestCard {
 				refs.hintDescription.SetActive(true);
 				refs.hintText.text = "The jungle warriors are\n masters of guerilla attacks!";
 			}			
-		} else if (gSimulation.currentTier == 6) {
-			if (cQuestData.IsCardRevealed(6)) {
+		} else if (gSimulation.currentTier == gSimulation.angryMonkeyTier) {
+			if (cQuestData.IsCardRevealed(gSimulation.angryMonkeyTier)) {
 				refs.congratsDescription.SetActive(true);
 				refs.hintDescription.SetActive(false);
 				refs.congratsTitle.text = "Congratulations!";
@@ -552,8 +552,8 @@ public static class cQuestCard {
 				refs.hintDescription.SetActive(true);
 				refs.hintText.text = "Who is the real king of the\n jungle?";
 			}	
-		} else if (gSimulation.currentTier == 7) {
-			if (cQuestData.IsCardRevealed(7)) {
+		} else if (gSimulation.currentTier == gSimulation.fenceTier) {
+			if (cQuestData.IsCardRevealed(gSimulation.fenceTier)) {
 				refs.congratsDescription.SetActive(true);
 				refs.hintDescription.SetActive(false);
 				refs.congratsTitle.text = "Congratulations!";
@@ -563,8 +563,8 @@ public static class cQuestCard {
 				refs.hintDescription.SetActive(true);
 				refs.hintText.text = "If only Jurassic Park had more of\n these!";
 			}	
-		} else if (gSimulation.currentTier == 8) {
-			if (cQuestData.IsCardRevealed(8)) {
+		} else if (gSimulation.currentTier == gSimulation.spirtTier) {
+			if (cQuestData.IsCardRevealed(gSimulation.spirtTier)) {
 				refs.congratsDescription.SetActive(true);
 				refs.hintDescription.SetActive(false);
 				refs.congratsTitle.text = "Congratulations!";
@@ -581,25 +581,25 @@ public static class cQuestCard {
 		int karmaforTable = 0;
 		if (cTable.IsOceanTable()) {
 			karmaforTable = 4;
-			if (gSimulation.currentTier == 2) {
+			if (gSimulation.currentTier == gSimulation.shieldTier) {
 				karmaforTable = 1;
-			} else if (gSimulation.currentTier == 1) {
+			} else if (gSimulation.currentTier == gSimulation.cannonTier) {
 				karmaforTable = 4;
-			} else if (gSimulation.currentTier == 3) {
+			} else if (gSimulation.currentTier == gSimulation.dozerTier) {
 				karmaforTable = 3;
-			} else if (gSimulation.currentTier == 4) {
+			} else if (gSimulation.currentTier == gSimulation.tornadoTier) {
 				karmaforTable = 5;
 			}
 			cTableCurrentKarmas.SetKarmaTypeForTable(0, karmaforTable);
 		}else if(cTable.IsJungleTable()){
 			karmaforTable = 6;
-			if (gSimulation.currentTier == 7) {
+			if (gSimulation.currentTier == gSimulation.fenceTier) {
 				karmaforTable = 9;
-			} else if (gSimulation.currentTier == 5) {
+			} else if (gSimulation.currentTier == gSimulation.pigmyTier) {
 				karmaforTable = 7;
-			} else if (gSimulation.currentTier == 6) {
+			} else if (gSimulation.currentTier == gSimulation.angryMonkeyTier) {
 				karmaforTable = 8;
-			} else if (gSimulation.currentTier == 8) {
+			} else if (gSimulation.currentTier == gSimulation.spirtTier) {
 				karmaforTable = 10;
 			}
 			cTableCurrentKarmas.SetKarmaTypeForTable(1, karmaforTable);
@@ -610,7 +610,7 @@ public static class cQuestCard {
 			bool isLocked = cQuestData.IsCellLocked(gSimulation.currentTier, i);
 			if (isLocked) {
 				mQuestCell cell = gEconomy.questCardsList[gSimulation.currentTier].cellsList[i];
-				if(cell.type == 2) return true;
+				if(cell.type == (int)gConstants.questCellTypes.kCTBucks) return true;
 			}
 		}
 		return false;

@@ -29,28 +29,28 @@ public static class cQuest
 		NGUITools.SetActiveSelf(refs.miniFireWorks, false);
 
 		//	Set visibility for lockers & tick marks
-		if (!cQuestData.IsCardRevealed(5)) {
+		if (!cQuestData.IsCardRevealed(gSimulation.pigmyTier)) {
 			NGUITools.SetActiveSelf(refs.angryMonkeyLock, true);
 			NGUITools.SetActiveSelf(refs.pigmeTick.gameObject, false);
 		} else {
 			NGUITools.SetActiveSelf(refs.angryMonkeyLock, false);
 			NGUITools.SetActiveSelf(refs.pigmeTick.gameObject, true);
 		}
-		if (!cQuestData.IsCardRevealed(6)) {
+		if (!cQuestData.IsCardRevealed(gSimulation.angryMonkeyTier)) {
 			NGUITools.SetActiveSelf(refs.fenceLock, true);
 			NGUITools.SetActiveSelf(refs.angryMonkeyTick.gameObject, false);
 		} else {
 			NGUITools.SetActiveSelf(refs.fenceLock, false);
 			NGUITools.SetActiveSelf(refs.angryMonkeyTick.gameObject, true);
 		}
-		if (!cQuestData.IsCardRevealed(7)) {
+		if (!cQuestData.IsCardRevealed(gSimulation.fenceTier)) {
 			NGUITools.SetActiveSelf(refs.spirtLock, true);
 			NGUITools.SetActiveSelf(refs.fenceTick.gameObject, false);
 		} else {
 			NGUITools.SetActiveSelf(refs.spirtLock, false);
 			NGUITools.SetActiveSelf(refs.fenceTick.gameObject, true);
 		}
-		if (!cQuestData.IsCardRevealed(8)) {
+		if (!cQuestData.IsCardRevealed(gSimulation.spirtTier)) {
 			NGUITools.SetActiveSelf(refs.spirtTick.gameObject, false);
 		} else {
 			NGUITools.SetActiveSelf(refs.spirtTick.gameObject, true);
@@ -83,16 +83,16 @@ public static class cQuest
 
 		int currentCardId 	= cQuestData.GetCurrentCardInProgressId(1);
 		
-		if (currentCardId == 5) {
+		if (currentCardId == gSimulation.pigmyTier) {
 			refs.arrowJungle_Pigmy.SetActive(true);
 		}
-		else if (currentCardId == 6) {
+		else if (currentCardId == gSimulation.angryMonkeyTier) {
 			refs.arrowJungle_JungleDozer.SetActive(true);
 		}
-		else if (currentCardId == 7) {
+		else if (currentCardId == gSimulation.fenceTier) {
 			refs.arrowJungle_Fence.SetActive(true);
 		}
-		else if (currentCardId == 8) {
+		else if (currentCardId == gSimulation.spirtTier) {
 			refs.arrowJungle_Spirit.SetActive(true);
 		}
 		else {
