@@ -18,7 +18,7 @@ public class ePrizeCabinateScroll : MonoBehaviour
 		if (cTable.IsJungleTable())
 		{
 			RenderSettings.ambientLight = new Color(0.6f, 0.6f, 0.6f, 1f);
-			this.horizontalScroll.transform.localPosition = new Vector3(-730f, 0f, 0f);
+			this.horizontalScroll.transform.localPosition = new Vector3(ePrizeCabinateScroll.finalRightPos, 0f, 0f);
 			this.horizontalScrollBgs.transform.localPosition = new Vector3(-720f, 0f, 0f);
 			this.DisableButton(this.rightButton);
 			this.EnableButton(this.leftButton);
@@ -79,7 +79,7 @@ public class ePrizeCabinateScroll : MonoBehaviour
 			horizontalScrollBgTween.from = this.horizontalScrollBgs.transform.localPosition;
 			horizontalScrollBgTween.eventReceiver = null;
 			horizontalScrollBgTween.callWhenFinished = string.Empty;
-			horizontalScrollTween.to = new Vector3(-730f, this.horizontalScroll.transform.localPosition.y, this.horizontalScroll.transform.localPosition.z);
+			horizontalScrollTween.to = new Vector3(ePrizeCabinateScroll.finalRightPos, this.horizontalScroll.transform.localPosition.y, this.horizontalScroll.transform.localPosition.z);
 			horizontalScrollBgTween.to = new Vector3(-720f, this.horizontalScrollBgs.transform.localPosition.y, this.horizontalScrollBgs.transform.localPosition.z);
 			horizontalScrollBgTween.duration = 0.3f;
 			horizontalScrollTween.duration = 0.3f;
