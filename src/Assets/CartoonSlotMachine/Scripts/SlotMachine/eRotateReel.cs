@@ -31,15 +31,15 @@ public class eRotateReel : MonoBehaviour
     private float jerkStartTime;
 
     public GameObject[] reelObjects;
-    private int gameObjectTag = 0;
+    private int reelIndex = 0;
     private string[] myReel;
     // Use this for initialization
     void Start()
     {
-        gameObjectTag = int.Parse(this.gameObject.tag.Substring(this.gameObject.tag.Length - 1));
-        gameObjectTag--;
-        if (gameObjectTag == 0) cSlot.prizeSlot1 = WinningPrize;
-        else if (gameObjectTag == 1) cSlot.prizeSlot2 = WinningPrize;
+        reelIndex = int.Parse(this.gameObject.tag.Substring(this.gameObject.tag.Length - 1));
+        reelIndex--;
+        if (reelIndex == 0) cSlot.prizeSlot1 = WinningPrize;
+        else if (reelIndex == 1) cSlot.prizeSlot2 = WinningPrize;
         else cSlot.prizeSlot3 = WinningPrize;
     }
 
@@ -54,7 +54,7 @@ public class eRotateReel : MonoBehaviour
         int rndSeed = Random.Range(0, 15);
         for (int i = 0; i < reelObjects.Length; i++)
         {
-            reelObjects[i].GetComponent<UISprite>().spriteName = cSlot.reelsList[gameObjectTag][rndSeed + i];
+            reelObjects[i].GetComponent<UISprite>().spriteName = cSlot.reelsList[reelIndex][rndSeed + i];
             reelObjects[i].GetComponent<UISprite>().MakePixelPerfect();
             lastSpriteIndex = rndSeed + i;
         }
@@ -141,12 +141,12 @@ public class eRotateReel : MonoBehaviour
         if (lastSpriteIndex >= 19)
         {
             lastSpriteIndex = 0;
-            sp.spriteName = cSlot.reelsList[this.gameObjectTag][0];
+            sp.spriteName = cSlot.reelsList[this.reelIndex][0];
         }
         else
         {
             lastSpriteIndex++;
-            sp.spriteName = cSlot.reelsList[this.gameObjectTag][lastSpriteIndex];
+            sp.spriteName = cSlot.reelsList[this.reelIndex][lastSpriteIndex];
         }
         sp.MakePixelPerfect();
     }
