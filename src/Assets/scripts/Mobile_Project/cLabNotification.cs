@@ -47,7 +47,7 @@ public static class cLabNotification
     }
 
 
-    public static void ShowNotification( UpgradeType type, int upgradeId, int level, bool upgradeStarted, bool instant = false, bool isOfferNotification = false,int count = 1,int offertType = 1 )
+    public static void ShowNotification( UpgradeType type, int upgradeId, int level, bool upgradeStarted, bool instant = false, bool isOfferNotification = false,int count = 1,int offerType = 1 )
     {
         NotificationQ item;
         item = new NotificationQ();
@@ -56,7 +56,7 @@ public static class cLabNotification
         {
             Debug.Log("show offer notification called.........."+isOfferNotification);
             item.isOfferNotification = isOfferNotification;
-            item.offerType = offertType;
+            item.offerType = offerType;
             item.offerCount = count;
 
         }
@@ -89,7 +89,7 @@ public static class cLabNotification
 		if( type == OfferType.coins )
         {
             Debug.Log("Type coins");
-            ShowNotification(UpgradeType.Chip, 0, 0, false, false, true, count, 1 );
+            ShowNotification(UpgradeType.Chip, 0, 0, false, false, true, count, kOfferTypeCoins );
             if ( cUI.activeId == cUI.UI.mainMenu )
 			{
                 cHud.SetCoinText(cMasterPrefs.Instance.Coins.ToString());
@@ -102,7 +102,7 @@ public static class cLabNotification
 		if( type == OfferType.bucks )
         {
             Debug.Log("Type bucks");
-            ShowNotification(UpgradeType.Chip, 0, 0, false, false, true, count, 2 );
+            ShowNotification(UpgradeType.Chip, 0, 0, false, false, true, count, kOfferTypeBucks );
             if( cUI.activeId == cUI.UI.shop)
 			{
 				cShop.RefreshLabels();
@@ -114,7 +114,7 @@ public static class cLabNotification
 		}
 		if( type == OfferType.tokens)
         {
-            ShowNotification(UpgradeType.Chip, 0, 0, false, false, true, count, 3 );
+            ShowNotification(UpgradeType.Chip, 0, 0, false, false, true, count, kOfferTypeTokens );
             Debug.Log("Type tokens");
 
             if (cUI.activeId == cUI.UI.shop)
@@ -147,18 +147,18 @@ public static class cLabNotification
             NGUITools.SetActiveSelf(refs.bucksOffer, false);
             NGUITools.SetActiveSelf(refs.spinTokenOffer, false);
 
-            if ( item.offerType == 1)
+            if ( item.offerType == kOfferTypeCoins)
             {
                 refs.coinsCount.text = item.offerCount.ToString();
                 NGUITools.SetActiveSelf(refs.coinsOffer, true);
 
             }
-            else if (item.offerType == 2)
+            else if (item.offerType == kOfferTypeBucks)
             {
                 refs.bucksCount.text = item.offerCount.ToString();
                 NGUITools.SetActiveSelf(refs.bucksOffer, true);
             }
-            else if (item.offerType == 3)
+            else if (item.offerType == kOfferTypeTokens)
             {
                 refs.tokenCount.text = item.offerCount.ToString();
                 NGUITools.SetActiveSelf(refs.spinTokenOffer, true);
