@@ -9,7 +9,7 @@ public static class cHud
 	public static GameObject plateGlow;
 	public static UILabel coinText;
 	public static UILabel regenText;
-	public static GameObject[] limiters = new GameObject[5];
+	public static GameObject[] limiters = new GameObject[cBanker.MaxLimiters];
 	public static GameObject starOff;
 	public static GameObject counter_Glow;
 	public static GameObject plusOne;
@@ -222,7 +222,7 @@ public static class cHud
 
 	public static void UpdateLimiterIcons(int limiterCount)
 	{
-		for (var i = 0; i < 5; i++)
+		for (var i = 0; i < cBanker.MaxLimiters; i++)
 		{
 			if( i <= limiterCount-1 ) // count 1 should mean the first one shows, count 2, second..., count 0 means we don't want to see any
 			{

@@ -66,7 +66,7 @@ public class cInput : MonoBehaviour {
                     cHud.BuzzCoinShop();
 
                     // only show notification if the player has something for coins. limiter count should be well off near 0;
-                    if (gSimulation.limiterCount >= 5)
+                    if (gSimulation.limiterCount >= cBanker.MaxLimiters)
                     {
                         cHudDialogs.ShowNeedCoinsDialog();
                     }
