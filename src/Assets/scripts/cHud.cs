@@ -575,7 +575,7 @@ public static class cHud
 			cData.ResetPrizeDroperCoins();
 			HideNextPrizeOnFillBar2D();
             cMasterPrefs.Instance.SetHudPrizeVisible(cMasterPrefs.Instance.TableId, false);
-			refs.giftBox.GetComponent<ePrizeAnimate>().StartCoroutine(("AnimatePrizeBar"));
+			refs.giftBox.GetComponent<ePrizeAnimate>().StartCoroutine("AnimatePrizeBar");
 		}
 
 	}

@@ -10,9 +10,8 @@ public class CoinFloatAway : MonoBehaviour
 		this.GetComponent<Rigidbody>().isKinematic = true;
 		this.GetComponent<MeshCollider>().enabled = false;
 
-		Quaternion rotation1 = Quaternion.Euler(0, 0, 0);
-		Vector3 particlePoint1 = new Vector3(transform.position.x, transform.position.y, transform.position.z);
-		GameObject pfx_coin = (GameObject)Instantiate(cSpawner.coinRefData.pfx_prizeCollect, particlePoint1, rotation1);
+		Quaternion rotation = Quaternion.Euler(0, 0, 0);
+		GameObject pfx_coin = (GameObject)Instantiate(cSpawner.coinRefData.pfx_prizeCollect, transform.position, rotation);
 		pfx_coin.transform.parent = this.transform;
 
 		transform.rotation = Quaternion.Euler(90, 0, 0);

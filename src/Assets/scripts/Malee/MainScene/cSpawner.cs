@@ -384,9 +384,7 @@ public static class cSpawner {
 		Quaternion q = Quaternion.Euler(rot);
 		
 		GameObject prefab = coinRefData.PrizeBox;
-		GameObject PB = (GameObject)GameObject.Instantiate(prefab, pos, q);
-
-		return PB;
+		return (GameObject)GameObject.Instantiate(prefab, pos, q);
 	}
 
 	public static GameObject AddPrize(Vector3 pos, bool isPrizeBoxSpawn = false, GameObject prizePrefab = null) {

@@ -318,9 +318,8 @@ public static class cTable {
 		if( cometImpact ){
 
 			float elapse = Time.time - cometStamp;
-			float A = amplitude;
 
-			float disp = A * Mathf.Cos( freq * elapse * 2f * 3.1415927f ) / Mathf.Exp( decay * elapse );
+			float disp = amplitude * Mathf.Cos( freq * elapse * 2f * Mathf.PI ) / Mathf.Exp( decay * elapse );
 			quakePlate.MovePosition( plateOriginalPos + new Vector3( 0, disp, disp ) );
 			refs.cam.transform.position = camOriginalPos + new Vector3( 0, disp, 0 );
 
@@ -459,8 +458,7 @@ public static class cTable {
 
 	public static void PlayPortalFireWork( Vector3 pos ){
 		cAudio.PlaySound( cAudio.Sound.portalSpark );
-		Vector3 loc = new Vector3( pos.x, pos.y, pos.z );
-		Object.Instantiate( refs.portalCoinFirWork, loc, Quaternion.identity );
+		Object.Instantiate( refs.portalCoinFirWork, pos, Quaternion.identity );
 	}
 
 	//Stop pushing other Tag Power ups when one cannon is active
