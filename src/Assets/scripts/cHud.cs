@@ -174,11 +174,11 @@ public static class cHud
 	{
 		levelText.text = cMasterPrefs.Instance.Level.ToString();
 		AdjustPrizeCoins();
-		refs.StartCoroutine(wait());
+		refs.StartCoroutine(WaitAndShowLevelUpDialog());
 		cAnalyticsInterface.PlayAreaLevelUp ();
 	}
 
-	static IEnumerator wait()
+	static IEnumerator WaitAndShowLevelUpDialog()
 	{
 		yield return new WaitForSeconds(1.5f); //Hack to delay wheel dialog a second for visual reasons
         

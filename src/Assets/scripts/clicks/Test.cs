@@ -474,14 +474,14 @@ public class ePrizeMaxOut : MonoBehaviour
 
 	private void OnClick()
 	{
-		int TableId = cMasterPrefs.Instance.TableId;
+		int tableId = cMasterPrefs.Instance.TableId;
 		for (int i = 0; i < this.amount; i++)
 		{
 			for (int j = 1; j <= 10; j++)
 			{
-				cPrizeData.AddPrize(TableId, j, 0);
-				cPrizeData.AddPrize(TableId, j, 1);
-				cPrizeData.AddPrize(TableId, j, 2);
+				cPrizeData.AddPrize(tableId, j, 0);
+				cPrizeData.AddPrize(tableId, j, 1);
+				cPrizeData.AddPrize(tableId, j, 2);
 			}
 		}
 		cPlayerEditor.Refresh();

@@ -10,8 +10,8 @@ public class ePortalCoinCollected : MonoBehaviour
             return;
         }
 
-        Vector3 closes = base.collider.ClosestPointOnBounds(other.transform.position);
-        float pct = 1f - ((closes.x - base.collider.bounds.min.x) / base.collider.bounds.size.x);
+        Vector3 closest = base.collider.ClosestPointOnBounds(other.transform.position);
+        float pct = 1f - ((closest.x - base.collider.bounds.min.x) / base.collider.bounds.size.x);
 
         if (gSimulation.collectPortalCoins)
         {

@@ -23,12 +23,12 @@ public class ePrizeAnimate : MonoBehaviour
 	{
 		cAudio.PlaySound(cAudio.Sound.prizeBarFull);
 
-		TweenPosition component = base.gameObject.GetComponent<TweenPosition>();
+		TweenPosition tween = base.gameObject.GetComponent<TweenPosition>();
 
-		component.from = new Vector3(0f, -31.12f, 0f);
-		component.to = new Vector3(0f, 300f, 0f);
-		component.Reset();
-		component.Play(true);
+		tween.from = new Vector3(0f, -31.12f, 0f);
+		tween.to = new Vector3(0f, 300f, 0f);
+		tween.Reset();
+		tween.Play(true);
 	}
 
 	public void AnimationFinished()
