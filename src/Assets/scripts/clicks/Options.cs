@@ -1,5 +1,4 @@
 using DebugUtility;
-using System.Runtime.CompilerServices;
 using UnityEngine;
 
 public class eFeedback : MonoBehaviour
