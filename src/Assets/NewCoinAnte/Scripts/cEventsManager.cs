@@ -33,8 +33,7 @@ public static class cEventsManager
         }
 
         DateTime dt = DateTime.Now;
-        TimeSpan ts = eventSaleEnd.Subtract(dt);
-        return ts;
+        return eventSaleEnd.Subtract(dt);
     }
 
     public static bool IsEventRewardValid()

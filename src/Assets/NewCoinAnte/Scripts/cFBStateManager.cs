@@ -25,9 +25,7 @@ public class cFBStateManager : MonoBehaviour
 
     public static bool IsUserLoggedIn()
     {
-        bool isLogin = false;
-        isLogin = FacebookAndroid.isSessionValid();
-        return isLogin;
+        return FacebookAndroid.isSessionValid();
     }
 
     public static void Initialize()

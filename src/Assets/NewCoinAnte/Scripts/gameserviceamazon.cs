@@ -141,9 +141,7 @@ public class cGameServiceAmazon : MonoBehaviour
 
 	public bool IsSignedIn()
 	{
-		bool signedIn = false;
-		signedIn = AGSClient.IsServiceReady();
-		return signedIn;
+		return AGSClient.IsServiceReady();
 	}
 
 	public void CheckInit()

@@ -151,9 +151,7 @@ public class cGameServiceGoogle : MonoBehaviour
 
     public bool IsSignedIn()
     {
-        bool signedIn = false;
-        signedIn = PlayGameServices.isSignedIn();
-        return signedIn;
+        return PlayGameServices.isSignedIn();
     }
 
     public void LogOut()

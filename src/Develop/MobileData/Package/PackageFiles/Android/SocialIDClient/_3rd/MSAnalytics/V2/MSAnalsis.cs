@@ -8,9 +8,8 @@ public class MSAnalyticsWebHelper : MonoBehaviour
         StartCoroutine( StartWWWRequest( url, type ) );
     }
 
-    IEnumerator StartWWWRequest( string url, RequestType requestType )
+    IEnumerator StartWWWRequest( string url, RequestType type )
     {
-        var type = requestType;
         WWW www = new WWW( url );
         yield return www;
         if (!string.IsNullOrEmpty( www.error ) || string.IsNullOrEmpty( www.text ))
@@ -27,9 +26,8 @@ public class MSAnalyticsWebHelper : MonoBehaviour
         StartCoroutine( StartWWWReportRequest( url, type, amount, isPending ) );
     }
 
-    IEnumerator StartWWWReportRequest( string url, RequestType requestType, float amount, bool isPending )
+    IEnumerator StartWWWReportRequest( string url, RequestType type, float amount, bool isPending )
     {
-        var type = requestType;
         WWW www = new WWW( url );
         DebugUtility.Debug.Log( url );
         yield return www;
