@@ -8,10 +8,10 @@ public class cGameServiceAmazon : MonoBehaviour
 
 	public void Initialize()
     {
-        AGSClient.ServiceReadyEvent -= new System.Action(serviceReadyHandler);
-        AGSClient.ServiceNotReadyEvent -= new System.Action<string>(serviceNotReadyHandler);
-        AGSClient.ServiceReadyEvent += new System.Action(serviceReadyHandler);
-        AGSClient.ServiceNotReadyEvent += new System.Action<string>(serviceNotReadyHandler);
+        AGSClient.ServiceReadyEvent -= serviceReadyHandler;
+        AGSClient.ServiceNotReadyEvent -= serviceNotReadyHandler;
+        AGSClient.ServiceReadyEvent += serviceReadyHandler;
+        AGSClient.ServiceNotReadyEvent += serviceNotReadyHandler;
 
         ClientInit();
     }

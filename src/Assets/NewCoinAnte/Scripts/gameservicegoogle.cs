@@ -12,10 +12,10 @@ public class cGameServiceGoogle : MonoBehaviour
     public void Initialize()
     {
         GPGManager.authenticationSucceededEvent += AuthenticationComplete;
-        GPGManager.submitScoreFailedEvent += new System.Action<string, string>(submitScoreFailedEvent);
-        GPGManager.submitScoreSucceededEvent += new System.Action<string, Dictionary<string, object>>(submitScoreSucceededEvent);
-        GPGManager.unlockAchievementFailedEvent += new System.Action<string, string>(unlockAchievementFailedEvent);
-        GPGManager.unlockAchievementSucceededEvent += new System.Action<string, bool>(unlockAchievementSucceededEvent);
+        GPGManager.submitScoreFailedEvent += submitScoreFailedEvent;
+        GPGManager.submitScoreSucceededEvent += submitScoreSucceededEvent;
+        GPGManager.unlockAchievementFailedEvent += unlockAchievementFailedEvent;
+        GPGManager.unlockAchievementSucceededEvent += unlockAchievementSucceededEvent;
     }
 
     public void Authenticate()
