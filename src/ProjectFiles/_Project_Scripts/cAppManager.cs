@@ -20,7 +20,7 @@ public static class cAppManager
 		dataLoaded = true;
 		
 		gSimulation.regenTimerLastUpdateStamp = Time.time;
-		gSimulation.limiterCount = 5;
+		gSimulation.limiterCount = cBanker.MaxLimiters;
 		gSimulation.limiterMode = 1;
 		
 		cLoadingView.Init();

@@ -76,7 +76,7 @@ public class cGameServiceIOS : MonoBehaviour
 
     private int getAchievementConstant(string achievementId)
     {
-        for (int i = 0; i < 40; i++)
+        for (int i = 0; i < gConstants.achievementIds.Length; i++)
         {
             if (achievementId.Equals(gConstants.achievementIds[i]))
             {

@@ -190,7 +190,7 @@ public static class cLeaderboards
             return;
         }
 
-        for (int AchievementId = 0; AchievementId < 40; AchievementId++)
+        for (int AchievementId = 0; AchievementId < gConstants.achievementIds.Length; AchievementId++)
         {
             if (IsUnLocked(AchievementId))
             {
