@@ -203,23 +203,23 @@ public class cFBStateManager : MonoBehaviour
     public static void GetServerStateCallbackSuccessJson(string jsonDataString)
     {
         Debug.Log("Hello");
-        string s = cMasterPrefs.Instance.SetStateFromServerJson(jsonDataString);
-        if (s == string.Empty || s == "Server State Outdated.")
+        string error = cMasterPrefs.Instance.SetStateFromServerJson(jsonDataString);
+        if (error == string.Empty || error == "Server State Outdated.")
         {
             ClearTableItemsAndHideRtvBtn();
             ReloadMainScene();
-            if (s == "Server State Outdated.")
+            if (error == "Server State Outdated.")
             {
                 SendUpdatedJsonStateToServer();
             }
         }
-        else if (s == "local and server facebook Ids mismatch.")
+        else if (error == "local and server facebook Ids mismatch.")
         {
             UsersMisMatch();
         }
         else
         {
-            cServerController.GetServerStateFailued(gConstants.ErrorCodes.ParseExceptionInServerResponseGetState, s + fbId);
+            cServerController.GetServerStateFailued(gConstants.ErrorCodes.ParseExceptionInServerResponseGetState, error + fbId);
         }
     }
 
