@@ -246,14 +246,14 @@ public static class cSettingsLoader
     {
         int level = toInt ( elements [ 0 ] );
 
-        mLevel upgrade = new mLevel ();
-		upgrade.exp = toInt ( elements [ 1 ] );
-		upgrade.specialSpawnProbability = toFloat ( elements [ 2 ]);
-		upgrade.coinRegenOffline = toInt ( elements [ 3 ]);
-		upgrade.coinRegenLimit = toInt ( elements [ 4 ]);
-        upgrade.PrizeDropRate = toInt( elements[5]);
+        mLevel levelData = new mLevel ();
+		levelData.exp = toInt ( elements [ 1 ] );
+		levelData.specialSpawnProbability = toFloat ( elements [ 2 ]);
+		levelData.coinRegenOffline = toInt ( elements [ 3 ]);
+		levelData.coinRegenLimit = toInt ( elements [ 4 ]);
+        levelData.PrizeDropRate = toInt( elements[5]);
 
-        gEconomy.levels.Add ( level, upgrade );
+        gEconomy.levels.Add ( level, levelData );
     }
 
     static float toFloat ( string val )
@@ -288,83 +288,83 @@ public static class cSettingsLoader
 
     public static void LoadQuestCards ( string[] elements )
     {
-        mQuestCard upgrade = new mQuestCard ();
+        mQuestCard card = new mQuestCard ();
 
-        upgrade.id = toInt ( elements [ 0 ] );
-        upgrade.cellsList = new mQuestCell[12];
+        card.id = toInt ( elements [ 0 ] );
+        card.cellsList = new mQuestCell[12];
       
-        upgrade.cellsList[0].type = toInt ( elements [ 1 ] );
-        upgrade.cellsList[0].key = toInt ( elements [ 2 ] );
-        upgrade.cellsList[0].prizeId = toInt ( elements [ 3 ] );
-        upgrade.cellsList[0].prizeColor = toInt ( elements [ 4 ] );
-        upgrade.cellsList[0].quantity = toInt ( elements [ 5 ] );
+        card.cellsList[0].type = toInt ( elements [ 1 ] );
+        card.cellsList[0].key = toInt ( elements [ 2 ] );
+        card.cellsList[0].prizeId = toInt ( elements [ 3 ] );
+        card.cellsList[0].prizeColor = toInt ( elements [ 4 ] );
+        card.cellsList[0].quantity = toInt ( elements [ 5 ] );
 
-        upgrade.cellsList[1].type = toInt ( elements [ 6 ] );
-        upgrade.cellsList[1].key = toInt ( elements [ 7 ] );
-        upgrade.cellsList[1].prizeId = toInt ( elements [ 8 ] );
-        upgrade.cellsList[1].prizeColor = toInt ( elements [ 9 ] );
-        upgrade.cellsList[1].quantity = toInt ( elements [ 10 ] );
+        card.cellsList[1].type = toInt ( elements [ 6 ] );
+        card.cellsList[1].key = toInt ( elements [ 7 ] );
+        card.cellsList[1].prizeId = toInt ( elements [ 8 ] );
+        card.cellsList[1].prizeColor = toInt ( elements [ 9 ] );
+        card.cellsList[1].quantity = toInt ( elements [ 10 ] );
 
-        upgrade.cellsList[2].type = toInt ( elements [ 11 ] );
-        upgrade.cellsList[2].key = toInt ( elements [ 12 ] );
-        upgrade.cellsList[2].prizeId = toInt ( elements [ 13 ] );
-        upgrade.cellsList[2].prizeColor = toInt ( elements [ 14 ] );
-        upgrade.cellsList[2].quantity = toInt ( elements [ 15 ] );
+        card.cellsList[2].type = toInt ( elements [ 11 ] );
+        card.cellsList[2].key = toInt ( elements [ 12 ] );
+        card.cellsList[2].prizeId = toInt ( elements [ 13 ] );
+        card.cellsList[2].prizeColor = toInt ( elements [ 14 ] );
+        card.cellsList[2].quantity = toInt ( elements [ 15 ] );
 
-        upgrade.cellsList[3].type = toInt ( elements [ 16 ] );
-        upgrade.cellsList[3].key = toInt ( elements [ 17 ] );
-        upgrade.cellsList[3].prizeId = toInt ( elements [ 18 ] );
-        upgrade.cellsList[3].prizeColor = toInt ( elements [ 19 ] );
-        upgrade.cellsList[3].quantity = toInt ( elements [ 20 ] );
+        card.cellsList[3].type = toInt ( elements [ 16 ] );
+        card.cellsList[3].key = toInt ( elements [ 17 ] );
+        card.cellsList[3].prizeId = toInt ( elements [ 18 ] );
+        card.cellsList[3].prizeColor = toInt ( elements [ 19 ] );
+        card.cellsList[3].quantity = toInt ( elements [ 20 ] );
 
-        upgrade.cellsList[4].type = toInt ( elements [ 21 ] );
-        upgrade.cellsList[4].key = toInt ( elements [ 22 ] );
-        upgrade.cellsList[4].prizeId = toInt ( elements [ 23 ] );
-        upgrade.cellsList[4].prizeColor = toInt ( elements [ 24 ] );
-        upgrade.cellsList[4].quantity = toInt ( elements [ 25 ] );
+        card.cellsList[4].type = toInt ( elements [ 21 ] );
+        card.cellsList[4].key = toInt ( elements [ 22 ] );
+        card.cellsList[4].prizeId = toInt ( elements [ 23 ] );
+        card.cellsList[4].prizeColor = toInt ( elements [ 24 ] );
+        card.cellsList[4].quantity = toInt ( elements [ 25 ] );
 
-        upgrade.cellsList[5].type = toInt ( elements [ 26 ] );
-        upgrade.cellsList[5].key = toInt ( elements [ 27 ] );
-        upgrade.cellsList[5].prizeId = toInt ( elements [ 28 ] );
-        upgrade.cellsList[5].prizeColor = toInt ( elements [ 29 ] );
-        upgrade.cellsList[5].quantity = toInt ( elements [ 30 ] );
+        card.cellsList[5].type = toInt ( elements [ 26 ] );
+        card.cellsList[5].key = toInt ( elements [ 27 ] );
+        card.cellsList[5].prizeId = toInt ( elements [ 28 ] );
+        card.cellsList[5].prizeColor = toInt ( elements [ 29 ] );
+        card.cellsList[5].quantity = toInt ( elements [ 30 ] );
 
-        upgrade.cellsList[6].type = toInt ( elements [ 31 ] );
-        upgrade.cellsList[6].key = toInt ( elements [ 32 ] );
-        upgrade.cellsList[6].prizeId = toInt ( elements [ 33 ] );
-        upgrade.cellsList[6].prizeColor = toInt ( elements [ 34 ] );
-        upgrade.cellsList[6].quantity = toInt ( elements [ 35 ] );
+        card.cellsList[6].type = toInt ( elements [ 31 ] );
+        card.cellsList[6].key = toInt ( elements [ 32 ] );
+        card.cellsList[6].prizeId = toInt ( elements [ 33 ] );
+        card.cellsList[6].prizeColor = toInt ( elements [ 34 ] );
+        card.cellsList[6].quantity = toInt ( elements [ 35 ] );
 
-        upgrade.cellsList[7].type = toInt ( elements [ 36 ] );
-        upgrade.cellsList[7].key = toInt ( elements [ 37 ] );
-        upgrade.cellsList[7].prizeId = toInt ( elements [ 38 ] );
-        upgrade.cellsList[7].prizeColor = toInt ( elements [ 39 ] );
-        upgrade.cellsList[7].quantity = toInt ( elements [ 40 ] );
+        card.cellsList[7].type = toInt ( elements [ 36 ] );
+        card.cellsList[7].key = toInt ( elements [ 37 ] );
+        card.cellsList[7].prizeId = toInt ( elements [ 38 ] );
+        card.cellsList[7].prizeColor = toInt ( elements [ 39 ] );
+        card.cellsList[7].quantity = toInt ( elements [ 40 ] );
 
-        upgrade.cellsList[8].type = toInt ( elements [ 41 ] );
-        upgrade.cellsList[8].key = toInt ( elements [ 42 ] );
-        upgrade.cellsList[8].prizeId = toInt ( elements [ 43 ] );
-        upgrade.cellsList[8].prizeColor = toInt ( elements [ 44 ] );
-        upgrade.cellsList[8].quantity = toInt ( elements [ 45 ] );
+        card.cellsList[8].type = toInt ( elements [ 41 ] );
+        card.cellsList[8].key = toInt ( elements [ 42 ] );
+        card.cellsList[8].prizeId = toInt ( elements [ 43 ] );
+        card.cellsList[8].prizeColor = toInt ( elements [ 44 ] );
+        card.cellsList[8].quantity = toInt ( elements [ 45 ] );
 
-        upgrade.cellsList[9].type = toInt ( elements [ 46 ] );
-        upgrade.cellsList[9].key = toInt ( elements [ 47 ] );
-        upgrade.cellsList[9].prizeId = toInt ( elements [ 48 ] );
-        upgrade.cellsList[9].prizeColor = toInt ( elements [ 49 ] );
-        upgrade.cellsList[9].quantity = toInt ( elements [ 50 ] );
+        card.cellsList[9].type = toInt ( elements [ 46 ] );
+        card.cellsList[9].key = toInt ( elements [ 47 ] );
+        card.cellsList[9].prizeId = toInt ( elements [ 48 ] );
+        card.cellsList[9].prizeColor = toInt ( elements [ 49 ] );
+        card.cellsList[9].quantity = toInt ( elements [ 50 ] );
 
-        upgrade.cellsList[10].type = toInt ( elements [ 51 ] );
-        upgrade.cellsList[10].key = toInt ( elements [ 52 ] );
-        upgrade.cellsList[10].prizeId = toInt ( elements [ 53 ] );
-        upgrade.cellsList[10].prizeColor = toInt ( elements [ 54 ] );
-        upgrade.cellsList[10].quantity = toInt ( elements [ 55 ] );
+        card.cellsList[10].type = toInt ( elements [ 51 ] );
+        card.cellsList[10].key = toInt ( elements [ 52 ] );
+        card.cellsList[10].prizeId = toInt ( elements [ 53 ] );
+        card.cellsList[10].prizeColor = toInt ( elements [ 54 ] );
+        card.cellsList[10].quantity = toInt ( elements [ 55 ] );
 
-        upgrade.cellsList[11].type = toInt ( elements [ 56 ] );
-        upgrade.cellsList[11].key = toInt ( elements [ 57 ] );
-        upgrade.cellsList[11].prizeId = toInt ( elements [ 58 ] );
-        upgrade.cellsList[11].prizeColor = toInt ( elements [ 59 ] );
-        upgrade.cellsList[11].quantity = toInt ( elements [ 60 ] );
+        card.cellsList[11].type = toInt ( elements [ 56 ] );
+        card.cellsList[11].key = toInt ( elements [ 57 ] );
+        card.cellsList[11].prizeId = toInt ( elements [ 58 ] );
+        card.cellsList[11].prizeColor = toInt ( elements [ 59 ] );
+        card.cellsList[11].quantity = toInt ( elements [ 60 ] );
 
-        gEconomy.questCardsList.Add ( upgrade.id, upgrade );
+        gEconomy.questCardsList.Add ( card.id, card );
     }
 }
