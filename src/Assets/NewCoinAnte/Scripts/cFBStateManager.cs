@@ -62,7 +62,6 @@ public class cFBStateManager : MonoBehaviour
             fbId = usersData.id;
             DldUsersDP();
 
-            string savedId = cMasterPrefs.Instance.UserFbId;
             if (string.IsNullOrEmpty(cMasterPrefs.Instance.UserFbId) ||
                 cMasterPrefs.Instance.UserFbId.Equals(fbId))
             {
