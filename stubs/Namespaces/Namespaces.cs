@@ -1,6 +1,4 @@
 // Stand-ins for namespaces of outside packages that the game names in a `using` and uses nothing from
-// (rak, Malee, Malee.Stuff, drameRel.Slots, P31RestKit): each holds only an internal marker, so that it exists.
-namespace rak { internal static class Marker { } }
+// (Malee, Malee.Stuff, P31RestKit): each holds only an internal marker, so that it exists.
 namespace Malee.Stuff { internal static class Marker { } }
-namespace drameRel.Slots { internal static class Marker { } }
 namespace P31RestKit { internal static class Marker { } }

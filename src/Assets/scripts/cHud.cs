@@ -1,7 +1,6 @@
 using System.Collections;
 using System;
 using System.Collections.Generic;
-using drameRel.Slots;
 using UnityEngine;
 
 public static class cHud

@@ -10,7 +10,6 @@ using UnityEngine;
 using DebugUtility;
 
 using P31RestKit;
-using rak;
 
 public class mPlayerExt
 {

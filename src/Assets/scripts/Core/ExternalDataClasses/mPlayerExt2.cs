@@ -8,7 +8,6 @@ using UnityEngine;
 using DebugUtility;
 
 using P31RestKit;
-using rak;
 
 public class mPlayerExt2
 {
