@@ -10,8 +10,7 @@ public class CoinFloatAway : MonoBehaviour
 		this.GetComponent<Rigidbody>().isKinematic = true;
 		this.GetComponent<MeshCollider>().enabled = false;
 
-		Quaternion rotation = Quaternion.Euler(0, 0, 0);
-		GameObject pfx_coin = (GameObject)Instantiate(cSpawner.coinRefData.pfx_prizeCollect, transform.position, rotation);
+		GameObject pfx_coin = (GameObject)Instantiate(cSpawner.coinRefData.pfx_prizeCollect, transform.position, Quaternion.identity);
 		pfx_coin.transform.parent = this.transform;
 
 		transform.rotation = Quaternion.Euler(90, 0, 0);
